@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts from an empty scene, and may copy the shipped data tables to a temp folder first.
+public abstract class SceneTest : IDisposable
+{
+	protected SceneTest() { Host.Reset(); }
+
+	public void Dispose() { Host.Reset(); }
+
+	// A new object; its script is added while inactive so that fields can be set before Awake, as the
+	// inspector does, and the object is then activated.
+	protected static T Make<T>(string name, Action<T> setup = null) where T : Component
+	{
+		var go = new GameObject(name);
+		go.SetActive(false);
+		T c = go.AddComponent<T>();
+		if (setup != null) setup(c);
+		go.SetActive(true);
+		return c;
+	}
+
+	protected static GameObject Child(GameObject parent, string name)
+	{
+		var go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	// Copies Assets/StreamingAssets to a temp folder and points Application.dataPath at it.
+	protected static string UseDataCopy()
+	{
+		string from = Path.Combine(FindAssets(), "StreamingAssets");
+		string assets = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"), "Assets");
+		Directory.CreateDirectory(Path.Combine(assets, "StreamingAssets"));
+		foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(assets, "StreamingAssets", Path.GetFileName(f)));
+		Application.dataPath = assets;
+		return assets;
+	}
+
+	static string FindAssets()
+	{
+		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+			if (Directory.Exists(Path.Combine(d.FullName, "Assets", "StreamingAssets"))) return Path.Combine(d.FullName, "Assets");
+		throw new DirectoryNotFoundException("Assets/StreamingAssets");
+	}
+}
