@@ -31,13 +31,18 @@ public abstract class SceneTest : IDisposable
 		return go;
 	}
 
-	// Copies Assets/StreamingAssets to a temp folder and points Application.dataPath at it.
+	// Copies Assets (the data tables and the blank clips) to a temp folder and points
+	// Application.dataPath at it: the game saves into these files.
 	protected static string UseDataCopy()
 	{
-		string from = Path.Combine(FindAssets(), "StreamingAssets");
+		string from = FindAssets();
 		string assets = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"), "Assets");
-		Directory.CreateDirectory(Path.Combine(assets, "StreamingAssets"));
-		foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(assets, "StreamingAssets", Path.GetFileName(f)));
+		foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+		{
+			string to = Path.Combine(assets, Path.GetRelativePath(from, f));
+			Directory.CreateDirectory(Path.GetDirectoryName(to));
+			File.Copy(f, to);
+		}
 		Application.dataPath = assets;
 		return assets;
 	}
