@@ -3,7 +3,7 @@ using UnityEngine;
 public partial class ControllOnclickEvent : MonoBehaviour {
 	
 	private void chengjiuInitListItemInfo(Transform contentRoot,int index){
-		int indexSum=0;   //database integer
+		int indexSum=index*5+4;   //database integer
 		for(int i=0;i<5;i++){
 			// Rows index*5 to index*5+4 hold the five levels of achievement index. A level with
 			// State "1" (reward ready to claim) takes priority. Only when none of the five is "1"
@@ -363,7 +363,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 	}
 	
 	
-	private void playButtonAudio(){
+	public void playButtonAudio(){
 		// Each sound gets its own temporary object, which is destroyed once the clip has finished.
 		// This lets several clicks overlap.
 		GameObject soundGameObject = new GameObject("AudioPlayer");

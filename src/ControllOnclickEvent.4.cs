@@ -178,7 +178,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
     /// A lit star also gets its animation switched on. Any other value changes nothing. Every valid
     /// level hides enableOnclickShengjiBtn.
     /// </summary>
-    private void upStartInfo(int index)
+    public void upStartInfo(int index)
     {
         if (index == 0)
         {
@@ -227,7 +227,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
     /// and lit at 1. Level 2 shows two lit stars and level 3 shows three. isSuo shows the lock
     /// mark, and isLingxiu shows the arrow and icon; callers pass true for slot 0 only.
     /// </summary>
-    private void initLowerStarInfo(int index,bool isSuo,bool isLingxiu,int i)
+    public void initLowerStarInfo(int index,bool isSuo,bool isLingxiu,int i)
     {
         // This may be called before showToolsUI has built the slot array, so the array is built
         // here too.

@@ -759,6 +759,7 @@ public class FightingResultControll : MonoBehaviour {
                 break;
             case failedToConnection:
                 showNetWaiting();
+                getChallengeInfo();
                 break;
             case challengeGameNoMoney:
                 Invoke("showShopWindow", 0.4f);

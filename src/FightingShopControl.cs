@@ -216,7 +216,7 @@ public class FightingShopControl : MonoBehaviour
 	void buyOnclickEvent()
 	{
 		playButtonAudio();
-		ControllOnclickEvent.jo.Call("buy",shopPageIndex*3+shopBuyOnclick.onclickIndex+"#1");
+		ControllOnclickEvent.jo.Call("buy",shopPageIndex*3+fightingShopBuy.onclickIndex+"#1");
 		FightingUIControll.shopWindow.transform.Find("secondWindow").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 		FightingUIControll.shopWindow.transform.Find("shopWindow").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 	}

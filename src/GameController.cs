@@ -5,6 +5,7 @@ using System.IO;
 using System.Data;
 using System.Xml;
 using System.Data.SqlClient;
+using System.Globalization;
 
 /// <summary>
 /// All player state lives in static fields that Awake fills from the XML tables, so other scripts
@@ -396,6 +397,7 @@ public class GameController : MonoBehaviour
 		XmlNodeList nodeList = doc.SelectNodes("//RECORDS/RECORD");
 
 		DataTable table = new DataTable();
+		table.Locale = new CultureInfo("en-US-u-kn-true");
 		DataRow newRow;
 		for (int i = 0; i < nodeList.Count; i++)
 		{

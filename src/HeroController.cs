@@ -1280,12 +1280,12 @@ public class HeroController : MonoBehaviour
                 m_Attack.transform.Rotate(Vector3.forward, m_Angle+90);
                 m_HeroAttackFarController = m_Attack.GetComponent<HeroAttackFarController>();
                 m_HeroAttackFarController.m_HeroID = m_HeroID;
-                m_HeroAttackFarController.m_AttackPower = m_Damage;
+                m_HeroAttackFarController.m_AttackPower = m_CurrentDamage;
                 m_HeroAttackFarController.m_Level = m_Level.ToString();
                 // The cooldown restarts only after an attack object was actually created. A frame
                 // with no target or an out-of-cone target leaves it at or below zero, so the next
                 // frame searches again.
-                m_CurrentAttackTime = m_AttackRate;
+                m_CurrentAttackTime = m_CurrentAttackRate;
                 
                 // A sound name of "0" in the hero table means this hero level has no attack sound.
                 if( m_Sound != "0" )
@@ -1342,10 +1342,10 @@ public class HeroController : MonoBehaviour
             
             if( m_MeleeTransform != null )
             {
-                m_CurrentAttackTime = m_AttackRate;
+                m_CurrentAttackTime = m_CurrentAttackRate;
                 m_HeroAttackMeleeController = m_MeleeTransform.GetComponent<HeroAttackMeleeController>();
                 m_HeroAttackMeleeController.m_HeroID = m_HeroID;
-                m_HeroAttackMeleeController.m_AttackPower = m_Damage;
+                m_HeroAttackMeleeController.m_AttackPower = m_CurrentDamage;
                 m_HeroAttackMeleeController.m_Level = m_Level.ToString();
                 // The melee effect is parented to the hero so it moves along with it for as long
                 // as the effect lives.

@@ -90,8 +90,8 @@ public class StartController : MonoBehaviour
         {
             _HeroID = "14";
         }
-        // The hero is stored in PlayerPrefs, while the map goes through GameController.m_MapID.
-        PlayerPrefs.SetString("HeroID", _HeroID);
+        // The hero goes through GameController.m_HeroID, as the map through GameController.m_MapID.
+        GameController.m_HeroID = _HeroID;
         //更换地图
         string _MapID = "1";
         // Map IDs pick the Map prefab suffix; an unknown name falls back to "1".

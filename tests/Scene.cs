@@ -47,9 +47,11 @@ public abstract class SceneTest : IDisposable
 		return assets;
 	}
 
-	static string FindAssets()
+	// From the test binaries, else from this source file (builds with --artifacts-path sit outside the repo).
+	static string FindAssets([System.Runtime.CompilerServices.CallerFilePath] string here = "")
 	{
-		for (DirectoryInfo d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+		foreach (string start in new[] { AppContext.BaseDirectory, Path.GetDirectoryName(here) })
+		for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
 			if (Directory.Exists(Path.Combine(d.FullName, "Assets", "StreamingAssets"))) return Path.Combine(d.FullName, "Assets");
 		throw new DirectoryNotFoundException("Assets/StreamingAssets");
 	}

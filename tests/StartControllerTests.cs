@@ -16,9 +16,10 @@ public class StartControllerTests : SceneTest
 	}
 
 	[Fact]
-	public void QuickStartMapsTheChosenMapAndLoadsDemo()
+	public void QuickStartMapsTheChosenHeroAndMapAndLoadsDemo()
 	{
-		QuickStart("星矢", "食人部落");
+		QuickStart("春丽", "食人部落");
+		Assert.Equal("2", GameController.m_HeroID);
 		Assert.Equal("2", GameController.m_MapID);
 		Assert.Equal("Demo", Application.loadedLevelName);
 

@@ -27,11 +27,11 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 
+		// As in Unity, the object goes at the end of the frame (t = 0) or t seconds later.
 		public static void Destroy(Object obj, float t)
 		{
 			if (ReferenceEquals(obj, null) || obj.m_Destroyed) return;
-			if (t > 0f) Host.s_Destroys.Add(new KeyValuePair<float, Object>(Time.time + t, obj));
-			else Host.DestroyNow(obj);
+			Host.s_Destroys.Add(new KeyValuePair<float, Object>(Time.time + t, obj));
 		}
 
 		public static void DontDestroyOnLoad(Object obj)
@@ -40,23 +40,24 @@ namespace UnityEngine
 			if (go != null) go.m_KeepOnLoad = true;
 		}
 
+		// Clones an object (or a script's object) with its children and scripts; returns the same kind.
 		public static Object Instantiate(Object original)
 		{
-			GameObject source = original as GameObject;
-			if (source == null) throw new ArgumentException("Instantiate: only GameObjects can be cloned here");
+			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = Host.Clone(source, null, map);
 			copy.name = source.name + "(Clone)";
 			foreach (Component c in map.Values.OfType<Component>()) Host.Remap(c, map);
 			if (copy.activeInHierarchy) Host.Activate(copy);
-			return copy;
+			return map[original];
 		}
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			GameObject copy = (GameObject)Instantiate(original);
-			copy.transform.position = position;
-			copy.transform.localRotation = rotation;
+			Object copy = Instantiate(original);
+			Transform t = (copy as GameObject)?.transform ?? ((Component)copy).transform;
+			t.position = position;
+			t.localRotation = rotation;
 			return copy;
 		}
 
@@ -365,7 +366,8 @@ namespace UnityEngine
 				c.gameObject.m_Components.Remove(c);
 				return;
 			}
-			if (go.activeInHierarchy) Changed(go, true);
+			if (go.activeInHierarchy)
+				foreach (MonoBehaviour b in Behaviours(go)) if (b.m_Awoken && b.gameObject.activeInHierarchy) b.Message("OnDisable", new object[0]);
 			foreach (Transform child in go.transform.m_Children.ToList()) DestroyNow(child.gameObject);
 			foreach (Component c in go.m_Components) c.m_Destroyed = true;
 			go.m_Destroyed = true;
@@ -406,9 +408,15 @@ namespace UnityEngine
 			for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					var value = f.GetValue(c) as Object;
+					object value = f.GetValue(c);
 					Object mapped;
-					if (!ReferenceEquals(value, null) && map.TryGetValue(value, out mapped)) f.SetValue(c, mapped);
+					if (value is Object && map.TryGetValue((Object)value, out mapped)) f.SetValue(c, mapped);
+					var array = value as Object[];
+					if (array == null) continue;
+					array = (Object[])array.Clone();
+					for (int i = 0; i < array.Length; i++)
+						if (!ReferenceEquals(array[i], null) && map.TryGetValue(array[i], out mapped)) array[i] = mapped;
+					f.SetValue(c, array);
 				}
 		}
 	}

@@ -1,6 +1,6 @@
 // Stand-in for Unity's WWW and WWWForm: a real HTTP request (GET, or a form POST), finished when the
 // constructor returns. The URL's host and port are replaced by the setting GAME_SERVER (default
-// 127.0.0.1:3001), so the fixed addresses written in the game are never contacted.
+// 127.0.0.1:3001), sent without a proxy, so the fixed addresses written in the game are never contacted.
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -16,7 +16,7 @@ namespace UnityEngine
 
 	public class WWW
 	{
-		static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		static readonly HttpClient s_Client = new HttpClient(new HttpClientHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(10) };
 
 		public string text { get; private set; }
 		public string error { get; private set; }
