@@ -137,6 +137,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				break;
 			case 7:
 				showNetWaiting();
+				getChallengeInfo();
 				break;
 			case 8:
 			exitScaleWindow();

@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using UnityEngine;
 
 // The fight scene (Demo) as the engine would load it after the menus: the data loaded, the camera with
@@ -172,46 +167,5 @@ public abstract class FightScene : SceneTest
 		});
 		Frames(2);
 		return camera.GetComponent<SenceController>();
-	}
-
-	// A stand-in game server on a free local port for one test: keeps each request as "path body" and
-	// answers every one with the given text.
-	protected sealed class Server : IDisposable
-	{
-		readonly HttpListener m_Listener = new HttpListener();
-		readonly string m_Before = Environment.GetEnvironmentVariable("GAME_SERVER");
-		public readonly List<string> Posts = new List<string>();
-
-		public Server(string answer = "ok")
-		{
-			var probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			string host = "127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			m_Listener.Prefixes.Add("http://" + host + "/");
-			m_Listener.Start();
-			Environment.SetEnvironmentVariable("GAME_SERVER", host);
-			new Thread(() =>
-			{
-				try
-				{
-					for (;;)
-					{
-						HttpListenerContext c = m_Listener.GetContext();
-						lock (Posts) Posts.Add(c.Request.Url.AbsolutePath + " " + WebUtility.UrlDecode(new StreamReader(c.Request.InputStream).ReadToEnd()));
-						byte[] body = Encoding.UTF8.GetBytes(answer);
-						c.Response.OutputStream.Write(body, 0, body.Length);
-						c.Response.Close();
-					}
-				}
-				catch (Exception) { }
-			}) { IsBackground = true }.Start();
-		}
-
-		public void Dispose()
-		{
-			Environment.SetEnvironmentVariable("GAME_SERVER", m_Before);
-			m_Listener.Close();
-		}
 	}
 }

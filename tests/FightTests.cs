@@ -8,12 +8,9 @@ public class FightTests : FightScene
 	[Fact]
 	public void FightStartSpawnsTheHeroPostsTheRecordAndDrawsTheCounters()
 	{
-		SenceController sence;
-		using (var server = new Server())
-		{
-			sence = Fight();
-			Assert.Contains(server.Posts, p => p.StartsWith("/gamerecord TerminalCode=10000"));
-		}
+		GameServer server = Server();
+		SenceController sence = Fight();
+		Assert.Equal("10000", Assert.Single(server.Records).Value["TerminalCode"]);
 		Assert.Equal("Hero_0_0_Down", Hero.GetComponent<tk2dSpriteAnimator>().CurrentClip.name);
 		Assert.True(Hero.transform.position.y < 8.48f);
 		sence.m_Kill = 42;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -21,12 +22,11 @@ public class ResultTests : FightScene
 			ui.AddRange(new[] { "TaskTitle" + k + ":tk2dTextMesh", "progressValue" + k + ":tk2dTextMesh", "ProgressBar" + k + ":tk2dUIProgressBar", "wanchengImg" + k + ":tk2dSprite" });
 		Transform anchor = Build(new GameObject("tk2dCamera"), ui.Select(p => "tk2dUIManager/Anchor (MiddleCenter)/" + p).ToArray()).transform.Find("tk2dUIManager/Anchor (MiddleCenter)");
 		anchor.Find("jiacheng").gameObject.SetActive(false);
-		using (var server = new Server())
-		{
-			Make<FightingResualt>("ResultUI");
-			Frames(250);
-			Assert.Contains(server.Posts, p => p.StartsWith("/gameuploadscore ") && p.Contains("Upload=0,0,6600,"));
-		}
+		GameServer server = Server();
+		Make<FightingResualt>("ResultUI");
+		Frames(250);
+		GameServer.Score upload = Assert.Single(server.Scores);
+		Assert.Equal(new object[] { "0", "0", 6600 }, new object[] { upload.HeroId, upload.Mode, upload.Value });
 		Assert.Equal(new[] { "6600", "90", "12", "0" }, new[] { "ScoreNumRed", "MoneyNumValue", "killedNumValue", "numBg/numValue" }.Select(p => Text(anchor, p)));
 		Assert.Equal("分数加成：x1.1", Text(anchor, "jiacheng"));
 		Assert.True(anchor.Find("jiacheng").gameObject.activeSelf);
@@ -64,13 +64,21 @@ public class ResultTests : FightScene
 		Assert.Equal(new[] { "小量黄豆", "中量黄豆", "大量黄豆" }, result.layoutArrShop.Select(item => Text(item.transform, "shopName")));
 
 		GameController.m_ChallengeMode = 1;
-		using (new Server("busy"))
-			result.gameObject.SendMessage("againGameOnclick");
+		Server(false);
+		result.gameObject.SendMessage("againGameOnclick");
 		Assert.Equal("获取资料失败,请确认网络通畅后再试.", Text(ui, "Confirm/Info"));
-		using (new Server("3#Tom,1200#0,5,30,10#2#1#0"))
-			result.gameObject.SendMessage("secondConfirmBtnOnclick");
+		Server();
+		string now = "," + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+		GameController.m_Imei = "t";
+		GameController.m_NickName = "Tom";
+		GameController.SendPaiHangInfo("3,1,1200" + now);
+		GameController.m_Imei = "a";
+		GameController.SendPaiHangInfo("0,1,900" + now);
+		result.gameObject.SendMessage("secondConfirmBtnOnclick");
 		Assert.True(ui.Find("Challenge").gameObject.activeSelf);
-		Assert.Equal(new[] { "本期队长：初音", "1200", "玩家:Tom", "30" }, new[] { "heroName", "infoBg1/scoreNum", "infoBg1/roleName", "minute" }.Select(t => Text(ui, "Challenge/" + t)));
+		Assert.Equal(new[] { "本期队长：初音", "1200", "玩家:Tom", "2", "2" }, new[] { "heroName", "infoBg1/scoreNum", "infoBg1/roleName", "infobg2/curRank", "infobg2/historyRank" }.Select(t => Text(ui, "Challenge/" + t)));
+		TimeSpan left = TimeSpan.Parse(Text(ui, "Challenge/day") + "." + string.Join(":", new[] { "hour", "minute", "second" }.Select(t => Text(ui, "Challenge/" + t))));
+		Assert.InRange((DateTime.Today.AddDays(1) - DateTime.Now - left).TotalSeconds, -5, 5);
 		int gems = GameController.m_GemNum;
 		result.gameObject.SendMessage("intoChallengeGame");
 		Frames(16);

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -10,7 +12,34 @@ public abstract class SceneTest : IDisposable
 {
 	protected SceneTest() { Host.Reset(); }
 
-	public void Dispose() { Host.Reset(); }
+	GameServer m_Server;
+	string m_ServerHost;
+
+	public void Dispose()
+	{
+		Host.Reset();
+		if (m_Server == null) return;
+		m_Server.Stop();
+		Environment.SetEnvironmentVariable("GAME_SERVER", null);
+	}
+
+	// The game server stand-in (stubs/GameServer), started on a free loopback port on first use and stopped
+	// when the test ends. GAME_SERVER points the WWW stand-in at it, or (up = false) at a closed port.
+	protected GameServer Server(bool up = true)
+	{
+		if (m_Server == null) m_Server = GameServer.Start("http://" + (m_ServerHost = FreeHost()) + "/");
+		Environment.SetEnvironmentVariable("GAME_SERVER", up ? m_ServerHost : FreeHost());
+		return m_Server;
+	}
+
+	static string FreeHost()
+	{
+		var probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		string host = "127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		return host;
+	}
 
 	// A new object; its script is added while inactive so that fields can be set before Awake, as the
 	// inspector does, and the object is then activated.

@@ -1,40 +1,20 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
 // Jobs 7, 13, 14, 17, 19 and 29: what the game posts to its server, against the stand-in (stubs/GameServer)
-// started in-process on a free local port that GAME_SERVER points the WWW stand-in at.
-public class ServerTests : SceneTest, IDisposable
+// started in-process on a free local port (SceneTest.Server).
+public class ServerTests : SceneTest
 {
-	readonly string host = FreeHost(), down = FreeHost();
 	readonly GameServer server;
 	readonly MainMenuScene s;
 
 	public ServerTests()
 	{
-		server = GameServer.Start("http://" + host + "/");
-		Environment.SetEnvironmentVariable("GAME_SERVER", host);
+		server = Server();
 		UseDataCopy();
 		s = MainMenuScene.Build();
-	}
-
-	void IDisposable.Dispose()
-	{
-		Environment.SetEnvironmentVariable("GAME_SERVER", null);
-		server.Stop();
-		Dispose();
-	}
-
-	static string FreeHost()
-	{
-		var probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		string h = "127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		return h;
 	}
 
 	static void As(string imei, string nick) { GameController.m_Imei = imei; GameController.m_NickName = nick; }
@@ -58,13 +38,13 @@ public class ServerTests : SceneTest, IDisposable
 		Assert.False(s.control.layoutArrRank[2].gameObject.activeSelf);
 		Assert.Equal("2", MainMenuScene.Text(s.control.rankWindow, "Score"));
 
-		Environment.SetEnvironmentVariable("GAME_SERVER", down);
+		Server(false);
 		string queued = "3,1,1000," + Now();
 		GameController.SendPaiHangInfo(queued);
 		Assert.Equal(queued, GameController.m_UploadScore);
 		Assert.Contains(queued, File.ReadAllText(Path.Combine(Application.dataPath, "StreamingAssets", "UserInfo.xml")));
 
-		Environment.SetEnvironmentVariable("GAME_SERVER", host);
+		Server();
 		GameController.SendPaiHangInfo("3,0,10," + Now());
 		Assert.Equal("", GameController.m_UploadScore);
 		Send("rankChallengeRankOptionCard");
@@ -97,10 +77,15 @@ public class ServerTests : SceneTest, IDisposable
 		Assert.Equal("本期队长：" + GameController.m_HeroInfo.Rows[20]["Name"], MainMenuScene.Text(s.control.challengeWindow, "heroName"));
 		Assert.Equal("玩家:Bob", MainMenuScene.Text(s.control.challengeWindow, "infoBg1/roleName"));
 
-		Environment.SetEnvironmentVariable("GAME_SERVER", down);
+		Server(false);
 		Send("challengeGame");
 		Assert.True(s.control.SecondaryConfirmationWindow.gameObject.activeSelf);
 		Assert.Equal("获取资料失败,请确认网络通畅后再试.", MainMenuScene.Text(s.control.SecondaryConfirmationWindow, "Info"));
+		Server();
+		Send("secondConfirmBtnOnclick");
+		Assert.True(s.control.challengeWindow.gameObject.activeSelf);
+		MainMenuScene.Run(16);
+		Assert.True(s.control.challengeWindow.gameObject.activeSelf);
 	}
 
 	[Fact]

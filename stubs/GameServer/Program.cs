@@ -14,12 +14,12 @@ using System.Web;
 
 public class GameServer
 {
-	class Score { public string Imei, Nick, HeroId, Mode, Day; public int Value; }
+	public class Score { public string Imei, Nick, HeroId, Mode, Day; public int Value; }
 
 	public readonly Dictionary<string, NameValueCollection> Records = new Dictionary<string, NameValueCollection>(); // /gamerecord, by Imei
+	public readonly List<Score> Scores = new List<Score>(); // /gameuploadscore
 	public readonly List<KeyValuePair<string, string>> Advice = new List<KeyValuePair<string, string>>(); // /advice: Imei, Msg
 	public string LatestVersion, UpdateUrl; // /tclmupdate answers UpdateUrl to any other version
-	readonly List<Score> scores = new List<Score>();
 	HttpListener listener;
 
 	static void Main(string[] args)
@@ -72,7 +72,7 @@ public class GameServer
 			return "ok";
 		case "/gameuploadscore": // Upload: heroId,challengeMode,score,yyyy-MM-dd HH:mm:ss joined by '#'
 			foreach (string[] p in form["Upload"].Split('#', StringSplitOptions.RemoveEmptyEntries).Select(u => u.Split(',')))
-				scores.Add(new Score { Imei = form["IMEI"], Nick = form["Nick"], HeroId = p[0], Mode = p[1], Value = int.Parse(p[2]), Day = p[3].Substring(0, 10) });
+				Scores.Add(new Score { Imei = form["IMEI"], Nick = form["Nick"], HeroId = p[0], Mode = p[1], Value = int.Parse(p[2]), Day = p[3].Substring(0, 10) });
 			return "ok";
 		case "/tclmpaihang": // myRank,heroId,name,score#rank,heroId,name,score@...
 		{
@@ -85,7 +85,7 @@ public class GameServer
 			List<Score> list = Best("1", today);
 			Score top = list.Count > 0 ? list[0] : new Score { HeroId = "0", Nick = "" }; // nobody yet: hero 0 leads
 			int rank = list.FindIndex(s => s.Imei == imei) + 1;
-			int best = scores.Where(s => s.Mode == "1").Select(s => s.Day).Distinct()
+			int best = Scores.Where(s => s.Mode == "1").Select(s => s.Day).Distinct()
 				.Select(d => Best("1", d).FindIndex(s => s.Imei == imei) + 1).Where(r => r > 0).DefaultIfEmpty(0).Min();
 			TimeSpan left = DateTime.Today.AddDays(1) - DateTime.Now;
 			return top.HeroId + "#" + top.Nick + "," + top.Value + "#0," + left.Hours + "," + left.Minutes + "," + left.Seconds
@@ -103,7 +103,7 @@ public class GameServer
 	// Each player's best score in a mode (on one day, or ever), highest first.
 	List<Score> Best(string mode, string day)
 	{
-		return scores.Where(s => s.Mode == mode && (day == null || s.Day == day)).GroupBy(s => s.Imei)
+		return Scores.Where(s => s.Mode == mode && (day == null || s.Day == day)).GroupBy(s => s.Imei)
 			.Select(g => g.OrderByDescending(s => s.Value).First()).OrderByDescending(s => s.Value).ToList();
 	}
 

@@ -8,7 +8,6 @@ namespace UnityEngine
 		public float x, y, z;
 
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3(float x, float y) : this(x, y, 0f) { }
 
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
@@ -93,17 +92,13 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static int Max(int a, int b) { return Math.Max(a, b); }
 	}
 
 	public static class Random
 	{
-		static System.Random s_Random = new System.Random();
-
-		// The host may seed it for a repeatable run.
-		public static int seed { set { s_Random = new System.Random(value); } }
+		static readonly System.Random s_Random = new System.Random();
 
 		public static int Range(int min, int max) { return max <= min ? min : s_Random.Next(min, max); }
 		public static float Range(float min, float max) { return min + (float)s_Random.NextDouble() * (max - min); }

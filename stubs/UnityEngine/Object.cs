@@ -140,8 +140,6 @@ namespace UnityEngine
 			Host.s_Roots.Add(this);
 		}
 
-		public GameObject() : this("New Game Object") { }
-
 		public void SetActive(bool value)
 		{
 			if (m_Active == value) return;
@@ -271,7 +269,6 @@ namespace UnityEngine
 		internal static readonly List<Timer> s_Invokes = new List<Timer>();
 		internal static readonly List<KeyValuePair<float, Object>> s_Destroys = new List<KeyValuePair<float, Object>>();
 		internal static string s_PendingLevel;
-		public static int frameCount { get; private set; }
 
 		internal static IEnumerable<GameObject> All()
 		{
@@ -295,7 +292,6 @@ namespace UnityEngine
 		// Runs one frame: Start, Update, due Invokes and delayed Destroys, then a level change.
 		public static void RunFrame(float deltaTime = 1f / 30f)
 		{
-			frameCount++;
 			Time.deltaTime = deltaTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			List<MonoBehaviour> live = All().Where(g => g.activeInHierarchy).SelectMany(g => g.m_Components.OfType<MonoBehaviour>()).ToList();

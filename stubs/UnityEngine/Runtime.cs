@@ -28,7 +28,6 @@ namespace UnityEngine
 
 		// The level the code asked for last; its objects go at the end of the frame.
 		public static string loadedLevelName { get; internal set; }
-		public static string lastOpenedURL { get; private set; }
 		public static bool quitRequested { get; private set; }
 
 		public static void LoadLevel(string name)
@@ -38,7 +37,7 @@ namespace UnityEngine
 			Host.s_PendingLevel = name;
 		}
 
-		public static void OpenURL(string url) { lastOpenedURL = url; Debug.Log("OpenURL " + url); }
+		public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
 		public static void Quit() { quitRequested = true; }
 
 		static string FindAssets()
