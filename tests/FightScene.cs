@@ -93,7 +93,7 @@ public abstract class FightScene : SceneTest
 	protected static T Hud<T>(string path) where T : Component { return GameObject.Find("Main Camera/" + path).GetComponent<T>(); }
 
 	// The game data (a fresh copy of the tables) and the "Music" object of the first scene.
-	protected static void Data()
+	protected void Data()
 	{
 		UseDataCopy();
 		GameController.m_Audio = Build(new GameObject("Music"), ":AudioSource");
@@ -101,7 +101,7 @@ public abstract class FightScene : SceneTest
 	}
 
 	// Loads the fight on the given map, as startGame / the quick start leave it, and runs its first frames.
-	protected static SenceController Fight(string map = "1")
+	protected SenceController Fight(string map = "1")
 	{
 		Data();
 		GameController.m_MapID = map;

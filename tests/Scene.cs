@@ -13,11 +13,12 @@ public abstract class SceneTest : IDisposable
 	protected SceneTest() { Host.Reset(); }
 
 	GameServer m_Server;
-	string m_ServerHost;
+	string m_ServerHost, m_DataCopy;
 
 	public void Dispose()
 	{
 		Host.Reset();
+		if (m_DataCopy != null) Directory.Delete(m_DataCopy, true);
 		if (m_Server == null) return;
 		m_Server.Stop();
 		Environment.SetEnvironmentVariable("GAME_SERVER", null);
@@ -62,10 +63,11 @@ public abstract class SceneTest : IDisposable
 
 	// Copies Assets (the data tables and the blank clips) to a temp folder and points
 	// Application.dataPath at it: the game saves into these files.
-	protected static string UseDataCopy()
+	protected string UseDataCopy()
 	{
 		string from = FindAssets();
-		string assets = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"), "Assets");
+		m_DataCopy = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+		string assets = Path.Combine(m_DataCopy, "Assets");
 		foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
 		{
 			string to = Path.Combine(assets, Path.GetRelativePath(from, f));
