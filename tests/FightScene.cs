@@ -18,12 +18,7 @@ public abstract class FightScene : SceneTest
 		foreach (string spec in specs)
 		{
 			string[] part = spec.Split(':');
-			GameObject go = root;
-			foreach (string name in part[0].Split('/', StringSplitOptions.RemoveEmptyEntries))
-			{
-				Transform found = go.transform.Find(name);
-				go = found != null ? found.gameObject : Child(go, name);
-			}
+			GameObject go = FindOrAdd(root.transform, part[0]).gameObject;
 			if (part.Length > 1)
 				foreach (string script in part[1].Split(','))
 					(go.AddComponent(script) as tk2dSpriteAnimator)?.Play(go.name);

@@ -17,13 +17,7 @@ public class MainMenuScene
 	// The object at a path of names under parent, made where missing, with a T on the last one.
 	public static T Add<T>(Component parent, string path) where T : Component
 	{
-		Transform t = parent.transform;
-		foreach (string name in path.Split('/'))
-		{
-			Transform next = t.Find(name);
-			if (next == null) { next = new GameObject(name).transform; next.parent = t; }
-			t = next;
-		}
+		Transform t = SceneTest.FindOrAdd(parent.transform, path);
 		return t.GetComponent<T>() ?? t.gameObject.AddComponent<T>();
 	}
 

@@ -61,6 +61,14 @@ public abstract class SceneTest : IDisposable
 		return go;
 	}
 
+	// The object at a path of names such as "a/b" below parent, creating the ones missing.
+	internal static Transform FindOrAdd(Transform parent, string path)
+	{
+		foreach (string name in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
+			parent = parent.Find(name) ?? Child(parent.gameObject, name).transform;
+		return parent;
+	}
+
 	// Copies Assets (the data tables and the blank clips) to a temp folder and points
 	// Application.dataPath at it: the game saves into these files.
 	protected string UseDataCopy()

@@ -362,8 +362,7 @@ namespace UnityEngine
 				c.gameObject.m_Components.Remove(c);
 				return;
 			}
-			if (go.activeInHierarchy)
-				foreach (MonoBehaviour b in Behaviours(go)) if (b.m_Awoken && b.gameObject.activeInHierarchy) b.Message("OnDisable", new object[0]);
+			go.SetActive(false);
 			foreach (Transform child in go.transform.m_Children.ToList()) DestroyNow(child.gameObject);
 			foreach (Component c in go.m_Components) c.m_Destroyed = true;
 			go.m_Destroyed = true;
