@@ -1,9 +1,12 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
 public class StartControllerTests : SceneTest
 {
-	static void QuickStart(string hero, string map)
+	static tk2dUIItem QuickStartScreen(string hero, string map)
 	{
 		var heroMenu = Make<tk2dUIDropDownMenu>("DropDownMenuHero");
 		var mapMenu = Make<tk2dUIDropDownMenu>("DropDownMenuMap");
@@ -12,19 +15,37 @@ public class StartControllerTests : SceneTest
 		Host.RunFrame();
 		heroMenu.SelectedItem = hero;
 		mapMenu.SelectedItem = map;
-		button.SimulateClick();
+		return button;
 	}
 
 	[Fact]
 	public void QuickStartMapsTheChosenHeroAndMapAndLoadsDemo()
 	{
-		QuickStart("春丽", "食人部落");
+		QuickStartScreen("春丽", "食人部落").SimulateClick();
 		Assert.Equal("2", GameController.m_HeroID);
 		Assert.Equal("2", GameController.m_MapID);
 		Assert.Equal("Demo", Application.loadedLevelName);
 
 		Host.Reset();
-		QuickStart("星矢", "不存在的地图");
+		QuickStartScreen("星矢", "不存在的地图").SimulateClick();
 		Assert.Equal("1", GameController.m_MapID);
+	}
+
+	[Fact]
+	public void ATurnedOffScreenDoesNotSubmitAndTurnedOnAgainSubmitsOnce()
+	{
+		tk2dUIItem button = QuickStartScreen("春丽", "食人部落");
+		GameObject screen = GameObject.Find("StartUI");
+		screen.SetActive(false);
+		button.SimulateClick();
+		Assert.Null(Application.loadedLevelName);
+
+		screen.SetActive(true);
+		TextWriter console = Console.Out;
+		var log = new StringWriter();
+		Console.SetOut(log);
+		try { button.SimulateClick(); }
+		finally { Console.SetOut(console); }
+		Assert.Single(Regex.Matches(log.ToString(), "LoadLevel Demo"));
 	}
 }

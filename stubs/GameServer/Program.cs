@@ -1,4 +1,4 @@
-// Stand-in for the game's HTTP server (see /work/shared/SERVER.md): the six paths the game posts forms to,
+// Stand-in for the game's HTTP server: the six paths the game posts forms to,
 // answered in plain text from what was posted, kept in memory only. Listens on 127.0.0.1:3001, or on the
 // port given as the first argument; `port version url` also offers an update to that version on /tclmupdate.
 // Tests start it in-process with GameServer.Start(prefix) and point the WWW stand-in at it (GAME_SERVER).
@@ -48,13 +48,14 @@ public class GameServer
 			HttpListenerContext c;
 			try { c = listener.GetContext(); } catch (Exception) { return; } // stopped
 			string answer = null;
+			NameValueCollection form = HttpUtility.ParseQueryString(new StreamReader(c.Request.InputStream).ReadToEnd());
 			try
 			{
-				answer = Answer(c.Request.Url.AbsolutePath, HttpUtility.ParseQueryString(new StreamReader(c.Request.InputStream).ReadToEnd()));
+				answer = Answer(c.Request.Url.AbsolutePath, form);
 				if (answer == null) c.Response.StatusCode = 404;
 			}
 			catch (Exception e) { c.Response.StatusCode = 400; answer = e.Message; }
-			Console.WriteLine(c.Request.Url.AbsolutePath + " -> " + c.Response.StatusCode + " " + answer);
+			Console.WriteLine(c.Request.Url.AbsolutePath + " " + string.Join("&", form.AllKeys.Select(k => k + "=" + form[k])) + " -> " + c.Response.StatusCode + " " + answer);
 			byte[] body = Encoding.UTF8.GetBytes(answer ?? "");
 			c.Response.ContentType = "text/plain; charset=utf-8";
 			c.Response.OutputStream.Write(body, 0, body.Length);
