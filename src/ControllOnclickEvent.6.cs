@@ -267,6 +267,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	private void exitNetWaiting(){
 		if(netIsConnect||challengeHeaderId==null||challengeHeaderId.Equals(string.Empty)||challengeHeaderId.Length<=0){
 			netIsConnect=false;
+			netUIIsClosed=true;
 			curSecondConfirm=7;
 			showSecondConfirmWindow();
 			return;

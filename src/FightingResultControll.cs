@@ -377,9 +377,11 @@ public class FightingResultControll : MonoBehaviour {
     /// </summary>
     private void exitNetWaiting() {
         // If netIsConnect is still set, the request failed or timed out. If it is clear, parsing
-        // succeeded.
+        // succeeded, or this wait was already handled (netUIIsClosed), as when the timer fires
+        // after a failure.
         if (netIsConnect) {
             netIsConnect = false;
+            netUIIsClosed = true;
             curSecondConfirm = failedToConnection;
             showSecondConfirmWindow();
         } else {

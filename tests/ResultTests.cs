@@ -67,6 +67,10 @@ public class ResultTests : FightScene
 		Server(false);
 		result.gameObject.SendMessage("againGameOnclick");
 		Assert.Equal("获取资料失败,请确认网络通畅后再试.", Text(ui, "Confirm/Info"));
+		Host.RunFrame(16f); // the wait's 15-second timer leaves the retry dialog alone
+		Frames(20);
+		Assert.True(ui.Find("Confirm").gameObject.activeSelf);
+		Assert.Equal(1f, ui.Find("Confirm").localScale.x);
 		Server();
 		string now = "," + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 		GameController.m_Imei = "t";

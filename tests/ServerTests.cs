@@ -81,6 +81,9 @@ public class ServerTests : SceneTest
 		Send("challengeGame");
 		Assert.True(s.control.SecondaryConfirmationWindow.gameObject.activeSelf);
 		Assert.Equal("获取资料失败,请确认网络通畅后再试.", MainMenuScene.Text(s.control.SecondaryConfirmationWindow, "Info"));
+		Host.RunFrame(16f); // the wait's timer leaves the retry dialog, and shows no old leader
+		Assert.True(s.control.SecondaryConfirmationWindow.gameObject.activeSelf);
+		Assert.False(s.control.challengeWindow.gameObject.activeSelf);
 		Server();
 		Send("secondConfirmBtnOnclick");
 		Assert.True(s.control.challengeWindow.gameObject.activeSelf);
