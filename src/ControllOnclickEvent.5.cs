@@ -260,10 +260,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 
 		if(GameController.m_CoinNum >= int.Parse(taskRow[0]["CoinPass"].ToString())){
 
-			// The balance after paying is worked out here but only assigned after ProcessMisson
-			// runs. Any coins that ProcessMisson writes into m_CoinNum are therefore overwritten
-			// by this value.
-			int coin = GameController.m_CoinNum-int.Parse(taskRow[0]["CoinPass"].ToString());
+			GameController.m_CoinNum-=int.Parse(taskRow[0]["CoinPass"].ToString());
 			GameController.AddSkipNum();
 
 			if(taskID == "1")
@@ -365,7 +362,6 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 				GameController.m_SbKillJzsSum = int.Parse(taskRow[0]["Target"].ToString());
 			}
 			GameController.ProcessMisson();
-			GameController.m_CoinNum = coin;
 			initTaskInfo();
 			
 			exitScaleWindow();

@@ -78,14 +78,23 @@ public class MainMenuTests : SceneTest
 	public void HeroInfoShowsTheChosenHeroAndItsNextLevel()
 	{
 		Send("showRoleToolsInfo");
+		tk2dSprite w = s.control.heroInfoWindow;
+		int locked = Enumerable.Range(0, 15).First(i => GameController.m_HeroUnLock["HeroUnLock" + MainMenu.roleOrder[i]].ToString() == "0");
+		s.Slot(locked).gameObject.SendMessage("onclickEvent");
+		Send("ShowheroInfoWindow");
+		Assert.False(w.transform.Find("shengjizuanshiBtn").gameObject.activeSelf);
+		Send("heroInfoWindowExitBtn");
+		MainMenuScene.Run(2f);
+
 		s.Slot(0).gameObject.SendMessage("onclickEvent");
 		Send("ShowheroInfoWindow");
-		tk2dSprite w = s.control.heroInfoWindow;
 		int row = MainMenu.roleOrder[0] * 4;
 		Assert.Equal(Row(GameController.m_HeroInfo, row, "Name"), Text(w, "name"));
 		Assert.Equal("+" + (int.Parse(Row(GameController.m_HeroInfo, row + 1, "Hp")) - int.Parse(Row(GameController.m_HeroInfo, row, "Hp"))), Text(w, "nextHpValue"));
 		Assert.Equal(Row(GameController.m_HeroInfo, row + 1, "Coin_Up"), Text(w, "shengjiBtn/moneyIcon/TextMesh"));
 		Assert.True(w.transform.Find("shengjiBtn").gameObject.activeSelf);
+		Assert.True(w.transform.Find("shengjizuanshiBtn").gameObject.activeSelf);
+		Assert.Equal(Row(GameController.m_HeroInfo, row + 1, "Gem_up"), Text(w, "shengjizuanshiBtn/moneyIcon/TextMesh"));
 
 		Send("heroInfoWindowExitBtn");
 		MainMenuScene.Run(2f);
@@ -106,7 +115,7 @@ public class MainMenuTests : SceneTest
 		MainMenuScene.Run(0.6f);
 		Assert.Contains(Saved("MissionSub", "CoinPass", "8"), Text(s.control.taskTiaoguoWindow, "Info"));
 		Send("taskTiaoguoBtnOnclick");
-		Assert.Equal(coins - int.Parse(Saved("MissionSub", "CoinPass", "8")), GameController.m_CoinNum);
+		Assert.Equal(coins - int.Parse(Saved("MissionSub", "CoinPass", "8")) + int.Parse(Saved("MissionSub", "Coin", "8")), GameController.m_CoinNum);
 		Assert.Equal(1, GameController.m_SkipNum);
 		Assert.Equal("1", Saved("MissionSub", "State", "8"));
 		Assert.True(w.transform.Find("TaskWindowInfo/wanchengIcon2").gameObject.activeSelf);
