@@ -337,8 +337,7 @@ public class GameController : MonoBehaviour
 		}
 
 		// The current mission is the first Mission row whose State is 0. When every mission is
-		// done it becomes "0": ProcessMisson has no branch for that, and every Add counter method
-		// is gated off by it.
+		// done it stays the last one, whose goals and reward are already marked done.
 		DataRow[] tempRows = m_Mission.Select("State=0");
 		if (tempRows.Length > 0)
 		{
@@ -346,7 +345,7 @@ public class GameController : MonoBehaviour
 		}
 		else
 		{
-			m_CurrentMission = "0";
+			m_CurrentMission = m_Mission.Rows[m_Mission.Rows.Count - 1]["ID"].ToString();
 		}
 
 	}
@@ -436,7 +435,7 @@ public class GameController : MonoBehaviour
 		}
 		else
 		{
-			m_CurrentMission = "0";
+			m_CurrentMission = m_Mission.Rows[m_Mission.Rows.Count - 1]["ID"].ToString();
 		}
 	}
 
@@ -1425,8 +1424,8 @@ public class GameController : MonoBehaviour
 
 	/// <summary>
 	/// Stage counters only grow once the current mission has reached their stage. For example,
-	/// calls during mission 2 are ignored. When the current mission is "0" (all done), every gate
-	/// is closed.
+	/// calls during mission 2 are ignored. When every mission is done the last one stays current,
+	/// so every gate is open.
 	/// </summary>
 	public static void AddXlbSum()
 	{

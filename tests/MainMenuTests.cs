@@ -215,4 +215,25 @@ public class MainMenuTests : SceneTest
 		Assert.Equal("Demo", Application.loadedLevelName);
 		Assert.InRange(int.Parse(GameController.m_MapID), 1, 5);
 	}
+
+	[Fact]
+	public void WhenEveryMissionIsDoneTheLastStaysCurrentAndAGameStillStarts()
+	{
+		Host.Reset();
+		foreach (string table in new[] { "Mission", "MissionSub" })
+		{
+			string path = Path.Combine(Application.dataPath, "StreamingAssets", table + ".xml");
+			XDocument doc = XDocument.Load(path);
+			foreach (XElement state in doc.Descendants("State")) state.Value = "1";
+			doc.Save(path);
+		}
+		ControllOnclickEvent control = MainMenuScene.Build().control;
+		Assert.Equal("10", GameController.m_CurrentMission);
+		GameController.MoveNextMission();
+		Assert.Equal("10", GameController.m_CurrentMission);
+		control.gameObject.SendMessage("startGameBtnOnclick");
+		for (int i = 1; i < 4; i++) Assert.Equal("新任务:" + Saved("MissionSub", "Info", 27 + i + ""), Text(control.taskLoadingWindow, "task" + i + "/info"));
+		MainMenuScene.Run(10f);
+		Assert.Equal("Demo", Application.loadedLevelName);
+	}
 }
