@@ -821,6 +821,7 @@ public class HeroController : MonoBehaviour
             else
             {
                 m_TriggerLastHero = this.transform;
+                m_TriggerList = null;
                 Direction = m_Direction;
                 CurrentDirection = m_CurrentDirection;
                 m_TriggerVector3 = m_Sprite.transform.position;
@@ -1601,7 +1602,7 @@ public class HeroController : MonoBehaviour
                 m_EnemySubController.m_EnemyID = enemyID;
                 m_EnemyController.m_Team.Add(PrefabEnemy1Obj.name);
                 
-                Destroy(PrefabEnemy1Obj,0.5f);
+                Destroy(PrefabEnemy1Obj,1.0f);
                 Destroy(PrefabEnemyObj,1.0f);
                     
                     

@@ -65,6 +65,20 @@ public class FightTests : FightScene
 	}
 
 	[Fact]
+	public void TheHeroShootsAtAnEnemyInsideItsConeAndNotOutsideIt()
+	{
+		Fight();
+		HeroController hero = Hero;
+		hero.m_TeamSpeed = 0;
+		EnemyController enemy = Enemy("1", hero.transform.position + new Vector3(2, -1, 0));
+		Host.RunFrame();
+		Assert.Empty(GameObject.FindGameObjectsWithTag("HeroAttack"));
+		enemy.transform.position = hero.transform.position + new Vector3(1, -3, 0);
+		Host.RunFrame();
+		Assert.Single(GameObject.FindGameObjectsWithTag("HeroAttack"));
+	}
+
+	[Fact]
 	public void AShotThatOutdamagesASquadLeaderKillsTheSquadScoresAndLeavesLoot()
 	{
 		SenceController sence = Fight();
@@ -118,6 +132,29 @@ public class FightTests : FightScene
 		Assert.True(bombed == null);
 		Assert.False(hero.m_ToolTipController_Dlw.m_TipEnable);
 		Assert.Null(GameObject.Find("Bing(Clone)"));
+
+		hero.m_CurrentHp = 1;
+		hero.gameObject.SendMessage("OnTriggerEnter", Thing("Xlb", "Tool", hero.transform.position));
+		float recovery = float.Parse(GameController.m_ToolInfo.Select("ToolID=2 and Level=" + GameController.m_ToolLevel["ToolLevel2"])[0]["Recovery"].ToString());
+		Assert.Equal(1 + hero.m_Hp * recovery, hero.m_CurrentHp, 3);
+	}
+
+	// Picks up a follower of hero 3; returns the newcomer.
+	static HeroSubController PickUp(HeroController hero)
+	{
+		var tool = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Tool"));
+		tool.transform.Find("Hero").GetComponent<ToolController>().m_SpriteName = "Hero_3_0";
+		hero.gameObject.SendMessage("OnTriggerEnter", tool.GetComponent<Collider>());
+		return GameObject.Find(hero.m_Team[hero.m_Team.Count - 1] + "/Hero").GetComponent<HeroSubController>();
+	}
+
+	// An enemy past its spawn flash runs into the follower.
+	static void Lose(HeroSubController follower)
+	{
+		EnemyController enemy = Enemy("1", follower.transform.position);
+		Host.RunFrame();
+		enemy.m_LiveTime = 3;
+		enemy.gameObject.SendMessage("OnTriggerEnter", follower.GetComponent<Collider>());
 	}
 
 	[Fact]
@@ -125,11 +162,8 @@ public class FightTests : FightScene
 	{
 		SenceController sence = Fight();
 		HeroController hero = Hero;
-		var tool = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Tool"));
-		tool.transform.Find("Hero").GetComponent<ToolController>().m_SpriteName = "Hero_3_0";
-		hero.gameObject.SendMessage("OnTriggerEnter", tool.GetComponent<Collider>());
+		HeroSubController follower = PickUp(hero);
 		Assert.Equal("HeroSub3(Clone)1", Assert.Single(hero.m_Team.Cast<string>()));
-		HeroSubController follower = GameObject.Find("HeroSub3(Clone)1/Hero").GetComponent<HeroSubController>();
 		Assert.Equal(hero.transform.position.y + 2, follower.transform.position.y);
 		Host.RunFrame();
 		Assert.Equal("blue2", Hud<tk2dSprite>("Anchor (UpperLeft)/TeamInfo/teamNum1").spriteName);
@@ -139,13 +173,23 @@ public class FightTests : FightScene
 		Frames(14);
 		Assert.Equal("Left", follower.m_CurrentDirection);
 		Assert.Equal(turnedAt, follower.transform.position.y, 3);
-		EnemyController enemy = Enemy("1", follower.transform.position);
-		Host.RunFrame();
-		enemy.m_LiveTime = 3;
-		enemy.gameObject.SendMessage("OnTriggerEnter", follower.GetComponent<Collider>());
+		Lose(follower);
 		Assert.Empty(hero.m_Team);
 		Assert.Equal(1, sence.m_Kill);
 		Assert.NotNull(GameObject.Find("HeroDead(Clone)"));
+
+		// A team lost while a turn was pending: the next newcomer follows the hero, not those turns.
+		HeroSubController first = PickUp(hero);
+		hero.GetComponent<SwipeRecognizer>().RaiseSwipe(FingerGestures.SwipeDirection.Up);
+		Host.RunFrame();
+		HeroSubController second = PickUp(hero);
+		Lose(first);
+		Lose(second);
+		Host.RunFrame();
+		Assert.Empty(hero.m_Team);
+		HeroSubController next = PickUp(hero);
+		Assert.Empty(next.m_CommandList);
+		Assert.Equal(hero.transform.position - new Vector3(0, 2, 0), next.transform.position);
 	}
 
 	[Fact]
@@ -206,6 +250,7 @@ public class FightTests : FightScene
 		Assert.Equal("Map" + map, GameObject.Find("Map1").GetComponent<Renderer>().material.name);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.DoesNotContain(GameObject.FindGameObjectsWithTag("Enemy"), e => e.transform.parent.name.StartsWith("EnemyObjMap1"));
+		Frames(40); // the preloaded squad goes as one, leaving no leader without its member
 	}
 
 	[Fact]
