@@ -281,12 +281,12 @@ namespace UnityEngine
 			}
 		}
 
-		// The scripts of root and its children; with activeOnly, not below a child that is itself inactive.
-		static List<MonoBehaviour> Behaviours(GameObject root, bool activeOnly = false, List<MonoBehaviour> list = null)
+		// The scripts of root and of its children, not below a child that is itself inactive.
+		static List<MonoBehaviour> Behaviours(GameObject root, List<MonoBehaviour> list = null)
 		{
 			list = list ?? new List<MonoBehaviour>();
 			list.AddRange(root.m_Components.OfType<MonoBehaviour>());
-			foreach (Transform child in root.transform.m_Children) if (!activeOnly || child.gameObject.m_Active) Behaviours(child.gameObject, activeOnly, list);
+			foreach (Transform child in root.transform.m_Children) if (child.gameObject.m_Active) Behaviours(child.gameObject, list);
 			return list;
 		}
 
@@ -349,7 +349,7 @@ namespace UnityEngine
 		{
 			if (!before && go.activeInHierarchy) Activate(go);
 			else if (before && !go.activeInHierarchy)
-				foreach (MonoBehaviour b in Behaviours(go, true)) if (b.m_Awoken) b.Message("OnDisable", new object[0]);
+				foreach (MonoBehaviour b in Behaviours(go)) if (b.m_Awoken) b.Message("OnDisable", new object[0]);
 		}
 
 		internal static void DestroyNow(Object obj)
