@@ -270,8 +270,8 @@ public class FightTests : FightScene
 		Assert.Equal("1", GameController.m_MissionSub.Select("ID=1")[0]["State"]);
 		Assert.Equal(coins + 100, GameController.m_CoinNum);
 		Transform window = GameObject.Find("Main Camera/Anchor (MiddleCenter)/ResurgenceWindow(Clone)").transform;
-		Assert.Equal("500", window.Find("fenValue").GetComponent<tk2dTextMesh>().text);
-		Assert.Equal("x1", window.Find("ResurgenceBtn/num").GetComponent<tk2dTextMesh>().text);
+		Assert.Equal("500", Text(window, "fenValue"));
+		Assert.Equal("x1", Text(window, "ResurgenceBtn/num"));
 		Assert.Equal(GameObject.Find("control"), window.Find("ResurgenceBtn").GetComponent<tk2dUIItem>().sendMessageTarget);
 	}
 
@@ -303,7 +303,7 @@ public class FightTests : FightScene
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy"));
 
 		die();
-		Assert.Equal("x2", FightingUIControll.ResurgenceWindow.transform.Find("ResurgenceBtn/num").GetComponent<tk2dTextMesh>().text);
+		Assert.Equal("x2", Text(FightingUIControll.ResurgenceWindow.transform, "ResurgenceBtn/num"));
 		GameController.m_GemNum = 1;
 		FightingUIControll.ResurgenceWindow.transform.Find("ResurgenceBtn").GetComponent<tk2dUIItem>().SimulateClick();
 		Host.RunFrame();
@@ -311,10 +311,10 @@ public class FightTests : FightScene
 		Assert.Equal(0.48f, FightingUIControll.shopWindow.transform.localScale.x);
 		FightingShopControl.shopPageIndex = 0;
 		FightingUIControll.shopWindow.transform.Find("Buy/1").gameObject.SendMessage("buyOnclickEvent");
-		Assert.StartsWith("购买中量黄豆需要花费2人民币", FightingUIControll.shopWindow.transform.Find("secondWindow/info").GetComponent<tk2dTextMesh>().text);
+		Assert.StartsWith("购买中量黄豆需要花费2人民币", Text(FightingUIControll.shopWindow.transform, "secondWindow/info"));
 		GameObject.Find("control").SendMessage("messgae", "支付成功");
 		Assert.Equal(1 + 22, GameController.m_GemNum);
-		Assert.Equal("支付成功", FightingUIControll.shopWindow.transform.Find("toastWindow/TextMesh0").GetComponent<tk2dTextMesh>().text);
+		Assert.Equal("支付成功", Text(FightingUIControll.shopWindow.transform, "toastWindow/TextMesh0"));
 	}
 
 	[Fact]
@@ -327,8 +327,8 @@ public class FightTests : FightScene
 		Frames(3);
 		Assert.Equal(at, Hero.transform.position);
 		Transform window = GameObject.Find("Main Camera/Anchor (MiddleCenter)/pauseWindow(Clone)").transform;
-		Assert.Equal("杀死1个敌人", window.Find("TaskName0").GetComponent<tk2dTextMesh>().text);
-		Assert.Equal("0/1", window.Find("TaskValue0").GetComponent<tk2dTextMesh>().text);
+		Assert.Equal("杀死1个敌人", Text(window, "TaskName0"));
+		Assert.Equal("0/1", Text(window, "TaskValue0"));
 		window.Find("continueBtn").GetComponent<tk2dUIItem>().SimulateClick();
 		Assert.Equal(1f, Time.timeScale);
 		Host.RunFrame();

@@ -213,8 +213,6 @@ public class MainMenuScene
 		return area.contentContainer.transform;
 	}
 
-	public static string Text(Component root, string path) { return root.transform.Find(path).GetComponent<tk2dTextMesh>().text; }
-
 	// Runs frames for t seconds of game time.
 	public static void Run(float t)
 	{

@@ -17,8 +17,6 @@ public class MainMenuTests : SceneTest
 
 	void Send(string handler) { s.control.gameObject.SendMessage(handler); }
 
-	static string Text(Component root, string path) { return MainMenuScene.Text(root, path); }
-
 	// A value as saved in a table on disk: the row with that ID, or the only row.
 	static string Saved(string table, string column, string id = null)
 	{

@@ -7,8 +7,6 @@ using Xunit;
 // The scene ResultUI, after a fight left its totals in PlayerPrefs.
 public class ResultTests : FightScene
 {
-	static string Text(Transform parent, string path) { return parent.Find(path).GetComponent<tk2dTextMesh>().text; }
-
 	[Fact]
 	public void TheResultCountsUpToTheFightTotalsAddsTheMissionBonusAndUploadsTheNewTopScore()
 	{

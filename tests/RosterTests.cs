@@ -16,7 +16,7 @@ public class RosterTests : SceneTest
 
 	void Send(string handler) { s.control.gameObject.SendMessage(handler); }
 
-	string Confirm() { return s.control.SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text; }
+	string Confirm() { return Text(s.control.SecondaryConfirmationWindow, "Info"); }
 
 	static int Price(System.Data.DataTable table, int row, string column) { return int.Parse(table.Rows[row][column].ToString()); }
 

@@ -61,6 +61,9 @@ public abstract class SceneTest : IDisposable
 		return go;
 	}
 
+	// The text of the tk2dTextMesh at a path below root.
+	internal static string Text(Component root, string path) { return root.transform.Find(path).GetComponent<tk2dTextMesh>().text; }
+
 	// The object at a path of names such as "a/b" below parent, creating the ones missing.
 	internal static Transform FindOrAdd(Transform parent, string path)
 	{

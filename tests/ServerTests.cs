@@ -23,7 +23,7 @@ public class ServerTests : SceneTest
 
 	void Send(string handler) { s.control.gameObject.SendMessage(handler); }
 
-	string RankRow(int i, string path) { return MainMenuScene.Text(s.control.layoutArrRank[i], path); }
+	string RankRow(int i, string path) { return Text(s.control.layoutArrRank[i], path); }
 
 	[Fact]
 	public void UploadedScoresComeBackRankedAndAFailedUploadStaysQueued()
@@ -36,7 +36,7 @@ public class ServerTests : SceneTest
 		Send("showRankWindow");
 		Assert.Equal(new[] { "Bob", "900", "Ann", "500" }, new[] { RankRow(0, "RoleName"), RankRow(0, "scoreNum"), RankRow(1, "RoleName"), RankRow(1, "scoreNum") });
 		Assert.False(s.control.layoutArrRank[2].gameObject.activeSelf);
-		Assert.Equal("2", MainMenuScene.Text(s.control.rankWindow, "Score"));
+		Assert.Equal("2", Text(s.control.rankWindow, "Score"));
 
 		Server(false);
 		string queued = "3,1,1000," + Now();
@@ -48,7 +48,7 @@ public class ServerTests : SceneTest
 		GameController.SendPaiHangInfo("3,0,10," + Now());
 		Assert.Equal("", GameController.m_UploadScore);
 		Send("rankChallengeRankOptionCard");
-		Assert.Equal(new[] { "Ann", "1000", "1" }, new[] { RankRow(0, "RoleName"), RankRow(0, "scoreNum"), MainMenuScene.Text(s.control.rankWindow, "Score") });
+		Assert.Equal(new[] { "Ann", "1000", "1" }, new[] { RankRow(0, "RoleName"), RankRow(0, "scoreNum"), Text(s.control.rankWindow, "Score") });
 		Send("rankCommonOnclick");
 		Assert.Equal("10", RankRow(0, "scoreNum"));
 		Assert.False(s.control.layoutArrRank[1].gameObject.activeSelf);
@@ -74,13 +74,13 @@ public class ServerTests : SceneTest
 		As("a", "Ann");
 		Send("challengeGame");
 		Assert.True(s.control.challengeWindow.gameObject.activeSelf);
-		Assert.Equal("本期队长：" + GameController.m_HeroInfo.Rows[20]["Name"], MainMenuScene.Text(s.control.challengeWindow, "heroName"));
-		Assert.Equal("玩家:Bob", MainMenuScene.Text(s.control.challengeWindow, "infoBg1/roleName"));
+		Assert.Equal("本期队长：" + GameController.m_HeroInfo.Rows[20]["Name"], Text(s.control.challengeWindow, "heroName"));
+		Assert.Equal("玩家:Bob", Text(s.control.challengeWindow, "infoBg1/roleName"));
 
 		Server(false);
 		Send("challengeGame");
 		Assert.True(s.control.SecondaryConfirmationWindow.gameObject.activeSelf);
-		Assert.Equal("获取资料失败,请确认网络通畅后再试.", MainMenuScene.Text(s.control.SecondaryConfirmationWindow, "Info"));
+		Assert.Equal("获取资料失败,请确认网络通畅后再试.", Text(s.control.SecondaryConfirmationWindow, "Info"));
 		Host.RunFrame(16f); // the wait's timer leaves the retry dialog, and shows no old leader
 		Assert.True(s.control.SecondaryConfirmationWindow.gameObject.activeSelf);
 		Assert.False(s.control.challengeWindow.gameObject.activeSelf);
@@ -102,7 +102,7 @@ public class ServerTests : SceneTest
 		server.UpdateUrl = "http://example.invalid/game.apk";
 		Loading.isUpdate = true;
 		Send("verUpdate");
-		Assert.Equal("检测到新版本,是否升级?", MainMenuScene.Text(s.control.SecondaryConfirmationWindow, "Info"));
+		Assert.Equal("检测到新版本,是否升级?", Text(s.control.SecondaryConfirmationWindow, "Info"));
 
 		As("a", "Ann");
 		s.control.msgWindow.transform.Find("TextInput").GetComponent<tk2dUITextInput>().Text = "英雄太少了 & 再加点#";
