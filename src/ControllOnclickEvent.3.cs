@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 public partial class ControllOnclickEvent : MonoBehaviour {
@@ -320,7 +321,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 		exitScaleWindow();
 	}
 	
-	private void sendMsgOnclickEvent(){
+	private IEnumerator sendMsgOnclickEvent(){
 		playButtonAudio();
 		shelterSprite.gameObject.SetActive(false);
 		exitScaleWindow();
@@ -333,7 +334,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 		lrv_wwwform.AddField( "Imei", GameController.m_Imei );
 		lrv_wwwform.AddField( "Msg", msg );
 		WWW www = new WWW (URL, lrv_wwwform);
-		while(!www.isDone){};
+		yield return www;
 		
 		if( www.error != null ) {
 			Debug.Log(www.error);

@@ -40,8 +40,8 @@ public partial class ControllOnclickEvent : MonoBehaviour
                 int curHeroIndex = MainMenu.roleOrder[i]*4+int.Parse(GameController.m_HeroLevel["HeroLevel" + MainMenu.roleOrder[i]].ToString());
                 // Each hero has four consecutive rows in m_HeroInfo, one per level 0 to 3, so the
                 // row is hero ID * 4 + current level. For example, hero ID 2 at level 1 uses row
-                // 9. The value left here after the loop belongs to the last of the 15 slots.
-                ToolsOnclickEvent.curHeroIndex = curHeroIndex;
+                // 9. Only the selected first slot's row is kept for the upgrade and info actions.
+                if (i == 0) ToolsOnclickEvent.curHeroIndex = curHeroIndex;
                 layoutArr[i].gameObject.SetActive(true);
 
                 layoutArr[i].transform.Find("a" + i).GetComponent<tk2dSprite>().gameObject.SetActive(false);

@@ -137,7 +137,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				break;
 			case 7:
 				showNetWaiting();
-				getChallengeInfo();
+				StartCoroutine(getChallengeInfo());
 				break;
 			case 8:
 			exitScaleWindow();
@@ -214,11 +214,11 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	}
 
 	private void closeToolsUpAnim(){
-			toolsUp_bottom_Anim.Stop();
+			toolsUp_up_Anim.Stop();
 			toolsUp_up_Anim.gameObject.SetActive(false);
 	}
 	private void closeToolsBottomAinm(){
-			toolsUp_up_Anim.Stop();
+			toolsUp_bottom_Anim.Stop();
 			toolsUp_bottom_Anim.gameObject.SetActive(false);
 	}
 
@@ -247,7 +247,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	
 	private void challengeGame(){
 		showNetWaiting();
-		getChallengeInfo();
+		StartCoroutine(getChallengeInfo());
 	}
 	
 	private void showNetWaiting()
@@ -261,6 +261,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
         showScaleWindow(this.ToastWindow, 10);
         this.ToastWindow.transform.Find("TextMesh").GetComponent<tk2dTextMesh>().text="正在获取挑战模式的相关资料,\n请保持网络的通畅...";
 		netIsConnect=true;
+		CancelInvoke("exitNetWaiting");
 		Invoke("exitNetWaiting",15);
     }
 	

@@ -555,7 +555,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 		rankInitListItemInfo ();
 	}
 	
-	private void getChallengeInfo ()
+	private IEnumerator getChallengeInfo ()
 	{
 		string url = "http://203.0.113.4:3001/tclmfindleader";
 		WWWForm form = new WWWForm ();
@@ -563,8 +563,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 		
 		WWW w = new WWW (url, form);
 		
-		while (!w.isDone) {
-		}
+		yield return w;
 		
 		if (w.error != null) {
 			Debug.Log ("error:::");
@@ -578,7 +577,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	private void parseChallengeInfo (string str)
 	{
 		string[] part = Regex.Split (str, "#", RegexOptions.IgnoreCase);	
-		if (part.Length < 2) {
+		if (part.Length < 6) {
 			exitNetWaiting ();
 			return;
 		}

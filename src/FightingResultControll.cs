@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Text.RegularExpressions;
 
 using UnityEngine;
@@ -127,7 +128,7 @@ public class FightingResultControll : MonoBehaviour {
             Application.LoadLevel("Demo");
         } else {
             showNetWaiting();//挑战模式获取相关的资料
-            getChallengeInfo();
+            StartCoroutine(getChallengeInfo());
         }
     }
     #endregion
@@ -366,7 +367,9 @@ public class FightingResultControll : MonoBehaviour {
         netIsConnect = true;
         netUIIsClosed = false;
         // This is the timeout. If no reply has cleared netIsConnect within 15 seconds,
-        // exitNetWaiting shows the connection-failed dialog instead.
+        // exitNetWaiting shows the connection-failed dialog instead. An earlier wait's timer is
+        // dropped, so it cannot end this one.
+        CancelInvoke("exitNetWaiting");
         Invoke("exitNetWaiting", 15f);
     }
     #endregion
@@ -431,6 +434,13 @@ public class FightingResultControll : MonoBehaviour {
     /// 进入闯关游戏
     /// </summary>
     private void intoChallengeGame() {
+        // A free attempt starts the challenge at once, without the paid dialog.
+        if (isFree.Equals("1")) {
+            GameController.m_HeroID = challengeHeaderId;
+            curWindow = null;
+            Application.LoadLevel("Demo");
+            return;
+        }
         // This runs after the slide-out starts. The 0.5 second delay gives the animation time to
         // finish before the dialog opens.
         curSecondConfirm = isPayMoneyChanllengeGame;
@@ -475,7 +485,7 @@ public class FightingResultControll : MonoBehaviour {
     /// <summary>
     /// 服务器获取闯关模式信息
     /// </summary>
-    private void getChallengeInfo() {
+    private IEnumerator getChallengeInfo() {
         string url = "http://203.0.113.4:3001/tclmfindleader";
 
         WWWForm form = new WWWForm();
@@ -483,8 +493,8 @@ public class FightingResultControll : MonoBehaviour {
 
         WWW w3 = new WWW(url, form);
 
-        // The method waits here until the request finishes. Any error is treated as a timeout.
-        while (!w3.isDone) { }
+        // The coroutine resumes once the request finishes. Any error is treated as a timeout.
+        yield return w3;
         if (w3.error != null) {
             Debug.Log("error:::");
             exitNetWaiting();
@@ -761,7 +771,7 @@ public class FightingResultControll : MonoBehaviour {
                 break;
             case failedToConnection:
                 showNetWaiting();
-                getChallengeInfo();
+                StartCoroutine(getChallengeInfo());
                 break;
             case challengeGameNoMoney:
                 Invoke("showShopWindow", 0.4f);

@@ -1600,6 +1600,7 @@ public class GameController : MonoBehaviour
 	public static void ProcessAchieve()
 	{	
 		//杀怪成就
+		bool reached = true;
 		for (int i = 1; i <= 25; i++)
 		{
 			string temp = i.ToString();
@@ -1614,8 +1615,12 @@ public class GameController : MonoBehaviour
 			}
 
 			// Index i goes to column Achieve((i-1)/5+1) with suffix ((i-1)%5+1). For example, i=7
-			// writes Achieve2 as "count.2". Every pass in the loop writes, so each column ends
-			// with the value of the last index of its group of five.
+			// writes Achieve2 as "count.2". A level is written only when the levels before it in
+			// its group of five have reached 100, so each column ends with the level in progress,
+			// or the fifth once all are reached.
+			if ((i - 1) % 5 == 0) reached = true;
+			if (!reached) continue;
+			reached = int.Parse(m_AchieveKill["AchieveKill" + temp].ToString()) >= 100;
 			if (temp == "1")
 			{
 				m_UserRecord.Rows[0]["Achieve1"] = m_AchieveKill["AchieveKill" + temp] + ".1";
@@ -1728,6 +1733,7 @@ public class GameController : MonoBehaviour
 				tempRows[0]["State"] = "1";
 				UpdateAchieve("30", "1");
 			}
+			m_UserRecord.Rows[0]["Achieve6"] = m_AchieveKillSum + ".5";
 		}
 		else if (m_AchieveKillSum >= 50000)
 		{
@@ -1783,6 +1789,7 @@ public class GameController : MonoBehaviour
 				tempRows[0]["State"] = "1";
 				UpdateAchieve("40", "1");
 			}
+			m_UserRecord.Rows[0]["Achieve8"] = m_CoinSum + ".5";
 		}
 		else if (m_CoinSum >= 100000)
 		{
@@ -1838,6 +1845,7 @@ public class GameController : MonoBehaviour
 				tempRows[0]["State"] = "1";
 				UpdateAchieve("45", "1");
 			}
+			m_UserRecord.Rows[0]["Achieve9"] = m_AchieveReLive + ".5";
 		}
 		else if (m_AchieveReLive >= 100)
 		{
@@ -1893,6 +1901,7 @@ public class GameController : MonoBehaviour
 				tempRows[0]["State"] = "1";
 				UpdateAchieve("50", "1");
 			}
+			m_UserRecord.Rows[0]["Achieve10"] = m_ToolSum + ".5";
 		}
 		else if (m_ToolSum >= 1000)
 		{
@@ -1948,6 +1957,7 @@ public class GameController : MonoBehaviour
 				tempRows[0]["State"] = "1";
 				UpdateAchieve("55", "1");
 			}
+			m_UserRecord.Rows[0]["Achieve11"] = m_ScoreSum + ".5";
 		}
 		else if (m_ScoreSum >= 500000)
 		{
@@ -2053,6 +2063,7 @@ public class GameController : MonoBehaviour
 				tempRows[0]["State"] = "1";
 				UpdateAchieve("35", "1");
 			}
+			m_UserRecord.Rows[0]["Achieve7"] = temp + ".5";
 		}
 		else if (temp >= 12)
 		{
@@ -2134,6 +2145,7 @@ public class GameController : MonoBehaviour
 				tempRows[0]["State"] = "1";
 				UpdateAchieve("60", "1");
 			}
+			m_UserRecord.Rows[0]["Achieve12"] = temp + ".5";
 		}
 		else if (temp >= 48)
 		{

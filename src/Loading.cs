@@ -138,10 +138,11 @@ public static 	string messgae1;
 	
 	void startGame ()
 	{
-		// The button sound plays only when isNewUser is "0". Its own object is destroyed when the
-		// clip ends.
+		// The button sound plays only when isNewUser is "0". Its own object outlives the level load
+		// and is destroyed when the clip ends.
 		if(GameController.isNewUser.Equals("0")){
 		GameObject myGameObject=new GameObject("AudioPlayer");
+		DontDestroyOnLoad(myGameObject);
 		AudioSource s=(AudioSource)myGameObject.AddComponent("AudioSource");
 		s.clip=Resources.Load("Audio/button") as AudioClip;
 		s.volume=GameController.effectVolume;

@@ -72,4 +72,16 @@ public class MissionTests : SceneTest
 		Assert.Equal("0", SavedState("Achieve", "38"));
 		Assert.Equal("1", GameController.m_Achieve.Select("ID=37")[0]["State"]);
 	}
+
+	[Fact]
+	public void TheRecordCarriesEachKillAchievementsLevelInProgress()
+	{
+		GameController.m_AchieveKill["AchieveKill1"] = GameController.m_AchieveKill["AchieveKill2"] = "100";
+		GameController.m_AchieveKill["AchieveKill3"] = "5";
+
+		GameController.ProcessAchieve();
+
+		Assert.Equal("5.3", GameController.m_UserRecord.Rows[0]["Achieve1"]);
+		Assert.Equal("0.1", GameController.m_UserRecord.Rows[0]["Achieve2"]);
+	}
 }

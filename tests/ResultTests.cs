@@ -34,10 +34,9 @@ public class ResultTests : FightScene
 		Assert.Equal("", GameController.m_UploadScore);
 	}
 
-	[Fact]
-	public void ResultButtonsLeaveOrReplayAndAChallengeReplayShowsTheLeaderThenChargesAGem()
+	// The result screen's windows and its "control", after the first frame.
+	static FightingResultControll ResultScreen(out Transform ui)
 	{
-		Data();
 		var windows = new List<string> { "Toast/TextMesh:tk2dTextMesh", "Confirm/Info:tk2dTextMesh", "Confirm/title:tk2dTextMesh", "Confirm/btn/ButtonGraphic/Text:tk2dTextMesh",
 			"Challenge/infobg2/Sprite0/roleIcon:tk2dSprite", "Challenge/hero:tk2dSprite", "Shop/ShopWindowInfo/ScrollableArea_Vertical:tk2dUIScrollableArea",
 			"Item:tk2dUILayout", "Item/Btn_buy/Text:tk2dTextMesh", "Item/libao/moneyValue:tk2dTextMesh", "Item/libao/zuanshiValue:tk2dTextMesh" };
@@ -45,25 +44,35 @@ public class ResultTests : FightScene
 		foreach (string t in new[] { "heroName", "infoBg1/scoreNum", "infoBg1/roleName", "day", "hour", "minute", "second", "infobg2/curRank", "infobg2/historyRank", "infobg2/name" }) windows.Add("Challenge/" + t + ":tk2dTextMesh");
 		foreach (string t in new[] { "shopName", "numValue", "numTitle" }) windows.Add("Item/" + t + ":tk2dTextMesh");
 		foreach (string card in new[] { "money", "libao", "zuanshi" }) windows.AddRange(new[] { "Shop/ShopWindowInfo/" + card + "OptionCardBg:tk2dSprite", "Shop/ShopWindowInfo/" + card + "OptionCardText:tk2dTextMesh" });
-		Transform ui = Build(new GameObject("ResultUI"), windows.ToArray()).transform;
+		Transform root = ui = Build(new GameObject("ResultUI"), windows.ToArray()).transform;
 		ui.Find("Shop/ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().contentContainer = Child(ui.gameObject, "Content");
 		ui.Find("Challenge").gameObject.SetActive(false);
 		FightingResultControll result = Make<FightingResultControll>("control", r =>
 		{
-			r.shelterSprite = ui.Find("shelter").GetComponent<tk2dSprite>();
-			r.ToastWindow = ui.Find("Toast").GetComponent<tk2dSprite>();
-			r.SecondaryConfirmationWindow = ui.Find("Confirm").GetComponent<tk2dSprite>();
-			r.challengeWindow = ui.Find("Challenge").GetComponent<tk2dSprite>();
-			r.shopWindow = ui.Find("Shop").GetComponent<tk2dSprite>();
-			r.shopListItem = ui.Find("Item").GetComponent<tk2dUILayout>();
+			r.shelterSprite = root.Find("shelter").GetComponent<tk2dSprite>();
+			r.ToastWindow = root.Find("Toast").GetComponent<tk2dSprite>();
+			r.SecondaryConfirmationWindow = root.Find("Confirm").GetComponent<tk2dSprite>();
+			r.challengeWindow = root.Find("Challenge").GetComponent<tk2dSprite>();
+			r.shopWindow = root.Find("Shop").GetComponent<tk2dSprite>();
+			r.shopListItem = root.Find("Item").GetComponent<tk2dUILayout>();
 		});
 		Host.RunFrame();
+		return result;
+	}
+
+	[Fact]
+	public void ResultButtonsLeaveOrReplayAndAChallengeReplayShowsTheLeaderThenChargesAGem()
+	{
+		Data();
+		Transform ui;
+		FightingResultControll result = ResultScreen(out ui);
 		result.gameObject.SendMessage("showShopWindow");
 		Assert.Equal(new[] { "小量黄豆", "中量黄豆", "大量黄豆" }, result.layoutArrShop.Select(item => Text(item.transform, "shopName")));
 
 		GameController.m_ChallengeMode = 1;
 		Server(false);
 		result.gameObject.SendMessage("againGameOnclick");
+		Host.RunFrame();
 		Assert.Equal("获取资料失败,请确认网络通畅后再试.", Text(ui, "Confirm/Info"));
 		Host.RunFrame(16f); // the wait's 15-second timer leaves the retry dialog alone
 		Frames(20);
@@ -77,6 +86,7 @@ public class ResultTests : FightScene
 		GameController.m_Imei = "a";
 		GameController.SendPaiHangInfo("0,1,900" + now);
 		result.gameObject.SendMessage("secondConfirmBtnOnclick");
+		Host.RunFrame();
 		Assert.True(ui.Find("Challenge").gameObject.activeSelf);
 		Assert.Equal(new[] { "本期队长：初音", "1200", "玩家:Tom", "2", "2" }, new[] { "heroName", "infoBg1/scoreNum", "infoBg1/roleName", "infobg2/curRank", "infobg2/historyRank" }.Select(t => Text(ui, "Challenge/" + t)));
 		TimeSpan left = TimeSpan.Parse(Text(ui, "Challenge/day") + "." + string.Join(":", new[] { "hour", "minute", "second" }.Select(t => Text(ui, "Challenge/" + t))));
@@ -94,5 +104,23 @@ public class ResultTests : FightScene
 			result.gameObject.SendMessage(button[0]);
 			Assert.Equal(button[1] + button[2], MainMenu.showUIIndex + Application.loadedLevelName);
 		}
+	}
+
+	[Fact]
+	public void AFreeChallengeReplayStartsWithoutTheGemDialog()
+	{
+		Data();
+		Transform ui;
+		FightingResultControll result = ResultScreen(out ui);
+		Server();
+		GameController.m_ChallengeMode = 1;
+		GameController.m_Imei = "t";
+		GameController.SendPaiHangInfo("3,1,1200," + DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
+		GameController.m_Imei = "n"; // no challenge today: the attempt is free
+		int gems = GameController.m_GemNum;
+		result.gameObject.SendMessage("againGameOnclick");
+		Host.RunFrame();
+		result.gameObject.SendMessage("intoChallengeGame");
+		Assert.Equal(new object[] { gems, "3", "Demo" }, new object[] { GameController.m_GemNum, GameController.m_HeroID, Application.loadedLevelName });
 	}
 }

@@ -59,6 +59,10 @@ public class RosterTests : SceneTest
 		Assert.Equal(100000 - Price(GameController.m_ToolInfo, slot * 4, "Coin_Unlock"), GameController.m_CoinNum);
 		Assert.Equal("1", GameController.m_ToolUnLock["ToolUnLock" + (slot + 1)]);
 		Assert.False(s.Slot(slot).Find("suoImg").gameObject.activeSelf);
+
+		Send("showToolsUI"); // back to the heroes: the first slot's hero is the one shown
+		Send("ShowheroInfoWindow");
+		Assert.Equal(GameController.m_HeroInfo.Rows[MainMenu.roleOrder[0] * 4]["Name"], Text(s.control.heroInfoWindow, "name"));
 	}
 
 	[Fact]

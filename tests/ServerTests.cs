@@ -73,12 +73,14 @@ public class ServerTests : SceneTest
 		GameController.SendPaiHangInfo("5,1,900," + Now());
 		As("a", "Ann");
 		Send("challengeGame");
+		Host.RunFrame();
 		Assert.True(s.control.challengeWindow.gameObject.activeSelf);
 		Assert.Equal("本期队长：" + GameController.m_HeroInfo.Rows[20]["Name"], Text(s.control.challengeWindow, "heroName"));
 		Assert.Equal("玩家:Bob", Text(s.control.challengeWindow, "infoBg1/roleName"));
 
 		Server(false);
 		Send("challengeGame");
+		Host.RunFrame();
 		Assert.True(s.control.SecondaryConfirmationWindow.gameObject.activeSelf);
 		Assert.Equal("获取资料失败,请确认网络通畅后再试.", Text(s.control.SecondaryConfirmationWindow, "Info"));
 		Host.RunFrame(16f); // the wait's timer leaves the retry dialog, and shows no old leader
@@ -86,9 +88,13 @@ public class ServerTests : SceneTest
 		Assert.False(s.control.challengeWindow.gameObject.activeSelf);
 		Server();
 		Send("secondConfirmBtnOnclick");
+		Host.RunFrame();
 		Assert.True(s.control.challengeWindow.gameObject.activeSelf);
 		MainMenuScene.Run(16);
 		Assert.True(s.control.challengeWindow.gameObject.activeSelf);
+		Send("showNetWaiting"); // a short reply fails as a failed request does
+		s.control.gameObject.SendMessage("parseChallengeInfo", "3#Bob,900#0,1,2,3");
+		Assert.Equal("获取资料失败,请确认网络通畅后再试.", Text(s.control.SecondaryConfirmationWindow, "Info"));
 	}
 
 	[Fact]

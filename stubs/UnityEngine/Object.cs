@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's object model (Object, GameObject, Component, Transform, MonoBehaviour)
 // and its frame loop. Plain: objects, hierarchy, components, messages and timers, no rendering or physics.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -103,6 +104,15 @@ namespace UnityEngine
 			Host.s_Invokes.Add(new Host.Timer { due = Time.time + time, target = this, method = methodName });
 		}
 
+		public void CancelInvoke(string methodName) { Host.s_Invokes.RemoveAll(i => i.target == this && i.method == methodName); }
+
+		// Runs the routine up to its first yield, then one step a frame (a yielded WWW is finished at once)
+		// while the object is alive and active.
+		public void StartCoroutine(IEnumerator routine)
+		{
+			if (routine.MoveNext()) Host.s_Coroutines.Add(new KeyValuePair<MonoBehaviour, IEnumerator>(this, routine));
+		}
+
 		public static void print(object message) { Debug.Log(message); }
 
 		// Calls a method by name on this script; false when the script has none.
@@ -113,7 +123,8 @@ namespace UnityEngine
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (m.Name != method || m.GetParameters().Length != args.Length) continue;
-					try { m.Invoke(this, args); }
+					// A message whose method is a coroutine starts it, as the engine does.
+					try { if (m.Invoke(this, args) is IEnumerator routine) StartCoroutine(routine); }
 					catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
 					return true;
 				}
@@ -267,6 +278,7 @@ namespace UnityEngine
 
 		internal static readonly List<GameObject> s_Roots = new List<GameObject>();
 		internal static readonly List<Timer> s_Invokes = new List<Timer>();
+		internal static readonly List<KeyValuePair<MonoBehaviour, IEnumerator>> s_Coroutines = new List<KeyValuePair<MonoBehaviour, IEnumerator>>();
 		internal static readonly List<KeyValuePair<float, Object>> s_Destroys = new List<KeyValuePair<float, Object>>();
 		internal static string s_PendingLevel;
 
@@ -290,7 +302,7 @@ namespace UnityEngine
 			return list;
 		}
 
-		// Runs one frame: Start, Update, due Invokes and delayed Destroys, then a level change.
+		// Runs one frame: Start, Update, coroutines, due Invokes and delayed Destroys, then a level change.
 		public static void RunFrame(float deltaTime = 1f / 30f)
 		{
 			Time.deltaTime = deltaTime * Time.timeScale;
@@ -300,6 +312,8 @@ namespace UnityEngine
 				if (Alive(b)) { b.m_Started = true; b.Message("Start", new object[0]); }
 			foreach (MonoBehaviour b in live)
 				if (Alive(b)) b.Message("Update", new object[0]);
+			foreach (var c in s_Coroutines.ToList())
+				if (!Alive(c.Key) || !c.Value.MoveNext()) s_Coroutines.Remove(c);
 			foreach (Timer timer in s_Invokes.Where(i => i.due <= Time.time).ToList())
 			{
 				s_Invokes.Remove(timer);
@@ -324,6 +338,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in s_Roots.ToList()) DestroyNow(go);
 			s_Invokes.Clear();
+			s_Coroutines.Clear();
 			s_Destroys.Clear();
 			s_PendingLevel = null;
 			Application.loadedLevelName = null;
