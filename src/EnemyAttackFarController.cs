@@ -122,7 +122,7 @@ public class EnemyAttackFarController : MonoBehaviour {
 					Instantiate(Resources.Load("Prefab/HeroDead"), m_Pos, Quaternion.identity);
 				}
 				m_HeroController.m_TeamSpeed = m_HeroController.m_Speed = 0;
-				m_Pos = m_Sprite.transform.position;
+				m_Pos = m_Hero.transform.position;
 				m_Hero.transform.position = new Vector3(100f, 100f, m_Hero.transform.position.z);
 				Instantiate(Resources.Load("Prefab/HeroDead"), m_Pos, Quaternion.identity);
 				// The 1 second delay lets the death effects show before time is frozen.

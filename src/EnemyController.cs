@@ -260,7 +260,7 @@ public class EnemyController : MonoBehaviour
 		m_Hp = float.Parse(GameController.m_HtEnemyInfo["Hp_" + m_EnemyID].ToString()) * m_EnemyBuilderController.m_HpRate;
 		m_CurrentHp = m_Hp;
 		m_Armor = float.Parse(GameController.m_HtEnemyInfo["Armor_" + m_EnemyID].ToString()) * m_EnemyBuilderController.m_ArmorRate;
-		m_AttackRate = float.Parse(GameController.m_HtEnemyInfo["AttackRate_" + m_EnemyID].ToString());
+		m_AttackRate = float.Parse(GameController.m_HtEnemyInfo["AttackRate_" + m_EnemyID].ToString(), System.Globalization.CultureInfo.InvariantCulture);
 		m_Damage = float.Parse(GameController.m_HtEnemyInfo["Damage_" + m_EnemyID].ToString()) * m_EnemyBuilderController.m_DamageRate;		
 		m_Speed = float.Parse(GameController.m_HtEnemyInfo["Speed_" + m_EnemyID].ToString());			
 		m_AttackAngle = int.Parse(GameController.m_HtEnemyInfo["AttackAngle_" + m_EnemyID].ToString());			
@@ -900,6 +900,7 @@ public class EnemyController : MonoBehaviour
 	void EnemyFlash() {
 
 		m_LiveTime += Time.deltaTime;
+		m_ColliderTime -= Time.deltaTime;
 		// m_AttackTime starts at 1.0, above the 0.5 window, so the hit flash only plays after
 		// something sets it lower.
 		m_AttackTime += Time.deltaTime;
@@ -1043,7 +1044,7 @@ public class EnemyController : MonoBehaviour
 			m_AttackAngle1 = 0 - m_AttackAngle * 0.5f;
 			if (m_AttackAngle1 < 0)
 			{
-				m_AttackAngle1 = 0 + m_AttackAngle1;
+				m_AttackAngle1 = 360 + m_AttackAngle1;
 			}
 			
 			m_AttackAngle2 = 0 + m_AttackAngle * 0.5f;
@@ -1055,7 +1056,8 @@ public class EnemyController : MonoBehaviour
 		
 		bool isAttack = false;
 		
-		// When the bounds have crossed over, the test uses them in swapped order.
+		// When the cone wraps past 0 degrees, the lower bound is above the upper one and the angle
+		// must lie above the lower or below the upper bound.
 		if(m_AttackAngle1 < m_AttackAngle2)
 		{
 			if(m_Angle >= m_AttackAngle1 && m_Angle <= m_AttackAngle2) 
@@ -1065,7 +1067,7 @@ public class EnemyController : MonoBehaviour
 		}
 		else
 		{
-			if(m_Angle >= m_AttackAngle2 && m_Angle <= m_AttackAngle1) 
+			if(m_Angle >= m_AttackAngle1 || m_Angle <= m_AttackAngle2) 
 			{
 				isAttack = true;
 			}

@@ -103,7 +103,7 @@ public class EnemySubController : MonoBehaviour {
 		m_Hp = float.Parse(GameController.m_HtEnemyInfo["Hp_"+m_EnemyID].ToString())*m_EnemyBuilderController.m_HpRate;
 		m_CurrentHp = m_Hp;
 		m_Armor = float.Parse(GameController.m_HtEnemyInfo["Armor_"+m_EnemyID].ToString())*m_EnemyBuilderController.m_ArmorRate;
-		m_AttackRate = float.Parse(GameController.m_HtEnemyInfo["AttackRate_"+m_EnemyID].ToString());
+		m_AttackRate = float.Parse(GameController.m_HtEnemyInfo["AttackRate_"+m_EnemyID].ToString(), System.Globalization.CultureInfo.InvariantCulture);
 		m_Damage = float.Parse(GameController.m_HtEnemyInfo["Damage_"+m_EnemyID].ToString())*m_EnemyBuilderController.m_DamageRate;
 		m_AttackAngle = int.Parse(GameController.m_HtEnemyInfo["AttackAngle_"+m_EnemyID].ToString());
 		m_AttactDistance = float.Parse(GameController.m_HtEnemyInfo["AttactDistance_"+m_EnemyID].ToString());
@@ -280,11 +280,11 @@ public class EnemySubController : MonoBehaviour {
 				m_Sprite.transform.Translate(new Vector3(0,(m_Speed*Time.deltaTime), 0),Space.World);
 			}else{
 				int lEnemyIndex =m_EnemyController.m_Team.IndexOf(m_Transform.parent.name) + 1;
-				string lTmp = "0.00"+lEnemyIndex;
-				m_FloatValue = float.Parse(lTmp);
+				string lTmp = lEnemyIndex<10 ? "0.00"+lEnemyIndex : "0.0"+lEnemyIndex;
+				m_FloatValue = float.Parse(lTmp, System.Globalization.CultureInfo.InvariantCulture);
 				// Depth offset comes from the team slot: index 0 gives "0.001" and index 11 gives
-				// "0.0012". The member facing Down sits slightly further from the camera than -1.
-				// Note that the text concatenation does not grow steadily with the slot number.
+				// "0.012", read with a dot in every locale. The member facing Down sits slightly
+				// further from the camera than -1.
 				m_Sprite.transform.position = new Vector3(m_Sprite.transform.position.x, m_Sprite.transform.position.y ,-1+ m_FloatValue);
 				if(m_NextEnemySub==null)
 				{
@@ -307,8 +307,8 @@ public class EnemySubController : MonoBehaviour {
 				m_Sprite.transform.Translate(new Vector3(0,-m_Speed*Time.deltaTime, 0),Space.World);
 			}else{
 				int lEnemyIndex =m_EnemyController.m_Team.IndexOf(m_Transform.parent.name) + 1;
-				string lTmp = "0.00"+lEnemyIndex;
-				m_FloatValue = float.Parse(lTmp);
+				string lTmp = lEnemyIndex<10 ? "0.00"+lEnemyIndex : "0.0"+lEnemyIndex;
+				m_FloatValue = float.Parse(lTmp, System.Globalization.CultureInfo.InvariantCulture);
 				// Mirror of the Down case: members walking Up sit closer than -1, and each
 				// follower is placed 0.001 nearer still.
 				m_Sprite.transform.position = new Vector3(m_Sprite.transform.position.x, m_Sprite.transform.position.y ,-1- m_FloatValue);
@@ -410,6 +410,7 @@ public class EnemySubController : MonoBehaviour {
 	//颜色变淡效果
 	private void EnemyFlash(){
 		m_LiveTime += Time.deltaTime;//怪物存活时间
+		m_ColliderTime -= Time.deltaTime;
 		m_AttackTime += Time.deltaTime;
 		// During the first m_FlashTime seconds the sprite blinks, with alpha stepping 0.1 per
 		// frame between 0 and 1. m_FlashDir carries the blink direction across frames.
@@ -520,7 +521,7 @@ public class EnemySubController : MonoBehaviour {
 				m_AttackAngle1 = 0-m_AttackAngle*0.5f;
 				if(m_AttackAngle1<0)
 				{
-					m_AttackAngle1 = 0+m_AttackAngle1;
+					m_AttackAngle1 = 360+m_AttackAngle1;
 				}
 				m_AttackAngle2 = 0+m_AttackAngle*0.5f;
 				if(m_AttackAngle2 > 360)
@@ -529,15 +530,15 @@ public class EnemySubController : MonoBehaviour {
 				}
 		}
 		bool lFanKao = false;
-		// When the arc bounds come out reversed after wrapping, the test uses them swapped, so the
-		// hero must still lie between the two values.
+		// When the arc wraps past 0 degrees, the lower bound is above the upper one and the hero
+		// must lie above the lower or below the upper bound.
 		if(m_AttackAngle1 < m_AttackAngle2){
 				if(m_Angle>=m_AttackAngle1 && m_Angle<=m_AttackAngle2)//在攻击方向则开始攻击
 				{
 					lFanKao = true;
 				}
 		}else{
-				if(m_Angle>=m_AttackAngle2 && m_Angle<=m_AttackAngle1)//在攻击方向则开始攻击
+				if(m_Angle>=m_AttackAngle1 || m_Angle<=m_AttackAngle2)//在攻击方向则开始攻击
 				{
 					lFanKao = true;
 				}

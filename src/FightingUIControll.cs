@@ -432,9 +432,8 @@ public class FightingUIControll : MonoBehaviour
                 // A large value is set so the member's distance tracking begins again from a fresh
                 // state after the respawn.
                 _TempScript.m_LastDistance = 999.999f;
-                // This is incremented once per team member, not once per revive.
-                GameController.m_PlayTimes++;
             }
+            GameController.m_PlayTimes++;
             // Play resumes only on the paid path; the shop path leaves the time scale unchanged.
             Time.timeScale = 1;
         }

@@ -139,7 +139,7 @@ public class HeroController : MonoBehaviour
         // their current values.
         m_CurrentHp       = m_Hp;
 	    m_Armor           = int.Parse( GameController.m_HtHeroInfo[("Armor_"+m_HeroID+"_"+m_Level)].ToString() );
-        m_AttackRate      = float.Parse( GameController.m_HtHeroInfo[("AttackRate_"+m_HeroID+"_"+m_Level)].ToString() );
+        m_AttackRate      = float.Parse( GameController.m_HtHeroInfo[("AttackRate_"+m_HeroID+"_"+m_Level)].ToString(), System.Globalization.CultureInfo.InvariantCulture );
         m_CurrentAttackRate = m_AttackRate;
         m_Damage          = int.Parse( GameController.m_HtHeroInfo[("Damage_"+m_HeroID+"_"+m_Level)].ToString() ); 
         m_CurrentDamage   = m_Damage;
@@ -149,7 +149,7 @@ public class HeroController : MonoBehaviour
         // writing m_Speed directly lasts only one frame.
         m_TeamSpeed       = m_Speed;
         
-        m_AttactDistance  = float.Parse( GameController.m_HtHeroInfo[("AttactDistance_"+m_HeroID+"_"+m_Level)].ToString() );
+        m_AttactDistance  = float.Parse( GameController.m_HtHeroInfo[("AttactDistance_"+m_HeroID+"_"+m_Level)].ToString(), System.Globalization.CultureInfo.InvariantCulture );
         
         // The value read here is a sound name under Audio/, or "0" for no attack sound.
         m_Sound = GameController.m_HtHeroInfo[("sound1_"+m_HeroID+"_"+m_Level)].ToString();
@@ -517,7 +517,7 @@ public class HeroController : MonoBehaviour
                 m_SenceController.m_Score += int.Parse( m_TriggerDrs[0]["Score"].ToString() );//小龙包获得分数
                 GameController.m_SingleScore += int.Parse( m_TriggerDrs[0]["Score"].ToString() );
                 GameController.m_ScoreSum += int.Parse( m_TriggerDrs[0]["Score"].ToString() );
-                float Recovery = float.Parse( m_TriggerDrs[0]["Recovery"].ToString() );
+                float Recovery = float.Parse( m_TriggerDrs[0]["Recovery"].ToString(), System.Globalization.CultureInfo.InvariantCulture );
                 
                 m_BloodBarEnable = true;
                 // Recovery is a fraction of maximum HP. With 200 HP and a Recovery of 0.3, the
@@ -757,6 +757,8 @@ public class HeroController : MonoBehaviour
 
                 m_TriggerDrs = GameController.m_ToolInfo.Select("ToolID=10 and Level="+GameController.m_ToolLevel["ToolLevel10"] );
                 m_SenceController.m_Score += int.Parse( m_TriggerDrs[0]["Score"].ToString() );
+                GameController.m_SingleScore += int.Parse( m_TriggerDrs[0]["Score"].ToString() );
+                GameController.m_ScoreSum += int.Parse( m_TriggerDrs[0]["Score"].ToString() );
                 
                 // While this flag is set, Update doubles the hero's speed, unless the hero is
                 // frozen.
@@ -792,6 +794,7 @@ public class HeroController : MonoBehaviour
             audioBGMPlayer.clip = Resources.Load("Audio/chuansongmen") as AudioClip;
             audioBGMPlayer.volume = GameController.effectVolume;
             audioBGMPlayer.Play(); 
+            Destroy(audioPlayer, audioBGMPlayer.clip.length);
         }
         //碰到随从
         if( other.tag.CompareTo("Tool_Hero") == 0 )
@@ -1251,21 +1254,22 @@ public class HeroController : MonoBehaviour
         else if( m_CurrentDirection == "Right" )
         {
             m_AttackAngle1 = 0 - (int)m_AttackAngle*0.5f;
-            if( m_AttackAngle1 < 0 ) m_AttackAngle1 = 0 + m_AttackAngle1;
+            if( m_AttackAngle1 < 0 ) m_AttackAngle1 = 360 + m_AttackAngle1;
             m_AttackAngle2 = 0 + (int)m_AttackAngle*0.5f;
             if( m_AttackAngle2 > 360 ) m_AttackAngle2 = m_AttackAngle2 - 360;
         }
         
         bool IfCanAttack = false;
         // When the lower bound is below the upper bound, the target angle must lie between them,
-        // inclusive. Otherwise the bounds are tested the other way round.
+        // inclusive. Otherwise the cone wraps past 0 degrees and the target angle must lie above
+        // the lower or below the upper bound.
         if( m_AttackAngle1 < m_AttackAngle2 )
         {
         	if( m_Angle >= m_AttackAngle1 && m_Angle <= m_AttackAngle2 ) IfCanAttack = true;
         }
         else
         {
-        	if( m_Angle >= m_AttackAngle2 && m_Angle <= m_AttackAngle1 ) IfCanAttack = true;
+        	if( m_Angle >= m_AttackAngle1 || m_Angle <= m_AttackAngle2 ) IfCanAttack = true;
         }
         
         if( m_AttackType == 0 && IfCanAttack )

@@ -94,10 +94,10 @@ public class HeroSubController : MonoBehaviour {
 		m_Hp = System.Single.Parse(GameController.m_HtHeroInfo["Hp_" + m_HeroID + "_" + m_Level].ToString());
 		m_CurrentHp = m_Hp;
 		m_Armor = System.Int32.Parse(GameController.m_HtHeroInfo["Armor_" + m_HeroID + "_" + m_Level].ToString());
-		m_AttackRate = System.Single.Parse(GameController.m_HtHeroInfo["AttackRate_" + m_HeroID + "_" + m_Level].ToString());
+		m_AttackRate = System.Single.Parse(GameController.m_HtHeroInfo["AttackRate_" + m_HeroID + "_" + m_Level].ToString(), System.Globalization.CultureInfo.InvariantCulture);
 		m_Damage = System.Int32.Parse(GameController.m_HtHeroInfo["Damage_" + m_HeroID + "_" + m_Level].ToString());
 		m_AttackAngle = System.Int32.Parse(GameController.m_HtHeroInfo["AttackAngle_" + m_HeroID + "_" + m_Level].ToString());
-		m_AttactDistance = System.Single.Parse(GameController.m_HtHeroInfo["AttactDistance_" + m_HeroID + "_" + m_Level].ToString());
+		m_AttactDistance = System.Single.Parse(GameController.m_HtHeroInfo["AttactDistance_" + m_HeroID + "_" + m_Level].ToString(), System.Globalization.CultureInfo.InvariantCulture);
 		m_Sound = GameController.m_HtHeroInfo["sound1_" + m_HeroID + "_" + m_Level].ToString();
 		
 		m_Lbx = GameObject.Find("Main Camera").transform.Find("Anchor (UpperRight)").transform.Find("Lbx");
@@ -290,6 +290,7 @@ public class HeroSubController : MonoBehaviour {
 		if(m_Direction=="Up"){
 			if(m_CurrentDirection=="Down"){
 				m_Sprite.Play("Hero_" + m_HeroID + "_" + m_Level + "_Down");
+				m_Sprite.transform.Translate(new Vector3(0, -m_Speed * Time.deltaTime, 0),Space.World);
 			}else{
 				int i = m_HeroController.m_Team.IndexOf(m_Transform.parent.name) + 1;
 				string t = string.Empty;
@@ -463,11 +464,10 @@ public class HeroSubController : MonoBehaviour {
 				m_AttackAngle2 = m_AttackAngle2-360;
 			}
 		}else if(m_CurrentDirection=="Right"){
-			// For Right the lower bound stays negative (e.g. -30 for 60), so the arc test only
-			// accepts angles up to the upper bound.
+			// For Right the lower bound wraps past 0 (e.g. 330 for 60).
 			m_AttackAngle1 = 0 - m_AttackAngle * 0.5f;
 			if(m_AttackAngle1<0){
-				m_AttackAngle1 = 0+m_AttackAngle1;
+				m_AttackAngle1 = 360+m_AttackAngle1;
 			}
 			m_AttackAngle2 = 0 + m_AttackAngle * 0.5f;
 			if(m_AttackAngle2>360){
@@ -477,13 +477,14 @@ public class HeroSubController : MonoBehaviour {
 		
 		
 		bool attackable = false;
-		// When the upper bound has wrapped past 360 the bounds are compared the other way round.
+		// When a bound has wrapped past 0 or 360 the angle must lie above the lower or below the
+		// upper bound.
 		if(m_AttackAngle1<m_AttackAngle2){
 			if(m_Angle >= m_AttackAngle1 && m_Angle<=m_AttackAngle2){
 				attackable = true;
 			}
 		}else{
-			if(m_Angle >= m_AttackAngle2 && m_Angle<=m_AttackAngle1){
+			if(m_Angle >= m_AttackAngle1 || m_Angle<=m_AttackAngle2){
 				attackable = true;
 			}
 		}

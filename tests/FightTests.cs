@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -76,6 +77,19 @@ public class FightTests : FightScene
 		enemy.transform.position = hero.transform.position + new Vector3(1, -3, 0);
 		Host.RunFrame();
 		Assert.Single(GameObject.FindGameObjectsWithTag("HeroAttack"));
+
+		// Facing Right, the cone wraps past 0 degrees: an enemy a little below the heading is in it.
+		foreach (GameObject shot in GameObject.FindGameObjectsWithTag("HeroAttack")) UnityEngine.Object.Destroy(shot);
+		hero.GetComponent<SwipeRecognizer>().RaiseSwipe(FingerGestures.SwipeDirection.Right);
+		enemy.transform.position = hero.transform.position + new Vector3(3, -0.5f, 0);
+		Frames(30);
+		Assert.NotEmpty(GameObject.FindGameObjectsWithTag("HeroAttack"));
+		HeroSubController follower = PickUp(hero);
+		follower.m_TeamSpeed = 0;
+		enemy.transform.position = follower.transform.position + new Vector3(1, -0.3f, 0);
+		Frames(2);
+		Assert.Equal("Right", follower.m_CurrentDirection);
+		Assert.NotNull(follower.transform.Find("HeroAttack_1_3(Clone)"));
 	}
 
 	[Fact]
@@ -190,6 +204,24 @@ public class FightTests : FightScene
 		HeroSubController next = PickUp(hero);
 		Assert.Empty(next.m_CommandList);
 		Assert.Equal(hero.transform.position - new Vector3(0, 2, 0), next.transform.position);
+
+		// A turn straight back keeps the follower going the old way.
+		next.m_CurrentDirection = "Down";
+		next.m_Direction = "Up";
+		float y = next.transform.position.y;
+		Host.RunFrame();
+		Assert.True(next.transform.position.y < y);
+
+		// A boss that ran into one follower takes the next one a second later.
+		HeroSubController last = PickUp(hero);
+		EnemyController boss = Enemy("101", hero.transform.position + new Vector3(5, 0, 0));
+		Host.RunFrame();
+		boss.m_LiveTime = 3;
+		boss.gameObject.SendMessage("OnTriggerEnter", next.GetComponent<Collider>());
+		Frames(31);
+		boss.gameObject.SendMessage("OnTriggerEnter", last.GetComponent<Collider>());
+		Host.RunFrame();
+		Assert.Empty(hero.m_Team);
 	}
 
 	[Fact]
@@ -228,6 +260,27 @@ public class FightTests : FightScene
 		Host.RunFrame();
 		hinder.transform.Find("Hinder").gameObject.SendMessage("OnTriggerEnter", hero.GetComponent<Collider>());
 		Assert.Equal(hero.m_Hp - 20, hero.m_CurrentHp);
+
+		// Facing Right, the cones wrap past 0 degrees: a hero a little below the heading is attacked.
+		leader.m_LiveTime = member.m_LiveTime = 3;
+		leader.m_TeamSpeed = member.m_TeamSpeed = 0;
+		hero.transform.position = leader.transform.position + new Vector3(3, -0.5f, 0);
+		Host.RunFrame();
+		Assert.True(leader.m_CurrentAttackTime > 0);
+		hero.transform.position = member.transform.position + new Vector3(0.8f, -0.2f, 0);
+		Host.RunFrame();
+		Assert.True(member.m_CurrentAttackTime > 0);
+
+		// Where the locale writes decimals with a comma, a member walking down still sits just behind -1.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try
+		{
+			Enemy("1", new Vector3(5, 5, -1), "Comma", "2");
+			Host.RunFrame();
+			Assert.Equal(-1 + 0.001f, GameObject.Find("EnemyObjMap1(Clone)Comma_1/Enemy").transform.position.z, 4);
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	[Fact]
