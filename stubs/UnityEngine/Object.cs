@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's object model (Object, GameObject, Component, Transform, MonoBehaviour)
-// and its frame loop. Plain: objects, hierarchy, components, messages and timers, no rendering or physics.
+// and its frame loop. Plain: objects, hierarchy, components, messages, timers and coroutines, no rendering or physics.
 using System;
 using System.Collections;
 using System.Collections.Generic;
