@@ -262,14 +262,18 @@ public class FightTests : FightScene
 		Assert.Equal(hero.m_Hp - 20, hero.m_CurrentHp);
 
 		// Facing Right, the cones wrap past 0 degrees: a hero a little below the heading is attacked.
+		// Along the wall the leader may have turned at random, so it is put back in the corner, where
+		// it keeps going Right.
 		leader.m_LiveTime = member.m_LiveTime = 3;
 		leader.m_TeamSpeed = member.m_TeamSpeed = 0;
-		hero.transform.position = leader.transform.position + new Vector3(3, -0.5f, 0);
-		Host.RunFrame();
-		Assert.True(leader.m_CurrentAttackTime > 0);
 		hero.transform.position = member.transform.position + new Vector3(0.8f, -0.2f, 0);
 		Host.RunFrame();
 		Assert.True(member.m_CurrentAttackTime > 0);
+		leader.transform.position = new Vector3(-17.5f, -17.01f, -1);
+		leader.m_CurrentDirection = "Right";
+		hero.transform.position = leader.transform.position + new Vector3(3, -0.5f, 0);
+		Host.RunFrame();
+		Assert.True(leader.m_CurrentAttackTime > 0);
 
 		// Where the locale writes decimals with a comma, a member walking down still sits just behind -1.
 		CultureInfo culture = CultureInfo.CurrentCulture;
