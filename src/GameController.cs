@@ -388,10 +388,10 @@ public class GameController : MonoBehaviour
 	}
 
 	//将XMLStr转换为DataTable
-	public DataTable CovertXMLtoDataTable(string xmlStr)
+	public DataTable CovertXMLtoDataTable(string filePath)
 	{
 		XmlDocument doc = new XmlDocument();
-		doc.Load(xmlStr);
+		doc.Load(filePath);
 
 		XmlNodeList nodeList = doc.SelectNodes("//RECORDS/RECORD");
 
@@ -794,28 +794,28 @@ public class GameController : MonoBehaviour
 					// example, HeroUnLock3 set to "0" makes Character3 equal "-1". The HeroUnLock
 					// key with the same suffix must exist.
 					xe.InnerText = m_HeroLevel[xe.Name].ToString();
-					string temp = xe.Name.Replace("HeroLevel", string.Empty);
-					if (m_HeroUnLock["HeroUnLock" + temp].ToString() == "0")
+					string heroId = xe.Name.Replace("HeroLevel", string.Empty);
+					if (m_HeroUnLock["HeroUnLock" + heroId].ToString() == "0")
 					{
-						m_UserRecord.Rows[0]["Character" + temp] = "-1";
+						m_UserRecord.Rows[0]["Character" + heroId] = "-1";
 					}
 					else
 					{
-						m_UserRecord.Rows[0]["Character" + temp] = m_HeroLevel["HeroLevel" + temp].ToString();
+						m_UserRecord.Rows[0]["Character" + heroId] = m_HeroLevel["HeroLevel" + heroId].ToString();
 					}
 				}
 				else if (xe.Name.StartsWith("ToolLevel"))
 				{
 					// This works the same way for tools, filling Item1 to Item10.
 					xe.InnerText = m_ToolLevel[xe.Name].ToString();
-					string temp = xe.Name.Replace("ToolLevel", string.Empty);
-					if (m_ToolUnLock["ToolUnLock" + temp].ToString() == "0")
+					string toolId = xe.Name.Replace("ToolLevel", string.Empty);
+					if (m_ToolUnLock["ToolUnLock" + toolId].ToString() == "0")
 					{
-						m_UserRecord.Rows[0]["Item" + temp] = "-1";
+						m_UserRecord.Rows[0]["Item" + toolId] = "-1";
 					}
 					else
 					{
-						m_UserRecord.Rows[0]["Item" + temp] = m_ToolLevel["ToolLevel" + temp].ToString();
+						m_UserRecord.Rows[0]["Item" + toolId] = m_ToolLevel["ToolLevel" + toolId].ToString();
 					}
 				}
 			}
@@ -1603,14 +1603,14 @@ public class GameController : MonoBehaviour
 		bool reached = true;
 		for (int i = 1; i <= 25; i++)
 		{
-			string temp = i.ToString();
-			if (int.Parse(m_AchieveKill["AchieveKill" + temp].ToString()) >= 100)
+			string achieveId = i.ToString();
+			if (int.Parse(m_AchieveKill["AchieveKill" + achieveId].ToString()) >= 100)
 			{
-				DataRow[] tempRows = m_Achieve.Select("ID=" + temp);
+				DataRow[] tempRows = m_Achieve.Select("ID=" + achieveId);
 				if (tempRows[0]["State"].ToString() == "0")
 				{
 					tempRows[0]["State"] = "1";
-					UpdateAchieve(temp, "1");
+					UpdateAchieve(achieveId, "1");
 				}
 			}
 
@@ -1620,107 +1620,107 @@ public class GameController : MonoBehaviour
 			// or the fifth once all are reached.
 			if ((i - 1) % 5 == 0) reached = true;
 			if (!reached) continue;
-			reached = int.Parse(m_AchieveKill["AchieveKill" + temp].ToString()) >= 100;
-			if (temp == "1")
+			reached = int.Parse(m_AchieveKill["AchieveKill" + achieveId].ToString()) >= 100;
+			if (achieveId == "1")
 			{
-				m_UserRecord.Rows[0]["Achieve1"] = m_AchieveKill["AchieveKill" + temp] + ".1";
+				m_UserRecord.Rows[0]["Achieve1"] = m_AchieveKill["AchieveKill" + achieveId] + ".1";
 			}
-			else if (temp == "6")
+			else if (achieveId == "6")
 			{
-				m_UserRecord.Rows[0]["Achieve2"] = m_AchieveKill["AchieveKill" + temp] + ".1";
+				m_UserRecord.Rows[0]["Achieve2"] = m_AchieveKill["AchieveKill" + achieveId] + ".1";
 			}
-			else if (temp == "11")
+			else if (achieveId == "11")
 			{
-				m_UserRecord.Rows[0]["Achieve3"] = m_AchieveKill["AchieveKill" + temp] + ".1";
+				m_UserRecord.Rows[0]["Achieve3"] = m_AchieveKill["AchieveKill" + achieveId] + ".1";
 			}
-			else if (temp == "16")
+			else if (achieveId == "16")
 			{
-				m_UserRecord.Rows[0]["Achieve4"] = m_AchieveKill["AchieveKill" + temp] + ".1";
+				m_UserRecord.Rows[0]["Achieve4"] = m_AchieveKill["AchieveKill" + achieveId] + ".1";
 			}
-			else if (temp == "21")
+			else if (achieveId == "21")
 			{
-				m_UserRecord.Rows[0]["Achieve5"] = m_AchieveKill["AchieveKill" + temp] + ".1";
+				m_UserRecord.Rows[0]["Achieve5"] = m_AchieveKill["AchieveKill" + achieveId] + ".1";
 			}
 
-			if (temp == "2")
+			if (achieveId == "2")
 			{
-				m_UserRecord.Rows[0]["Achieve1"] = m_AchieveKill["AchieveKill" + temp] + ".2";
+				m_UserRecord.Rows[0]["Achieve1"] = m_AchieveKill["AchieveKill" + achieveId] + ".2";
 			}
-			else if (temp == "7")
+			else if (achieveId == "7")
 			{
-				m_UserRecord.Rows[0]["Achieve2"] = m_AchieveKill["AchieveKill" + temp] + ".2";
+				m_UserRecord.Rows[0]["Achieve2"] = m_AchieveKill["AchieveKill" + achieveId] + ".2";
 			}
-			else if (temp == "12")
+			else if (achieveId == "12")
 			{
-				m_UserRecord.Rows[0]["Achieve3"] = m_AchieveKill["AchieveKill" + temp] + ".2";
+				m_UserRecord.Rows[0]["Achieve3"] = m_AchieveKill["AchieveKill" + achieveId] + ".2";
 			}
-			else if (temp == "17")
+			else if (achieveId == "17")
 			{
-				m_UserRecord.Rows[0]["Achieve4"] = m_AchieveKill["AchieveKill" + temp] + ".2";
+				m_UserRecord.Rows[0]["Achieve4"] = m_AchieveKill["AchieveKill" + achieveId] + ".2";
 			}
-			else if (temp == "22")
+			else if (achieveId == "22")
 			{
-				m_UserRecord.Rows[0]["Achieve5"] = m_AchieveKill["AchieveKill" + temp] + ".2";
+				m_UserRecord.Rows[0]["Achieve5"] = m_AchieveKill["AchieveKill" + achieveId] + ".2";
 			}
-			else if (temp == "3")
+			else if (achieveId == "3")
 			{
-				m_UserRecord.Rows[0]["Achieve1"] = m_AchieveKill["AchieveKill" + temp] + ".3";
+				m_UserRecord.Rows[0]["Achieve1"] = m_AchieveKill["AchieveKill" + achieveId] + ".3";
 			}
-			else if (temp == "8")
+			else if (achieveId == "8")
 			{
-				m_UserRecord.Rows[0]["Achieve2"] = m_AchieveKill["AchieveKill" + temp] + ".3";
+				m_UserRecord.Rows[0]["Achieve2"] = m_AchieveKill["AchieveKill" + achieveId] + ".3";
 			}
-			else if (temp == "13")
+			else if (achieveId == "13")
 			{
-				m_UserRecord.Rows[0]["Achieve3"] = m_AchieveKill["AchieveKill" + temp] + ".3";
+				m_UserRecord.Rows[0]["Achieve3"] = m_AchieveKill["AchieveKill" + achieveId] + ".3";
 			}
-			else if (temp == "18")
+			else if (achieveId == "18")
 			{
-				m_UserRecord.Rows[0]["Achieve4"] = m_AchieveKill["AchieveKill" + temp] + ".3";
+				m_UserRecord.Rows[0]["Achieve4"] = m_AchieveKill["AchieveKill" + achieveId] + ".3";
 			}
-			else if (temp == "23")
+			else if (achieveId == "23")
 			{
-				m_UserRecord.Rows[0]["Achieve5"] = m_AchieveKill["AchieveKill" + temp] + ".3";
+				m_UserRecord.Rows[0]["Achieve5"] = m_AchieveKill["AchieveKill" + achieveId] + ".3";
 			}
-			else if (temp == "4")
+			else if (achieveId == "4")
 			{
-				m_UserRecord.Rows[0]["Achieve1"] = m_AchieveKill["AchieveKill" + temp] + ".4";
+				m_UserRecord.Rows[0]["Achieve1"] = m_AchieveKill["AchieveKill" + achieveId] + ".4";
 			}
-			else if (temp == "9")
+			else if (achieveId == "9")
 			{
-				m_UserRecord.Rows[0]["Achieve2"] = m_AchieveKill["AchieveKill" + temp] + ".4";
+				m_UserRecord.Rows[0]["Achieve2"] = m_AchieveKill["AchieveKill" + achieveId] + ".4";
 			}
-			else if (temp == "14")
+			else if (achieveId == "14")
 			{
-				m_UserRecord.Rows[0]["Achieve3"] = m_AchieveKill["AchieveKill" + temp] + ".4";
+				m_UserRecord.Rows[0]["Achieve3"] = m_AchieveKill["AchieveKill" + achieveId] + ".4";
 			}
-			else if (temp == "19")
+			else if (achieveId == "19")
 			{
-				m_UserRecord.Rows[0]["Achieve4"] = m_AchieveKill["AchieveKill" + temp] + ".4";
+				m_UserRecord.Rows[0]["Achieve4"] = m_AchieveKill["AchieveKill" + achieveId] + ".4";
 			}
-			else if (temp == "24")
+			else if (achieveId == "24")
 			{
-				m_UserRecord.Rows[0]["Achieve5"] = m_AchieveKill["AchieveKill" + temp] + ".4";
+				m_UserRecord.Rows[0]["Achieve5"] = m_AchieveKill["AchieveKill" + achieveId] + ".4";
 			}
-			else if (temp == "5")
+			else if (achieveId == "5")
 			{
-				m_UserRecord.Rows[0]["Achieve1"] = m_AchieveKill["AchieveKill" + temp] + ".5";
+				m_UserRecord.Rows[0]["Achieve1"] = m_AchieveKill["AchieveKill" + achieveId] + ".5";
 			}
-			else if (temp == "10")
+			else if (achieveId == "10")
 			{
-				m_UserRecord.Rows[0]["Achieve2"] = m_AchieveKill["AchieveKill" + temp] + ".5";
+				m_UserRecord.Rows[0]["Achieve2"] = m_AchieveKill["AchieveKill" + achieveId] + ".5";
 			}
-			else if (temp == "15")
+			else if (achieveId == "15")
 			{
-				m_UserRecord.Rows[0]["Achieve3"] = m_AchieveKill["AchieveKill" + temp] + ".5";
+				m_UserRecord.Rows[0]["Achieve3"] = m_AchieveKill["AchieveKill" + achieveId] + ".5";
 			}
-			else if (temp == "20")
+			else if (achieveId == "20")
 			{
-				m_UserRecord.Rows[0]["Achieve4"] = m_AchieveKill["AchieveKill" + temp] + ".5";
+				m_UserRecord.Rows[0]["Achieve4"] = m_AchieveKill["AchieveKill" + achieveId] + ".5";
 			}
-			else if (temp == "25")
+			else if (achieveId == "25")
 			{
-				m_UserRecord.Rows[0]["Achieve5"] = m_AchieveKill["AchieveKill" + temp] + ".5";
+				m_UserRecord.Rows[0]["Achieve5"] = m_AchieveKill["AchieveKill" + achieveId] + ".5";
 			}
 		}
 		
@@ -2026,8 +2026,8 @@ public class GameController : MonoBehaviour
 			}
 			else
 			{
-				int temp = int.Parse(EnemyID) - 1;
-				if (int.Parse(m_AchieveKill["AchieveKill" + temp.ToString()].ToString()) >= 100)
+				int prevEnemyId = int.Parse(EnemyID) - 1;
+				if (int.Parse(m_AchieveKill["AchieveKill" + prevEnemyId.ToString()].ToString()) >= 100)
 				{
 					m_AchieveKill["AchieveKill" + EnemyID] = (int.Parse(m_AchieveKill["AchieveKill" + EnemyID].ToString()) + 1).ToString();
 				}
@@ -2044,18 +2044,18 @@ public class GameController : MonoBehaviour
 	//判断解锁武器数量多少来达成获得角色的成就1
 	public static void AddAchieveUnLockHero()
 	{
-		int temp = 0;
+		int unlockedCount = 0;
 		for (int i = 0; i < m_HeroUnLock.Count; i++)
 		{
 			if (m_HeroUnLock["HeroUnLock" + i.ToString()].ToString() == "1")
 			{
-				temp++;
+				unlockedCount++;
 			}
 		}
 		
 		// The thresholds are 3, 6, 9, 12 and 15 unlocked heroes, for IDs 31 to 35, with the count
 		// sent in Achieve7.
-		if (temp >= 15)
+		if (unlockedCount >= 15)
 		{
 			DataRow[] tempRows = m_Achieve.Select("ID=35");
 			if (tempRows[0]["State"].ToString() == "0")
@@ -2063,9 +2063,9 @@ public class GameController : MonoBehaviour
 				tempRows[0]["State"] = "1";
 				UpdateAchieve("35", "1");
 			}
-			m_UserRecord.Rows[0]["Achieve7"] = temp + ".5";
+			m_UserRecord.Rows[0]["Achieve7"] = unlockedCount + ".5";
 		}
-		else if (temp >= 12)
+		else if (unlockedCount >= 12)
 		{
 			DataRow[] tempRows = m_Achieve.Select("ID=34");
 			if (tempRows[0]["State"].ToString() == "0")
@@ -2073,9 +2073,9 @@ public class GameController : MonoBehaviour
 				tempRows[0]["State"] = "1";
 				UpdateAchieve("34", "1");
 			}
-			m_UserRecord.Rows[0]["Achieve7"] = temp + ".5";
+			m_UserRecord.Rows[0]["Achieve7"] = unlockedCount + ".5";
 		}
-		else if (temp >= 9)
+		else if (unlockedCount >= 9)
 		{
 			DataRow[] tempRows = m_Achieve.Select("ID=33");
 			if (tempRows[0]["State"].ToString() == "0")
@@ -2083,9 +2083,9 @@ public class GameController : MonoBehaviour
 				tempRows[0]["State"] = "1";
 				UpdateAchieve("33", "1");
 			}
-			m_UserRecord.Rows[0]["Achieve7"] = temp + ".4";
+			m_UserRecord.Rows[0]["Achieve7"] = unlockedCount + ".4";
 		}
-		else if (temp >= 6)
+		else if (unlockedCount >= 6)
 		{
 			DataRow[] tempRows = m_Achieve.Select("ID=32");
 			if (tempRows[0]["State"].ToString() == "0")
@@ -2093,9 +2093,9 @@ public class GameController : MonoBehaviour
 				tempRows[0]["State"] = "1";
 				UpdateAchieve("32", "1");
 			}
-			m_UserRecord.Rows[0]["Achieve7"] = temp + ".3";
+			m_UserRecord.Rows[0]["Achieve7"] = unlockedCount + ".3";
 		}
-		else if (temp >= 3)
+		else if (unlockedCount >= 3)
 		{
 			DataRow[] tempRows = m_Achieve.Select("ID=31");
 			if (tempRows[0]["State"].ToString() == "0")
@@ -2103,11 +2103,11 @@ public class GameController : MonoBehaviour
 				tempRows[0]["State"] = "1";
 				UpdateAchieve("31", "1");
 			}
-			m_UserRecord.Rows[0]["Achieve7"] = temp + ".2";
+			m_UserRecord.Rows[0]["Achieve7"] = unlockedCount + ".2";
 		}
 		else
 		{
-			m_UserRecord.Rows[0]["Achieve7"] = temp + ".1";
+			m_UserRecord.Rows[0]["Achieve7"] = unlockedCount + ".1";
 		}
 	}
 
@@ -2136,8 +2136,8 @@ public class GameController : MonoBehaviour
 	{
 		// GameTime is divided by 3600 before the hour thresholds. For example, 36000 becomes 10,
 		// which completes ID 57. The float is written as is, so 1.5 is sent as "1.5.2".
-		float temp = m_GameTime / 60.0f / 60.0f;
-		if (temp >= 100)
+		float hours = m_GameTime / 60.0f / 60.0f;
+		if (hours >= 100)
 		{
 			DataRow[] tempRows = m_Achieve.Select("ID=60");
 			if (tempRows[0]["State"].ToString() == "0")
@@ -2145,9 +2145,9 @@ public class GameController : MonoBehaviour
 				tempRows[0]["State"] = "1";
 				UpdateAchieve("60", "1");
 			}
-			m_UserRecord.Rows[0]["Achieve12"] = temp + ".5";
+			m_UserRecord.Rows[0]["Achieve12"] = hours + ".5";
 		}
-		else if (temp >= 48)
+		else if (hours >= 48)
 		{
 			DataRow[] tempRows = m_Achieve.Select("ID=59");
 			if (tempRows[0]["State"].ToString() == "0")
@@ -2155,9 +2155,9 @@ public class GameController : MonoBehaviour
 				tempRows[0]["State"] = "1";
 				UpdateAchieve("59", "1");
 			}
-			m_UserRecord.Rows[0]["Achieve12"] = temp + ".5";
+			m_UserRecord.Rows[0]["Achieve12"] = hours + ".5";
 		}
-		else if (temp >= 24)
+		else if (hours >= 24)
 		{
 			DataRow[] tempRows = m_Achieve.Select("ID=58");
 			if (tempRows[0]["State"].ToString() == "0")
@@ -2165,9 +2165,9 @@ public class GameController : MonoBehaviour
 				tempRows[0]["State"] = "1";
 				UpdateAchieve("58", "1");
 			}
-			m_UserRecord.Rows[0]["Achieve12"] = temp + ".4";
+			m_UserRecord.Rows[0]["Achieve12"] = hours + ".4";
 		}
-		else if (temp >= 10)
+		else if (hours >= 10)
 		{
 			DataRow[] tempRows = m_Achieve.Select("ID=57");
 			if (tempRows[0]["State"].ToString() == "0")
@@ -2175,9 +2175,9 @@ public class GameController : MonoBehaviour
 				tempRows[0]["State"] = "1";
 				UpdateAchieve("57", "1");
 			}
-			m_UserRecord.Rows[0]["Achieve12"] = temp + ".3";
+			m_UserRecord.Rows[0]["Achieve12"] = hours + ".3";
 		}
-		else if (temp >= 1)
+		else if (hours >= 1)
 		{
 			DataRow[] tempRows = m_Achieve.Select("ID=56");
 			if (tempRows[0]["State"].ToString() == "0")
@@ -2185,11 +2185,11 @@ public class GameController : MonoBehaviour
 				tempRows[0]["State"] = "1";
 				UpdateAchieve("56", "1");
 			}
-			m_UserRecord.Rows[0]["Achieve12"] = temp + ".2";
+			m_UserRecord.Rows[0]["Achieve12"] = hours + ".2";
 		}
 		else
 		{
-			m_UserRecord.Rows[0]["Achieve12"] = temp + ".1";
+			m_UserRecord.Rows[0]["Achieve12"] = hours + ".1";
 		}
 	}
 

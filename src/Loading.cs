@@ -141,15 +141,15 @@ public static 	string messgae1;
 		// The button sound plays only when isNewUser is "0". Its own object outlives the level load
 		// and is destroyed when the clip ends.
 		if(GameController.isNewUser.Equals("0")){
-		GameObject myGameObject=new GameObject("AudioPlayer");
-		DontDestroyOnLoad(myGameObject);
-		AudioSource s=(AudioSource)myGameObject.AddComponent("AudioSource");
-		s.clip=Resources.Load("Audio/button") as AudioClip;
-		s.volume=GameController.effectVolume;
-		s.Play();
-			Destroy(myGameObject,s.clip.length);
+		GameObject audioPlayer=new GameObject("AudioPlayer");
+		DontDestroyOnLoad(audioPlayer);
+		AudioSource buttonSource=(AudioSource)audioPlayer.AddComponent("AudioSource");
+		buttonSource.clip=Resources.Load("Audio/button") as AudioClip;
+		buttonSource.volume=GameController.effectVolume;
+		buttonSource.Play();
+			Destroy(audioPlayer,buttonSource.clip.length);
 		}
-		MainMenu.showUIIndex=0;
+		MainMenu.showUIIndex=MainMenu.showMainMenuUI;
 		Application.LoadLevel("mainMenu");
 	}
 	

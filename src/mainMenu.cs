@@ -29,7 +29,7 @@ public class MainMenu : tk2dUIBaseDemoController
 	/// Set by the previous scene before it loads this one. showRoleUI opens the hero roster
 	/// directly instead of the main UI.
 	/// </summary>
-	public static int showUIIndex=0;
+	public static int showUIIndex=showMainMenuUI;
 	public const int showMainMenuUI=0;
 	public const int showRoleUI=1;
 	public static bool isShowToolsUI=false;
@@ -97,37 +97,37 @@ public class MainMenu : tk2dUIBaseDemoController
 	}
 	
 	/// <summary>
-	/// text is the slot index, not a string. roleOrder[text] is the hero id shown in that slot.
+	/// slotIndex is the slot index. roleOrder[slotIndex] is the hero id shown in that slot.
 	/// </summary>
-	void CustomizeAddItem(Transform contentRoot, int text)
+	void CustomizeAddItem(Transform contentRoot, int slotIndex)
 	{
 		// Row of this hero's current level in m_HeroInfo, e.g. hero 5 at level 2 gives 5*4+2 = 22.
-		int heroIndex=roleOrder[text]*4+int.Parse (GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString());
+		int heroIndex=roleOrder[slotIndex]*4+int.Parse (GameController.m_HeroLevel["HeroLevel"+roleOrder[slotIndex]].ToString());
 		
-		spriteAnim[text]=contentRoot.Find("roleAnim").GetComponent<tk2dSpriteAnimator>();
-		spriteAnim[text].gameObject.SetActive(true);
-		contentRoot.Find("roleImg").GetComponent<tk2dSprite>().name=text+"";
+		spriteAnim[slotIndex]=contentRoot.Find("roleAnim").GetComponent<tk2dSpriteAnimator>();
+		spriteAnim[slotIndex].gameObject.SetActive(true);
+		contentRoot.Find("roleImg").GetComponent<tk2dSprite>().name=slotIndex+"";
 		contentRoot.transform.Find("toolsImg").GetComponent<tk2dSprite>().gameObject.SetActive(false);;
-		contentRoot.transform.Find("toolsImg").GetComponent<tk2dSprite>().name="a"+text; ;
+		contentRoot.transform.Find("toolsImg").GetComponent<tk2dSprite>().name="a"+slotIndex; ;
 		// Level 0 and level 1 both show a single star, in sprite 1 and sprite 0 of the star
 		// collection. Any level outside 0-3 leaves the stars as in the prefab.
-		if(GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString().Equals("0")){
+		if(GameController.m_HeroLevel["HeroLevel"+roleOrder[slotIndex]].ToString().Equals("0")){
 			contentRoot.Find("star1").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 			contentRoot.Find("star2").GetComponent<tk2dSprite>().gameObject.SetActive(true);
 			contentRoot.Find("star3").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 			contentRoot.Find("star2").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 1);
-		}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString().Equals("1")){
+		}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[slotIndex]].ToString().Equals("1")){
 			contentRoot.Find("star1").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 			contentRoot.Find("star2").GetComponent<tk2dSprite>().gameObject.SetActive(true);
 			contentRoot.Find("star3").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 			contentRoot.Find("star2").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 0);
-		}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString().Equals("2")){
+		}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[slotIndex]].ToString().Equals("2")){
 			contentRoot.Find("star1").GetComponent<tk2dSprite>().gameObject.SetActive(true);
 			contentRoot.Find("star2").GetComponent<tk2dSprite>().gameObject.SetActive(true);
 			contentRoot.Find("star3").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 			contentRoot.Find("star1").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 0);
 			contentRoot.Find("star2").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 0);
-		}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString().Equals("3")){
+		}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[slotIndex]].ToString().Equals("3")){
 			contentRoot.Find("star1").GetComponent<tk2dSprite>().gameObject.SetActive(true);
 			contentRoot.Find("star2").GetComponent<tk2dSprite>().gameObject.SetActive(true);
 			contentRoot.Find("star3").GetComponent<tk2dSprite>().gameObject.SetActive(true);
@@ -137,19 +137,19 @@ public class MainMenu : tk2dUIBaseDemoController
 		}
 		
 		// "0" means locked and shows the padlock image.
-		if(GameController.m_HeroUnLock["HeroUnLock"+roleOrder[text]].ToString().Equals("0")){
+		if(GameController.m_HeroUnLock["HeroUnLock"+roleOrder[slotIndex]].ToString().Equals("0")){
 			contentRoot.Find("suoImg").GetComponent<tk2dSprite>().gameObject.SetActive(true);
 		}else{
 			contentRoot.Find("suoImg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 		}
 		// Only slot 0 is the selected hero, with the animated figure, arrow and details panel.
 		// Other slots show a still sprite named "role_<hero>_<level>".
-		if(text!=0){
+		if(slotIndex!=0){
 			contentRoot.Find("jiantou").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 			contentRoot.Find("lingxiuIcon").GetComponent<tk2dSprite>().gameObject.SetActive(false);
-			spriteAnim[text].gameObject.SetActive(false);
-			contentRoot.Find(text+"").GetComponent<tk2dSprite>().gameObject.SetActive(true);
-			contentRoot.Find(text+"").GetComponent<tk2dSprite>().SetSprite(spriteDate, "role_"+roleOrder[text]+"_"+GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString());
+			spriteAnim[slotIndex].gameObject.SetActive(false);
+			contentRoot.Find(slotIndex+"").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+			contentRoot.Find(slotIndex+"").GetComponent<tk2dSprite>().SetSprite(spriteDate, "role_"+roleOrder[slotIndex]+"_"+GameController.m_HeroLevel["HeroLevel"+roleOrder[slotIndex]].ToString());
 			
 		}else{
 			// Checks whether the hero in the selected slot is the one in use. Start resets
@@ -163,13 +163,13 @@ public class MainMenu : tk2dUIBaseDemoController
 				
 			}
 			ToolsOnclickEvent.curHeroIndex=heroIndex;
-			spriteAnim[text].gameObject.SetActive(true);
-			spriteAnim[text].Play("Hero_"+roleOrder[text]+"_"+GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString()+"_Down");
-			contentRoot.Find(text+"").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+			spriteAnim[slotIndex].gameObject.SetActive(true);
+			spriteAnim[slotIndex].Play("Hero_"+roleOrder[slotIndex]+"_"+GameController.m_HeroLevel["HeroLevel"+roleOrder[slotIndex]].ToString()+"_Down");
+			contentRoot.Find(slotIndex+"").GetComponent<tk2dSprite>().gameObject.SetActive(false);
 			// Reads the next level's row for the upgrade cost. At level 3 this is the next hero's
 			// first row, and the text is then replaced with "Max" below.
 			rolpUpCoin.text=GameController.m_HeroInfo.Rows[heroIndex+1]["Coin_Up"].ToString()+"升级";
-			if(GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString().Equals("0")){
+			if(GameController.m_HeroLevel["HeroLevel"+roleOrder[slotIndex]].ToString().Equals("0")){
 				starImg1.SetSprite(starSpriteDate, 1);
 				starImg1.transform.Find("starAnim1").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(false);
 				starImg2.SetSprite(starSpriteDate, 1);
@@ -178,7 +178,7 @@ public class MainMenu : tk2dUIBaseDemoController
 				starImg3.transform.Find("starAnim3").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(false);
 				enableOnclickShengjiBtn.gameObject.SetActive(false);
 				
-			}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString().Equals("1")){
+			}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[slotIndex]].ToString().Equals("1")){
 				starImg1.SetSprite(starSpriteDate, 0);
 				starImg1.transform.Find("starAnim1").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(true);
 				starImg2.SetSprite(starSpriteDate, 1);
@@ -186,7 +186,7 @@ public class MainMenu : tk2dUIBaseDemoController
 				starImg3.SetSprite(starSpriteDate, 1);
 				starImg3.transform.Find("starAnim3").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(false);
 				enableOnclickShengjiBtn.gameObject.SetActive(false);
-			}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString().Equals("2")){
+			}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[slotIndex]].ToString().Equals("2")){
 				starImg1.SetSprite(starSpriteDate, 0);
 				starImg1.transform.Find("starAnim1").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(true);
 				starImg2.SetSprite(starSpriteDate, 0);
@@ -194,7 +194,7 @@ public class MainMenu : tk2dUIBaseDemoController
 				starImg3.SetSprite(starSpriteDate, 1);
 				starImg3.transform.Find("starAnim3").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(false);
 				enableOnclickShengjiBtn.gameObject.SetActive(false);
-			}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[text]].ToString().Equals("3")){
+			}else if(GameController.m_HeroLevel["HeroLevel"+roleOrder[slotIndex]].ToString().Equals("3")){
 				starImg1.SetSprite(starSpriteDate, 0);
 				starImg1.transform.Find("starAnim1").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(true);
 				starImg2.SetSprite(starSpriteDate, 0);
