@@ -25,21 +25,21 @@ public class DoorController : MonoBehaviour {
         {
             if (m_Sprite.transform.position.z != 0.99f)
             {
-                int tempLife = UnityEngine.Random.Range(1, 6);
-                if (tempLife == int.Parse(GameController.m_MapID))
+                int targetMapID = UnityEngine.Random.Range(1, 6);
+                if (targetMapID == int.Parse(GameController.m_MapID))
                 {
-                    if (tempLife + 1 > 5)
+                    if (targetMapID + 1 > 5)
                     {
-                        tempLife -= 1;
+                        targetMapID -= 1;
                     }
                     else
                     {
-                        tempLife = tempLife + 1;
+                        targetMapID = targetMapID + 1;
                     }
                 }
                 m_Sprite.transform.position = new Vector3(0, 0, -0.99f);
                 m_Time = 60;
-                m_SpriteName = "Door" + tempLife.ToString();
+                m_SpriteName = "Door" + targetMapID.ToString();
                 m_FlashDir = 0;
                 Color tempColor = m_Sprite.color;
                 tempColor.a = 1;

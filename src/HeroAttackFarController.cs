@@ -14,7 +14,7 @@ public class HeroAttackFarController : MonoBehaviour
     private HeroController m_HeroController;
     private string m_Sound;
     private bool m_IsPlay;
-    private float m_FloatValue;
+    private float m_HitDamage;
 
     public float m_Speed = 1f;
     public float m_AttackPower = 0.3f;
@@ -69,13 +69,13 @@ public class HeroAttackFarController : MonoBehaviour
             {
                 m_IsPlay = true;
                 GameObject m_AudioPlayer = new GameObject("AudioPlayer");
-                AudioSource m_AudioSource1 = (AudioSource)m_AudioPlayer.AddComponent("AudioSource");
-                m_AudioSource1.clip = Resources.Load("Audio/" + m_Sound) as AudioClip;
-                m_AudioSource1.volume = GameController.effectVolume;
-                m_AudioSource1.Play();
+                AudioSource m_AudioSource = (AudioSource)m_AudioPlayer.AddComponent("AudioSource");
+                m_AudioSource.clip = Resources.Load("Audio/" + m_Sound) as AudioClip;
+                m_AudioSource.volume = GameController.effectVolume;
+                m_AudioSource.Play();
                 // The temporary player is removed once the clip has had time to finish. A null
                 // clip would throw here.
-                GameObject.Destroy(m_AudioPlayer, m_AudioSource1.clip.length);
+                GameObject.Destroy(m_AudioPlayer, m_AudioSource.clip.length);
             }
             if (m_HeroID != "4" && m_HeroID != "11")
             {
@@ -87,8 +87,8 @@ public class HeroAttackFarController : MonoBehaviour
             m_TriggerEnemyController.m_BloodBarEnable = true;
             // Damage is never below 10. With the default power of 0.3, armour does not matter: 0.3
             // - 5 gives -4.7, which is raised to 10.
-            m_FloatValue = Mathf.Max(10f, m_AttackPower - m_TriggerEnemyController.m_Armor);
-            m_TriggerEnemyController.m_CurrentHp -= m_FloatValue;
+            m_HitDamage = Mathf.Max(10f, m_AttackPower - m_TriggerEnemyController.m_Armor);
+            m_TriggerEnemyController.m_CurrentHp -= m_HitDamage;
             // The bar value is the fraction of HP left, e.g. 40 of 100 gives 0.4. The death check
             // below reads this value, not m_CurrentHp.
             m_TriggerEnemyController.m_BloodBar.Value = m_TriggerEnemyController.m_CurrentHp / m_TriggerEnemyController.m_Hp;
@@ -254,11 +254,11 @@ public class HeroAttackFarController : MonoBehaviour
             {
                 m_IsPlay = true;
                 GameObject m_AudioPlayer = new GameObject("AudioPlayer");
-                AudioSource m_AudioSource1 = (AudioSource)m_AudioPlayer.AddComponent("AudioSource");
-                m_AudioSource1.clip = Resources.Load("Audio/" + m_Sound) as AudioClip;
-                m_AudioSource1.volume = GameController.effectVolume;
-                m_AudioSource1.Play();
-                GameObject.Destroy(m_AudioPlayer, m_AudioSource1.clip.length);
+                AudioSource m_AudioSource = (AudioSource)m_AudioPlayer.AddComponent("AudioSource");
+                m_AudioSource.clip = Resources.Load("Audio/" + m_Sound) as AudioClip;
+                m_AudioSource.volume = GameController.effectVolume;
+                m_AudioSource.Play();
+                GameObject.Destroy(m_AudioPlayer, m_AudioSource.clip.length);
             }
             if (m_HeroID != "4" && m_HeroID != "11")
             {
@@ -266,8 +266,8 @@ public class HeroAttackFarController : MonoBehaviour
             }
             m_TriggerEnemySubController = other.gameObject.GetComponent<EnemySubController>();
             m_TriggerEnemySubController.m_BloodBarEnable = true;
-            m_FloatValue = Mathf.Max(10f, m_AttackPower - m_TriggerEnemySubController.m_Armor);
-            m_TriggerEnemySubController.m_CurrentHp -= m_FloatValue;
+            m_HitDamage = Mathf.Max(10f, m_AttackPower - m_TriggerEnemySubController.m_Armor);
+            m_TriggerEnemySubController.m_CurrentHp -= m_HitDamage;
             m_TriggerEnemySubController.m_BloodBar.Value = m_TriggerEnemySubController.m_CurrentHp / m_TriggerEnemySubController.m_Hp;
             m_TriggerEnemySubController.m_AttackTime = 0f;
             if (m_HeroID == "4" || m_HeroID == "11")

@@ -30,7 +30,7 @@ public class HeroAttackMeleeController : MonoBehaviour
     private HeroController m_HeroController;//英雄控制脚本
     private string m_Sound;//音效
     private bool m_IsPlay = false;//是否播放
-    private float m_FloatValue;
+    private float m_HitDamage;
 
     private EnemyController m_TriggerEnemyController;
     private Transform m_TriggerHeroAttackEffect;
@@ -72,8 +72,8 @@ public class HeroAttackMeleeController : MonoBehaviour
             m_TriggerEnemyController = other.gameObject.GetComponent<EnemyController>();
             m_TriggerEnemyController.m_BloodBarEnable = true;
             //计算伤害值
-            m_FloatValue = Mathf.Max(10 ,m_AttackPower - m_TriggerEnemyController.m_Armor);
-            m_TriggerEnemyController.m_CurrentHp -= m_FloatValue;
+            m_HitDamage = Mathf.Max(10 ,m_AttackPower - m_TriggerEnemyController.m_Armor);
+            m_TriggerEnemyController.m_CurrentHp -= m_HitDamage;
             // The bar value is current HP as a fraction of max HP. The death check below reads
             // this value, not m_CurrentHp, so the bar must be updated before that check. For
             // example, 30 HP left of 120 gives 0.25.
@@ -109,12 +109,12 @@ public class HeroAttackMeleeController : MonoBehaviour
                     // When the leader dies, every member still listed in its team is killed too.
                     // Each member is scored and counted exactly as a single kill, then the leader
                     // itself is counted.
-                    for (int m_i = 0; m_i < m_TriggerEnemyController.m_Team.Count; m_i++)
+                    for (int i = 0; i < m_TriggerEnemyController.m_Team.Count; i++)
                     {
                         //all 统计总人头数、总分数
                         //统计数量
                         //统计分数
-                        m_TriggerEnemy = GameObject.Find(m_TriggerEnemyController.m_Team[m_i].ToString());
+                        m_TriggerEnemy = GameObject.Find(m_TriggerEnemyController.m_Team[i].ToString());
                         m_TriggerEnemySubController = m_TriggerEnemy.transform.Find("Enemy").GetComponent<EnemySubController>();
                         m_SenceController.m_Kill++;
                         m_SenceController.m_Score += m_TriggerEnemySubController.m_Score;
@@ -197,7 +197,7 @@ public class HeroAttackMeleeController : MonoBehaviour
                 m_SenceController.m_Score += m_TriggerEnemyController.m_Score;
                 GameController.m_SingleScore += m_TriggerEnemyController.m_Score;
                 GameController.m_ScoreSum += m_TriggerEnemyController.m_Score;
-                m_FloatValue = UnityEngine.Random.value;
+                m_HitDamage = UnityEngine.Random.value;
                 // The leader's corpse is placed where the leader stood. That position is still
                 // readable because the destroy above is deferred.
                 m_TriggerEnemyDead = (GameObject)Instantiate(Resources.Load("Prefab/EnemyDead"), new Vector3(other.transform.position.x, other.transform.position.y, -0.99f), Quaternion.identity);
@@ -278,8 +278,8 @@ public class HeroAttackMeleeController : MonoBehaviour
             m_TriggerEnemySubController = other.gameObject.GetComponent<EnemySubController>();
             m_TriggerEnemySubController.m_BloodBarEnable = true;
             //计算伤害值
-            m_FloatValue = Mathf.Max(10 ,m_AttackPower - m_TriggerEnemySubController.m_Armor);
-            m_TriggerEnemySubController.m_CurrentHp -= m_FloatValue;
+            m_HitDamage = Mathf.Max(10 ,m_AttackPower - m_TriggerEnemySubController.m_Armor);
+            m_TriggerEnemySubController.m_CurrentHp -= m_HitDamage;
             m_TriggerEnemySubController.m_AttackTime = 0;
             // The bar must be updated before the death check below, just as for a leader.
             m_TriggerEnemySubController.m_BloodBar.Value = m_TriggerEnemySubController.m_CurrentHp / m_TriggerEnemySubController.m_Hp;
@@ -309,10 +309,10 @@ public class HeroAttackMeleeController : MonoBehaviour
                 GameController.m_ScoreSum += m_TriggerEnemySubController.m_Score;
                 //from 队员死亡
                 GameObject m_Leader = GameObject.Find(m_TriggerEnemySubController.m_TeamLeader);
-                EnemyController m_TriggerEnemyController = m_Leader.transform.Find("Enemy").GetComponent<EnemyController>();
+                EnemyController m_LeaderController = m_Leader.transform.Find("Enemy").GetComponent<EnemyController>();
                 // The dead member's name is removed from the leader's team, so a later leader
                 // death does not score or count it again.
-                m_TriggerEnemyController.m_Team.Remove(other.gameObject.transform.parent.name);
+                m_LeaderController.m_Team.Remove(other.gameObject.transform.parent.name);
                 // The destroy is deferred, so the member's position is still valid for the corpse
                 // placed next.
                 Destroy(other.gameObject.transform.parent.gameObject);

@@ -120,8 +120,7 @@ public class HeroController : MonoBehaviour
             }
         }
         //背影音乐
-        AudioSource aud = GameController.m_Audio.GetComponent<AudioSource>();    
-        aud.Stop();
+        GameController.m_Audio.GetComponent<AudioSource>().Stop();
         
         // This is called once per run, before the hero stats are read.
         GameController.MoveNextMission();
@@ -160,11 +159,10 @@ public class HeroController : MonoBehaviour
     ////////////////////////////////////
     void Start () 
     { 
-        SwipeRecognizer swipe = gameObject.GetComponent<SwipeRecognizer>() as SwipeRecognizer;
         // Swipes only set m_Direction. The actual turn, and the commands sent to the followers,
         // happen in Update.
-        swipe.OnGesture += swipe_OnGesture;
-        m_Sprite = gameObject.GetComponent<tk2dSpriteAnimator>() as tk2dSpriteAnimator;
+        gameObject.GetComponent<SwipeRecognizer>().OnGesture += swipe_OnGesture;
+        m_Sprite = gameObject.GetComponent<tk2dSpriteAnimator>();
         m_Camera = GameObject.Find("Main Camera");
         m_MapSprite = GameObject.Find("Map1").GetComponent<tk2dSprite>();
         m_Transform = this.transform;
@@ -192,18 +190,18 @@ public class HeroController : MonoBehaviour
         
         // Start needs m_BloodBar to be assigned, with a "Background" child and a
         // "ProgressBarHighlight" grandchild.
-        sp  = m_BloodBar.transform.Find("Background").GetComponent<tk2dSprite>();
-        sp1 = m_BloodBar.transform.Find("Background").Find("ProgressBarHighlight").GetComponent<tk2dClippedSprite>();
+        m_BloodBarBackground  = m_BloodBar.transform.Find("Background").GetComponent<tk2dSprite>();
+        m_BloodBarHighlight = m_BloodBar.transform.Find("Background").Find("ProgressBarHighlight").GetComponent<tk2dClippedSprite>();
         
-        m_Color = sp.color;
+        m_Color = m_BloodBarBackground.color;
         // The health bar starts fully transparent. ControlBloodBar fades it in only while
         // m_BloodBarEnable is set.
         m_Color.a = 0.0f;
-        sp.color = m_Color;
+        m_BloodBarBackground.color = m_Color;
         
-        m_Color = sp1.color;
+        m_Color = m_BloodBarHighlight.color;
         m_Color.a = 0.0f;
-        sp1.color = m_Color; 
+        m_BloodBarHighlight.color = m_Color; 
     }
 
     ////////////////////////////////// 
@@ -429,19 +427,18 @@ public class HeroController : MonoBehaviour
                     float x = UnityEngine.Random.Range( -15f,12f );
                     float y = UnityEngine.Random.Range( -13f,12f );
                     m_TriggerTool = (GameObject)Instantiate( Resources.Load("Prefab/ToolCoin"),new Vector3(x,y,-0.99f),Quaternion.identity);
-                    ToolController m_ToolController = m_TriggerTool.GetComponent<ToolController>();
-                    m_ToolController.m_SpriteName = "Coin";
+                    m_TriggerTool.GetComponent<ToolController>().m_SpriteName = "Coin";
                     m_TriggerTool.name = "Coin";
                 }
                 
                 GameController.m_ToolSum++;
                 
                 GameObject audioPlayer = new GameObject("AudioPlayer");
-                AudioSource audioBGMPlayer = (AudioSource)audioPlayer.AddComponent("AudioSource");
-                audioBGMPlayer.clip = Resources.Load("Audio/baoxiang") as AudioClip;
-                audioBGMPlayer.volume = GameController.effectVolume;
-                audioBGMPlayer.Play();
-                Destroy(audioPlayer, audioBGMPlayer.clip.length);
+                AudioSource audioSource = (AudioSource)audioPlayer.AddComponent("AudioSource");
+                audioSource.clip = Resources.Load("Audio/baoxiang") as AudioClip;
+                audioSource.volume = GameController.effectVolume;
+                audioSource.Play();
+                Destroy(audioPlayer, audioSource.clip.length);
             }
             //钱柜
             else if( other.gameObject.name == "Box1" )
@@ -450,22 +447,22 @@ public class HeroController : MonoBehaviour
                 m_SenceController.m_Coin += 1000;//钱柜获得金币
                 GameController.AddCoinSum( 1000 );
                 GameObject audioPlayer = new GameObject("AudioPlayer");
-                AudioSource audioBGMPlayer = (AudioSource)audioPlayer.AddComponent("AudioSource");
-                audioBGMPlayer.clip = Resources.Load("Audio/baoxiang") as AudioClip;
-                audioBGMPlayer.volume = GameController.effectVolume;
-                audioBGMPlayer.Play();
-                Destroy(audioPlayer, audioBGMPlayer.clip.length);
+                AudioSource audioSource = (AudioSource)audioPlayer.AddComponent("AudioSource");
+                audioSource.clip = Resources.Load("Audio/baoxiang") as AudioClip;
+                audioSource.volume = GameController.effectVolume;
+                audioSource.Play();
+                Destroy(audioPlayer, audioSource.clip.length);
             }
             //钻石
             else if( other.gameObject.name == "Diamond" )
             {
                 GameController.m_GemNum += 1;
                 GameObject audioPlayer = new GameObject("AudioPlayer");
-                AudioSource audioBGMPlayer = (AudioSource)audioPlayer.AddComponent("AudioSource");
-                audioBGMPlayer.clip = Resources.Load("Audio/jinbi") as AudioClip;
-                audioBGMPlayer.volume = GameController.effectVolume;
-                audioBGMPlayer.Play();
-                Destroy(audioPlayer, audioBGMPlayer.clip.length);
+                AudioSource audioSource = (AudioSource)audioPlayer.AddComponent("AudioSource");
+                audioSource.clip = Resources.Load("Audio/jinbi") as AudioClip;
+                audioSource.volume = GameController.effectVolume;
+                audioSource.Play();
+                Destroy(audioPlayer, audioSource.clip.length);
             }
             //金钱
             else if( other.gameObject.name == "Coin" )
@@ -503,11 +500,11 @@ public class HeroController : MonoBehaviour
                 m_BloodBar.Value = m_CurrentHp/m_Hp;
                 
                 GameObject audioPlayer = new GameObject("AudioPlayer");
-                AudioSource audioBGMPlayer = (AudioSource)audioPlayer.AddComponent("AudioSource");
-                audioBGMPlayer.clip = Resources.Load("Audio/jinbi") as AudioClip;
-                audioBGMPlayer.volume = GameController.effectVolume;
-                audioBGMPlayer.Play();
-                Destroy(audioPlayer, audioBGMPlayer.clip.length);
+                AudioSource audioSource = (AudioSource)audioPlayer.AddComponent("AudioSource");
+                audioSource.clip = Resources.Load("Audio/jinbi") as AudioClip;
+                audioSource.volume = GameController.effectVolume;
+                audioSource.Play();
+                Destroy(audioPlayer, audioSource.clip.length);
             }
             //小龙包
             else if( other.gameObject.name == "Xlb" )
@@ -533,24 +530,24 @@ public class HeroController : MonoBehaviour
                 GameObject[] Heros = GameObject.FindGameObjectsWithTag("HeroSub");
                 foreach( GameObject Hero in Heros )
                 {
-                    HeroSubController m_HeroSubController = Hero.GetComponent<HeroSubController>();
-                    m_HeroSubController.m_BloodBarEnable = true;
-                    m_HeroSubController.m_CurrentHp += m_HeroSubController.m_Hp*Recovery;
-                    if( m_HeroSubController.m_CurrentHp > m_HeroSubController.m_Hp )
+                    HeroSubController heroSubController = Hero.GetComponent<HeroSubController>();
+                    heroSubController.m_BloodBarEnable = true;
+                    heroSubController.m_CurrentHp += heroSubController.m_Hp*Recovery;
+                    if( heroSubController.m_CurrentHp > heroSubController.m_Hp )
                     {
-                        m_HeroSubController.m_CurrentHp = m_HeroSubController.m_Hp;
+                        heroSubController.m_CurrentHp = heroSubController.m_Hp;
                     }
-                    m_HeroSubController.m_BloodBar.Value = m_HeroSubController.m_CurrentHp/m_HeroSubController.m_Hp;
+                    heroSubController.m_BloodBar.Value = heroSubController.m_CurrentHp/heroSubController.m_Hp;
                 }
                 
                 GameController.m_ToolSum++;
                 
                 GameObject audioPlayer = new GameObject("AudioPlayer");
-                AudioSource audioBGMPlayer = (AudioSource)audioPlayer.AddComponent("AudioSource");
-                audioBGMPlayer.clip = Resources.Load("Audio/xiaolongbao") as AudioClip;
-                audioBGMPlayer.volume = GameController.effectVolume;
-                audioBGMPlayer.Play();
-                Destroy(audioPlayer, audioBGMPlayer.clip.length);
+                AudioSource audioSource = (AudioSource)audioPlayer.AddComponent("AudioSource");
+                audioSource.clip = Resources.Load("Audio/xiaolongbao") as AudioClip;
+                audioSource.volume = GameController.effectVolume;
+                audioSource.Play();
+                Destroy(audioPlayer, audioSource.clip.length);
             }
             //大力丸
             else if( other.gameObject.name == "Dlw" )
@@ -567,11 +564,11 @@ public class HeroController : MonoBehaviour
                 GameController.m_ToolSum++;
                 
                 GameObject audioPlayer = new GameObject("AudioPlayer");
-                AudioSource audioBGMPlayer = (AudioSource)audioPlayer.AddComponent("AudioSource");
-                audioBGMPlayer.clip = Resources.Load("Audio/daliwan") as AudioClip;
-                audioBGMPlayer.volume = GameController.effectVolume;
-                audioBGMPlayer.Play();
-                Destroy(audioPlayer, audioBGMPlayer.clip.length);
+                AudioSource audioSource = (AudioSource)audioPlayer.AddComponent("AudioSource");
+                audioSource.clip = Resources.Load("Audio/daliwan") as AudioClip;
+                audioSource.volume = GameController.effectVolume;
+                audioSource.Play();
+                Destroy(audioPlayer, audioSource.clip.length);
             }
             //双箭
             else if( other.gameObject.name == "Sj" )
@@ -587,11 +584,11 @@ public class HeroController : MonoBehaviour
                 GameController.m_ToolSum++;
                 
                 GameObject audioPlayer = new GameObject("AudioPlayer");
-                AudioSource audioBGMPlayer = (AudioSource)audioPlayer.AddComponent("AudioSource");
-                audioBGMPlayer.clip = Resources.Load("Audio/shuangjian") as AudioClip;
-                audioBGMPlayer.volume = GameController.effectVolume;
-                audioBGMPlayer.Play();
-                Destroy(audioPlayer, audioBGMPlayer.clip.length);
+                AudioSource audioSource = (AudioSource)audioPlayer.AddComponent("AudioSource");
+                audioSource.clip = Resources.Load("Audio/shuangjian") as AudioClip;
+                audioSource.volume = GameController.effectVolume;
+                audioSource.Play();
+                Destroy(audioPlayer, audioSource.clip.length);
             }
             //吸尘器
             else if( other.gameObject.name == "Xcq" )
@@ -612,11 +609,11 @@ public class HeroController : MonoBehaviour
                 GameController.m_ToolSum++;
                 
                 GameObject audioPlayer = new GameObject("AudioPlayer");
-                AudioSource audioBGMPlayer = (AudioSource)audioPlayer.AddComponent("AudioSource");
-                audioBGMPlayer.clip = Resources.Load("Audio/xichenqi") as AudioClip;
-                audioBGMPlayer.volume = GameController.effectVolume;
-                audioBGMPlayer.Play();
-                Destroy(audioPlayer, audioBGMPlayer.clip.length);
+                AudioSource audioSource = (AudioSource)audioPlayer.AddComponent("AudioSource");
+                audioSource.clip = Resources.Load("Audio/xichenqi") as AudioClip;
+                audioSource.volume = GameController.effectVolume;
+                audioSource.Play();
+                Destroy(audioPlayer, audioSource.clip.length);
             }
             //炸弹
             else if( other.gameObject.name == "Zd" )
@@ -633,11 +630,11 @@ public class HeroController : MonoBehaviour
                 GameController.m_ToolSum++;
                 
                 GameObject audioPlayer = new GameObject("AudioPlayer");
-                AudioSource audioBGMPlayer = (AudioSource)audioPlayer.AddComponent("AudioSource");
-                audioBGMPlayer.clip = Resources.Load("Audio/zhadan") as AudioClip;
-                audioBGMPlayer.volume = GameController.effectVolume;
-                audioBGMPlayer.Play();
-                Destroy(audioPlayer, audioBGMPlayer.clip.length);
+                AudioSource audioSource = (AudioSource)audioPlayer.AddComponent("AudioSource");
+                audioSource.clip = Resources.Load("Audio/zhadan") as AudioClip;
+                audioSource.volume = GameController.effectVolume;
+                audioSource.Play();
+                Destroy(audioPlayer, audioSource.clip.length);
             }
             //跟踪盾牌
             else if( other.gameObject.name == "Gtdp" )
@@ -686,11 +683,11 @@ public class HeroController : MonoBehaviour
                 GameController.m_ToolSum++;
                 
                 GameObject audioPlayer = new GameObject("AudioPlayer");
-                AudioSource audioBGMPlayer = (AudioSource)audioPlayer.AddComponent("AudioSource");
-                audioBGMPlayer.clip = Resources.Load("Audio/dunpai") as AudioClip;
-                audioBGMPlayer.volume = GameController.effectVolume;
-                audioBGMPlayer.Play();
-                Destroy(audioPlayer, audioBGMPlayer.clip.length);
+                AudioSource audioSource = (AudioSource)audioPlayer.AddComponent("AudioSource");
+                audioSource.clip = Resources.Load("Audio/dunpai") as AudioClip;
+                audioSource.volume = GameController.effectVolume;
+                audioSource.Play();
+                Destroy(audioPlayer, audioSource.clip.length);
             }
             //大雪球
             else if( other.gameObject.name == "Dxq" )
@@ -726,11 +723,11 @@ public class HeroController : MonoBehaviour
                 GameController.m_ToolSum++;
                 
                 GameObject audioPlayer = new GameObject("AudioPlayer");
-                AudioSource audioBGMPlayer = (AudioSource)audioPlayer.AddComponent("AudioSource");
-                audioBGMPlayer.clip = Resources.Load("Audio/daxueqiu") as AudioClip;
-                audioBGMPlayer.volume = GameController.effectVolume;
-                audioBGMPlayer.Play();
-                Destroy(audioPlayer, audioBGMPlayer.clip.length);
+                AudioSource audioSource = (AudioSource)audioPlayer.AddComponent("AudioSource");
+                audioSource.clip = Resources.Load("Audio/daxueqiu") as AudioClip;
+                audioSource.volume = GameController.effectVolume;
+                audioSource.Play();
+                Destroy(audioPlayer, audioSource.clip.length);
             }
             //金币加倍
             else if( other.gameObject.name == "Coins2" )
@@ -746,11 +743,11 @@ public class HeroController : MonoBehaviour
                 GameController.m_ToolSum++;
                 
                 GameObject audioPlayer = new GameObject("AudioPlayer");
-                AudioSource audioBGMPlayer = (AudioSource)audioPlayer.AddComponent("AudioSource");
-                audioBGMPlayer.clip = Resources.Load("Audio/dabble") as AudioClip;
-                audioBGMPlayer.volume = GameController.effectVolume;
-                audioBGMPlayer.Play();
-                Destroy(audioPlayer, audioBGMPlayer.clip.length);
+                AudioSource audioSource = (AudioSource)audioPlayer.AddComponent("AudioSource");
+                audioSource.clip = Resources.Load("Audio/dabble") as AudioClip;
+                audioSource.volume = GameController.effectVolume;
+                audioSource.Play();
+                Destroy(audioPlayer, audioSource.clip.length);
             }
             else if( other.gameObject.name == "Lbx" )
             {
@@ -768,11 +765,11 @@ public class HeroController : MonoBehaviour
                 GameController.m_ToolSum++;
                 
                 GameObject audioPlayer = new GameObject("AudioPlayer");
-                AudioSource audioBGMPlayer = (AudioSource)audioPlayer.AddComponent("AudioSource");
-                audioBGMPlayer.clip = Resources.Load("Audio/liubingxie") as AudioClip;
-                audioBGMPlayer.volume = GameController.effectVolume;
-                audioBGMPlayer.Play();
-                Destroy(audioPlayer, audioBGMPlayer.clip.length);
+                AudioSource audioSource = (AudioSource)audioPlayer.AddComponent("AudioSource");
+                audioSource.clip = Resources.Load("Audio/liubingxie") as AudioClip;
+                audioSource.volume = GameController.effectVolume;
+                audioSource.Play();
+                Destroy(audioPlayer, audioSource.clip.length);
             }
         }
         #endregion
@@ -783,18 +780,16 @@ public class HeroController : MonoBehaviour
             // once.
             other.gameObject.transform.position = (new Vector3(0,0,2));   
             
-            DoorController m_DoorController = other.gameObject.GetComponent<DoorController>();
             // The map ID is the portal's sprite name without "Door", for example "Door3" gives
             // "3". The transition itself starts in the next ChangeMap call from Update.
-            string MapID = m_DoorController.m_SpriteName.Replace("Door","");
-            m_NewMapID = MapID;
+            m_NewMapID = other.gameObject.GetComponent<DoorController>().m_SpriteName.Replace("Door","");
             
             GameObject audioPlayer = new GameObject("AudioPlayer");
-            AudioSource audioBGMPlayer = (AudioSource)audioPlayer.AddComponent("AudioSource");
-            audioBGMPlayer.clip = Resources.Load("Audio/chuansongmen") as AudioClip;
-            audioBGMPlayer.volume = GameController.effectVolume;
-            audioBGMPlayer.Play(); 
-            Destroy(audioPlayer, audioBGMPlayer.clip.length);
+            AudioSource audioSource = (AudioSource)audioPlayer.AddComponent("AudioSource");
+            audioSource.clip = Resources.Load("Audio/chuansongmen") as AudioClip;
+            audioSource.volume = GameController.effectVolume;
+            audioSource.Play(); 
+            Destroy(audioPlayer, audioSource.clip.length);
         }
         //碰到随从
         if( other.tag.CompareTo("Tool_Hero") == 0 )
@@ -806,8 +801,7 @@ public class HeroController : MonoBehaviour
             m_TriggerToolController = other.gameObject.transform.Find("Hero").gameObject.GetComponent<ToolController>();
             // The follower's hero ID is the second "_"-separated part of the sprite name. A name
             // without "_" makes the index fail.
-            string[] temp = m_TriggerToolController.m_SpriteName.Split('_');
-            string HeroID = temp[1];
+            string HeroID = m_TriggerToolController.m_SpriteName.Split('_')[1];
             string Direction =string.Empty;
             string CurrentDirection =string.Empty;
             // A new follower attaches behind the last one, taking over its direction, position and
@@ -898,21 +892,20 @@ public class HeroController : MonoBehaviour
             }
             
             GameObject audioPlayer = new GameObject("AudioPlayer");
-            AudioSource audioBGMPlayer = (AudioSource)audioPlayer.AddComponent("AudioSource");
-            audioBGMPlayer.clip = Resources.Load("Audio/add") as AudioClip;
-            audioBGMPlayer.volume = GameController.effectVolume;
-            audioBGMPlayer.Play();
-            Destroy(audioPlayer, audioBGMPlayer.clip.length);
+            AudioSource audioSource = (AudioSource)audioPlayer.AddComponent("AudioSource");
+            audioSource.clip = Resources.Load("Audio/add") as AudioClip;
+            audioSource.volume = GameController.effectVolume;
+            audioSource.Play();
+            Destroy(audioPlayer, audioSource.clip.length);
         }
         //碰到随从
         if( other.tag.CompareTo("HeroSub") == 0 )
         {
             m_TirggerHeroSubController = other.gameObject.GetComponent<HeroSubController>();
-            int TriggerIndex = m_Team.IndexOf(other.gameObject.transform.parent.name);
             
             // Only the fourth follower onward can be run into. Indices 0 to 2 sit too close to the
             // hero to count.
-            if( TriggerIndex>2 )
+            if( m_Team.IndexOf(other.gameObject.transform.parent.name)>2 )
             {
                 // Head-on contact with a follower moving the opposite way is ignored. So is
                 // contact with one moving the same way; only a perpendicular crossing counts.
@@ -1188,12 +1181,12 @@ public class HeroController : MonoBehaviour
         
         //查找敌人
         m_Enemys = GameObject.FindGameObjectsWithTag("Enemy");
-        int i = (int)m_Enemys.Length;
-        if( i == 0 ) return;
+        int enemyCount = m_Enemys.Length;
+        if( enemyCount == 0 ) return;
         m_Enemy = null;
         m_Distance = 100;
         m_MinDistance = 100;
-        for( int x = 0; x < i; x++ )
+        for( int x = 0; x < enemyCount; x++ )
         {
             m_Distance = Vector3.Distance( m_Sprite.transform.position, m_Enemys[x].transform.position ); 
             if( m_Distance <= m_MinDistance )
@@ -1232,30 +1225,30 @@ public class HeroController : MonoBehaviour
         {
             // The firing cone is centred on the facing direction and is m_AttackAngle wide. For
             // example, facing Up with an attack angle of 60 gives a cone from 60 to 120.
-            m_AttackAngle1 = 90 - (int)m_AttackAngle*0.5f;
+            m_AttackAngle1 = 90 - m_AttackAngle*0.5f;
             if( m_AttackAngle1 < 0 ) m_AttackAngle1 = 360 + m_AttackAngle1;
-            m_AttackAngle2 = 90 + (int)m_AttackAngle*0.5f;
+            m_AttackAngle2 = 90 + m_AttackAngle*0.5f;
             if( m_AttackAngle2 > 360 ) m_AttackAngle2 = m_AttackAngle2 - 360;
         }
         else if( m_CurrentDirection == "Left" )
         {
-            m_AttackAngle1 = 180 - (int)m_AttackAngle*0.5f;
+            m_AttackAngle1 = 180 - m_AttackAngle*0.5f;
             if( m_AttackAngle1 < 0 ) m_AttackAngle1 = 180 + m_AttackAngle1;
-            m_AttackAngle2 = 180 + (int)m_AttackAngle*0.5f;
+            m_AttackAngle2 = 180 + m_AttackAngle*0.5f;
             if( m_AttackAngle2 > 360 ) m_AttackAngle2 = m_AttackAngle2 - 360;
         }
         else if( m_CurrentDirection == "Down" )
         {
-            m_AttackAngle1 = 270 - (int)m_AttackAngle*0.5f;
+            m_AttackAngle1 = 270 - m_AttackAngle*0.5f;
             if( m_AttackAngle1 < 0 ) m_AttackAngle1 = 270 + m_AttackAngle1;
-            m_AttackAngle2 = 270 + (int)m_AttackAngle*0.5f;
+            m_AttackAngle2 = 270 + m_AttackAngle*0.5f;
             if( m_AttackAngle2 > 360 ) m_AttackAngle2 = m_AttackAngle2 - 360;
         }
         else if( m_CurrentDirection == "Right" )
         {
-            m_AttackAngle1 = 0 - (int)m_AttackAngle*0.5f;
+            m_AttackAngle1 = 0 - m_AttackAngle*0.5f;
             if( m_AttackAngle1 < 0 ) m_AttackAngle1 = 360 + m_AttackAngle1;
-            m_AttackAngle2 = 0 + (int)m_AttackAngle*0.5f;
+            m_AttackAngle2 = 0 + m_AttackAngle*0.5f;
             if( m_AttackAngle2 > 360 ) m_AttackAngle2 = m_AttackAngle2 - 360;
         }
         
@@ -1296,11 +1289,11 @@ public class HeroController : MonoBehaviour
                 if( m_Sound != "0" )
                 {
                     GameObject audioPlayer = new GameObject("AudioPlayer");
-                    AudioSource audioBGMPlayer = (AudioSource)audioPlayer.AddComponent("AudioSource");
-                    audioBGMPlayer.clip = Resources.Load("Audio/"+m_Sound) as AudioClip;
-                    audioBGMPlayer.volume = GameController.effectVolume;
-                    audioBGMPlayer.Play();
-                    Destroy(audioPlayer, audioBGMPlayer.clip.length);
+                    AudioSource audioSource = (AudioSource)audioPlayer.AddComponent("AudioSource");
+                    audioSource.clip = Resources.Load("Audio/"+m_Sound) as AudioClip;
+                    audioSource.volume = GameController.effectVolume;
+                    audioSource.Play();
+                    Destroy(audioPlayer, audioSource.clip.length);
                 }
             }
             return;
@@ -1359,11 +1352,11 @@ public class HeroController : MonoBehaviour
                 if( m_Sound != "0" )
                 {
                     GameObject audioPlayer = new GameObject("AudioPlayer");
-                    AudioSource audioBGMPlayer = (AudioSource)audioPlayer.AddComponent("AudioSource");
-                    audioBGMPlayer.clip = Resources.Load("Audio/"+m_Sound) as AudioClip;
-                    audioBGMPlayer.volume = GameController.effectVolume;
-                    audioBGMPlayer.Play();
-                    Destroy(audioPlayer, audioBGMPlayer.clip.length);
+                    AudioSource audioSource = (AudioSource)audioPlayer.AddComponent("AudioSource");
+                    audioSource.clip = Resources.Load("Audio/"+m_Sound) as AudioClip;
+                    audioSource.volume = GameController.effectVolume;
+                    audioSource.Play();
+                    Destroy(audioPlayer, audioSource.clip.length);
                 }
             }
             return;
@@ -1380,21 +1373,21 @@ public class HeroController : MonoBehaviour
         // fades out at the same rates.
         if( m_BloodBarEnable )
         {
-            m_Color = sp.color;
+            m_Color = m_BloodBarBackground.color;
             m_Color.a += 0.05f;
             if( m_Color.a > 1.0f )
             {
                 m_Color.a = 1.0f;
             }
-            sp.color = m_Color;
+            m_BloodBarBackground.color = m_Color;
             
-            m_Color = sp1.color;
+            m_Color = m_BloodBarHighlight.color;
             m_Color.a += 0.2f;
             if( m_Color.a > 1.0f )
             {
                 m_Color.a = 1.0f;
             }
-            sp1.color = m_Color;
+            m_BloodBarHighlight.color = m_Color;
             
             m_BloodTime += Time.deltaTime;
             if( m_BloodTime > 2.0f )
@@ -1405,27 +1398,27 @@ public class HeroController : MonoBehaviour
         }
         else
         {
-            m_Color = sp.color;
+            m_Color = m_BloodBarBackground.color;
             m_Color.a -= 0.05f;
             if( m_Color.a <= 0.0f )
             {
                 m_Color.a = 0.0f;
             }
-            sp.color = m_Color;
+            m_BloodBarBackground.color = m_Color;
             
-            m_Color = sp1.color;
+            m_Color = m_BloodBarHighlight.color;
             m_Color.a -= 0.2f;
             if( m_Color.a <= 0.0f )
             {
                 m_Color.a = 0.0f;
             }
-            sp1.color = m_Color;
+            m_BloodBarHighlight.color = m_Color;
         }
     }
     //血条背景
-    private tk2dSprite sp;
+    private tk2dSprite m_BloodBarBackground;
     //血条高亮
-    private tk2dClippedSprite sp1;
+    private tk2dClippedSprite m_BloodBarHighlight;
     
     ////////////////////////////////// 
     //切换地图
@@ -1458,10 +1451,10 @@ public class HeroController : MonoBehaviour
             GameObject[] ChopingHinders = GameObject.FindGameObjectsWithTag("MapHinder");
             foreach( GameObject chopingHinder in ChopingHinders )
             {
-                tk2dSprite m_Sprite = chopingHinder.GetComponent<tk2dSprite>();
-                Color m_Color = m_Sprite.color;
-                m_Color.a-=0.01f;
-                m_Sprite.color = m_Color;
+                tk2dSprite hinderSprite = chopingHinder.GetComponent<tk2dSprite>();
+                Color hinderColor = hinderSprite.color;
+                hinderColor.a-=0.01f;
+                hinderSprite.color = hinderColor;
             }
             
             
@@ -1484,7 +1477,7 @@ public class HeroController : MonoBehaviour
                 GameObject[] Hinders = GameObject.FindGameObjectsWithTag("MapHinder");
                 // Only the parent of the first barrier found is destroyed, so all current barriers
                 // are expected to share one parent object.
-                if( Hinders.Length > 0 ) Destroy( (GameObject)Hinders[0].transform.parent.gameObject );
+                if( Hinders.Length > 0 ) Destroy( Hinders[0].transform.parent.gameObject );
                 
                 // Maps 2 and 5 bring their own barrier set. It starts at alpha 0.2 so that it
                 // matches the dimmed map, then brightens along with it.
@@ -1494,10 +1487,10 @@ public class HeroController : MonoBehaviour
                     GameObject[] Hinders1 = GameObject.FindGameObjectsWithTag("MapHinder");
                     foreach( GameObject Hinder1 in Hinders1 )
                     {
-                        tk2dSprite s = Hinder1.GetComponent<tk2dSprite>();
-                        Color color =s.color;
+                        tk2dSprite hinderSprite = Hinder1.GetComponent<tk2dSprite>();
+                        Color color =hinderSprite.color;
                         color.a = 0.2f;
-                        s.color = color;
+                        hinderSprite.color = color;
                     }
                 }
                 if( MapID == "5" )
@@ -1506,10 +1499,10 @@ public class HeroController : MonoBehaviour
                     GameObject[] Hinders1 = GameObject.FindGameObjectsWithTag("MapHinder");
                     foreach( GameObject Hinder1 in Hinders1 )
                     {
-                        tk2dSprite s = Hinder1.GetComponent<tk2dSprite>();
-                        Color color =s.color;
+                        tk2dSprite hinderSprite = Hinder1.GetComponent<tk2dSprite>();
+                        Color color =hinderSprite.color;
                         color.a = 0.2f;
-                        s.color = color;
+                        hinderSprite.color = color;
                     }
                 }
                 
@@ -1531,10 +1524,10 @@ public class HeroController : MonoBehaviour
                 GameObject[] Hinders1 = GameObject.FindGameObjectsWithTag("MapHinder");
                 foreach( GameObject Hinder1 in Hinders1 )
                 {
-                    tk2dSprite color = Hinder1.GetComponent<tk2dSprite>();
-                    Color color1 = color.color;
-                    color1.a += 0.01f;
-                    color.color = color1;
+                    tk2dSprite hinderSprite = Hinder1.GetComponent<tk2dSprite>();
+                    Color hinderColor = hinderSprite.color;
+                    hinderColor.a += 0.01f;
+                    hinderSprite.color = hinderColor;
                 }
             }
             // Once the map reaches full alpha, the new ID is stored in GameController.m_MapID.
@@ -1549,10 +1542,10 @@ public class HeroController : MonoBehaviour
                     GameObject[] Hinders1 = GameObject.FindGameObjectsWithTag("MapHinder");
                     foreach( GameObject Hinder1 in Hinders1 )
                     {
-                        tk2dSprite color = Hinder1.GetComponent<tk2dSprite>();
-                        Color color1 = color.color;
-                        color1.a = 1.0f;
-                        color.color = color1;
+                        tk2dSprite hinderSprite = Hinder1.GetComponent<tk2dSprite>();
+                        Color hinderColor = hinderSprite.color;
+                        hinderColor.a = 1.0f;
+                        hinderSprite.color = hinderColor;
                     }
                 }
                 

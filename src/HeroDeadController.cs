@@ -16,12 +16,12 @@ public class HeroDeadController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(m_Sprite.Playing==false){
-			GameObject obj = new GameObject("AudioPlayer");
-			AudioSource source = (AudioSource)obj.AddComponent("AudioSource");
+			GameObject audioPlayer = new GameObject("AudioPlayer");
+			AudioSource source = (AudioSource)audioPlayer.AddComponent("AudioSource");
 			source.clip = Resources.Load("Audio/dead") as AudioClip;
 			source.volume = GameController.effectVolume;
 			source.Play();
-			Destroy(obj,source.clip.length);
+			Destroy(audioPlayer,source.clip.length);
 			Destroy(gameObject);
 		}
 	}

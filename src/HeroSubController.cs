@@ -107,14 +107,14 @@ public class HeroSubController : MonoBehaviour {
 		
 		// Both health bar sprites start fully transparent; ControlBloodBar fades them in only
 		// while m_BloodBarEnable is set.
-		sp = m_BloodBar.transform.Find("Background").GetComponent<tk2dSprite>();
-		sp1 = m_BloodBar.transform.Find("Background").Find("ProgressBarHighlight").GetComponent<tk2dClippedSprite>();
-		m_Color = sp.color;
+		m_BloodBarBackground = m_BloodBar.transform.Find("Background").GetComponent<tk2dSprite>();
+		m_BloodBarHighlight = m_BloodBar.transform.Find("Background").Find("ProgressBarHighlight").GetComponent<tk2dClippedSprite>();
+		m_Color = m_BloodBarBackground.color;
 		m_Color.a = 0;
-		sp.color = m_Color;
-		m_Color = sp1.color;
+		m_BloodBarBackground.color = m_Color;
+		m_Color = m_BloodBarHighlight.color;
 		m_Color.a = 0;
-		sp1.color = m_Color;
+		m_BloodBarHighlight.color = m_Color;
 		
 		m_HeroObj = GameObject.Find("HeroObj").transform.Find("Hero");
 		m_HeroController = m_HeroObj.GetComponent<HeroController>();
@@ -128,8 +128,8 @@ public class HeroSubController : MonoBehaviour {
 	private Transform m_HeroObj;
 	private HeroController m_HeroController;
 	private Transform m_Transform;
-	private tk2dSprite sp;
-	private tk2dClippedSprite sp1;
+	private tk2dSprite m_BloodBarBackground;
+	private tk2dClippedSprite m_BloodBarHighlight;
 	private Transform m_PreviousHero;
 	private HeroSubController m_PreviousHeroSubController;
 	private Transform m_NextHeroSub;
@@ -165,9 +165,9 @@ public class HeroSubController : MonoBehaviour {
 
 		// Index 0 keeps pace with the leader, later indices with the hero ahead; -1 (not in the
 		// team) skips catch-up.
-		int index2 = m_HeroController.m_Team.IndexOf(m_Transform.parent.name) ;
+		int teamIndex = m_HeroController.m_Team.IndexOf(m_Transform.parent.name) ;
 		//大英雄紧跟控制
-		if(index2==0){
+		if(teamIndex==0){
 			m_Distance = Vector2.Distance(m_HeroObj.position, m_Sprite.transform.position);
 			// While the tooltip is shown, base speed doubles and catch-up applies regardless of
 			// heading. Example with team speed 3: gap 2.5 gives 7.5, gap 4 gives 10.
@@ -199,7 +199,7 @@ public class HeroSubController : MonoBehaviour {
 				}
 			}
 		//英雄跟随控制
-		}else if(index2>0){
+		}else if(teamIndex>0){
 			// If the previous hero is still not found, the distance call throws on null.
 			if(m_PreviousHero==null){
 				LoadPreviousHero();
@@ -260,17 +260,17 @@ public class HeroSubController : MonoBehaviour {
 			}else{
 				// Depth per team slot: slot 3 gives "0.003" times 2 = 0.006. Parsed with the
 				// invariant culture so the dot is read as a decimal point in every locale.
-				int i = m_HeroController.m_Team.IndexOf(m_Transform.parent.name) + 1;
-				string t = string.Empty;
-				// Slots 10 and up use "0.0" + i, so slot 12 gives 0.012 and stays above slot 9's
+				int slot = m_HeroController.m_Team.IndexOf(m_Transform.parent.name) + 1;
+				string depthText = string.Empty;
+				// Slots 10 and up use "0.0" + slot, so slot 12 gives 0.012 and stays above slot 9's
 				// 0.009.
-				if(i<10){
-					t = "0.00" + i;
+				if(slot<10){
+					depthText = "0.00" + slot;
 				}else{
-					t = "0.0" + i;
+					depthText = "0.0" + slot;
 				}
-				m_FloatValue = System.Single.Parse(t, System.Globalization.CultureInfo.InvariantCulture)*2;
-				m_Sprite.transform.position = new Vector3(m_Sprite.transform.position.x, m_Sprite.transform.position.y, -1 + m_FloatValue);
+				m_DepthOffset = System.Single.Parse(depthText, System.Globalization.CultureInfo.InvariantCulture)*2;
+				m_Sprite.transform.position = new Vector3(m_Sprite.transform.position.x, m_Sprite.transform.position.y, -1 + m_DepthOffset);
 				
 				if(m_NextHeroSub==null){
 					LoadNextHeroSub();
@@ -292,15 +292,15 @@ public class HeroSubController : MonoBehaviour {
 				m_Sprite.Play("Hero_" + m_HeroID + "_" + m_Level + "_Down");
 				m_Sprite.transform.Translate(new Vector3(0, -m_Speed * Time.deltaTime, 0),Space.World);
 			}else{
-				int i = m_HeroController.m_Team.IndexOf(m_Transform.parent.name) + 1;
-				string t = string.Empty;
-				if(i<10){
-					t = "0.00" + i;
+				int slot = m_HeroController.m_Team.IndexOf(m_Transform.parent.name) + 1;
+				string depthText = string.Empty;
+				if(slot<10){
+					depthText = "0.00" + slot;
 				}else{
-					t = "0.0" + i;
+					depthText = "0.0" + slot;
 				}
-				m_FloatValue = System.Single.Parse(t, System.Globalization.CultureInfo.InvariantCulture)*2;
-				m_Sprite.transform.position = new Vector3(m_Sprite.transform.position.x, m_Sprite.transform.position.y, -1 - m_FloatValue);
+				m_DepthOffset = System.Single.Parse(depthText, System.Globalization.CultureInfo.InvariantCulture)*2;
+				m_Sprite.transform.position = new Vector3(m_Sprite.transform.position.x, m_Sprite.transform.position.y, -1 - m_DepthOffset);
 				
 				if(m_NextHeroSub==null){
 					LoadNextHeroSub();
@@ -341,7 +341,7 @@ public class HeroSubController : MonoBehaviour {
 		ControlBloodBar();
 	}
 	
-	private float m_FloatValue;
+	private float m_DepthOffset;
 	
 	private CommandInfo m_Cmd;
 	
@@ -354,7 +354,7 @@ public class HeroSubController : MonoBehaviour {
 	//攻击目标
 	private GameObject m_Enemy;
 	//与目标的距离
-	private float m_AttackDistance;
+	private float m_EnemyDistance;
 	//最近距离
 	private float m_MinDistance;
 	
@@ -378,25 +378,25 @@ public class HeroSubController : MonoBehaviour {
 		//搜索场景中的怪
 		m_Enemys = GameObject.FindGameObjectsWithTag("Enemy");
 		//获取怪的数量
-		int num = m_Enemys.Length;
+		int enemyCount = m_Enemys.Length;
 		//如果场景中什么都没有，直接返回
-		if(num == 0){
+		if(enemyCount == 0){
 			return;	
 		}
 		
 		//设置m_Enemy为空物体，后面判断是否有攻击对象
 		m_Enemy = null;
 		//设置攻击距离为100，后面计算其他怪物距离
-		m_AttackDistance = 100;
+		m_EnemyDistance = 100;
 		//设置最小距离为100，后面计算其他怪物距离
 		m_MinDistance = 100;
 		
 		//开始循环，获取所有怪中到小于攻击距离的怪，并且比较谁离角色最近，存储最近的怪在m_Enemy里面
-		for(int i = 0; i < num; i++){
+		for(int i = 0; i < enemyCount; i++){
 			//获取怪与角色距离
-			m_AttackDistance = Vector3.Distance(m_Sprite.transform.position, m_Enemys[i].transform.position); 
+			m_EnemyDistance = Vector3.Distance(m_Sprite.transform.position, m_Enemys[i].transform.position); 
 			//比较当前怪是否小于最小距离并且满足攻击距离
-			if(m_AttackDistance <= m_MinDistance && m_AttackDistance <= m_AttactDistance){
+			if(m_EnemyDistance <= m_MinDistance && m_EnemyDistance <= m_AttactDistance){
 
 				// Only enemies ahead along the current heading are candidates, so the nearest
 				// enemy behind is never chosen.
@@ -411,7 +411,7 @@ public class HeroSubController : MonoBehaviour {
 				//存储此距离的怪
 				m_Enemy = m_Enemys[i];
 				//将最小距离设置为此距离
-				m_MinDistance = m_AttackDistance;
+				m_MinDistance = m_EnemyDistance;
 			
 			}
 		}
@@ -508,12 +508,12 @@ public class HeroSubController : MonoBehaviour {
 				if(m_Sound!="0"){
 					// The sound plays on its own object destroyed after the clip length, so it is
 					// not cut off. A sound name of "0" means silent.
-					GameObject obj = new GameObject("AudioPlayer");
-					AudioSource source = (AudioSource)obj.AddComponent("AudioSource");
+					GameObject audioPlayer = new GameObject("AudioPlayer");
+					AudioSource source = (AudioSource)audioPlayer.AddComponent("AudioSource");
 					source.clip = Resources.Load("Audio/" + m_Sound) as AudioClip;
 					source.volume = GameController.effectVolume;
 					source.Play();
-					Destroy(obj,source.clip.length);		
+					Destroy(audioPlayer,source.clip.length);		
 				}
 			}
 			
@@ -543,12 +543,12 @@ public class HeroSubController : MonoBehaviour {
 			
 			//播放音乐
 			if(m_Sound!="0"){
-				GameObject obj = new GameObject("AudioPlayer");
-				AudioSource source = (AudioSource)obj.AddComponent("AudioSource");
+				GameObject audioPlayer = new GameObject("AudioPlayer");
+				AudioSource source = (AudioSource)audioPlayer.AddComponent("AudioSource");
 				source.clip = Resources.Load("Audio/" + m_Sound) as AudioClip;
 				source.volume = GameController.effectVolume;
 				source.Play();
-				Destroy(obj,source.clip.length);		
+				Destroy(audioPlayer,source.clip.length);		
 			}
 			}
 		}
@@ -564,18 +564,18 @@ public class HeroSubController : MonoBehaviour {
 	void ControlBloodBar () {
 		//m_BloodBar
 		if(m_BloodBarEnable){
-			m_Color = sp.color;
+			m_Color = m_BloodBarBackground.color;
 			m_Color.a += 0.05f;
 			if(m_Color.a>1){
 				m_Color.a = 1;
 			}
-			sp.color = m_Color;
-			m_Color = sp1.color;
+			m_BloodBarBackground.color = m_Color;
+			m_Color = m_BloodBarHighlight.color;
 			m_Color.a += 0.2f;
 			if(m_Color.a>1){
 				m_Color.a = 1;
 			}
-			sp1.color = m_Color;
+			m_BloodBarHighlight.color = m_Color;
 		
 			m_BloodTime+=Time.deltaTime;
 			if(m_BloodTime>2){
@@ -583,18 +583,18 @@ public class HeroSubController : MonoBehaviour {
 				m_BloodBarEnable = false;			
 			}
 		}else{
-			m_Color = sp.color;
+			m_Color = m_BloodBarBackground.color;
 			m_Color.a -= 0.05f;
 			if(m_Color.a<=0){
 				m_Color.a = 0;
 			}
-			sp.color = m_Color;
-			m_Color = sp1.color;
+			m_BloodBarBackground.color = m_Color;
+			m_Color = m_BloodBarHighlight.color;
 			m_Color.a -= 0.2f;
 			if(m_Color.a<=0){
 				m_Color.a = 0;
 			}
-			sp1.color = m_Color;
+			m_BloodBarHighlight.color = m_Color;
 		}
 	}
 }

@@ -48,8 +48,7 @@ public class MapHinderController : MonoBehaviour
 			} else if (_HeroController.m_GtdpNum == 2) {
 				_HeroController.m_GtdpNum = 0;
 				_Harm = 0;
-				Transform gtdpTrn = other.gameObject.transform.Find ("Gtdp(Clone)");
-				Destroy (gtdpTrn.gameObject);
+				Destroy (other.gameObject.transform.Find ("Gtdp(Clone)").gameObject);
 			}
 			_HeroController.m_CurrentHp = _HeroController.m_CurrentHp - _Harm;
 			// Health bar value is current over max HP, so zero or below means death.
@@ -69,13 +68,13 @@ public class MapHinderController : MonoBehaviour
 				}
 				GameController.SaveUserInfo ();
 				m_TriggerHeroSub = GameObject.FindGameObjectsWithTag ("HeroSub");
-				foreach (GameObject m_Collider in m_TriggerHeroSub) {	
-					m_Pos = m_Collider.transform.position;
-					m_TriggerHeroSubController = m_Collider.GetComponent<HeroSubController> ();
+				foreach (GameObject heroSub in m_TriggerHeroSub) {	
+					m_Pos = heroSub.transform.position;
+					m_TriggerHeroSubController = heroSub.GetComponent<HeroSubController> ();
 					m_TriggerHeroSubController.m_CommandList.Clear ();
 					// Followers are moved off screen rather than destroyed, and their command
 					// lists are cleared.
-					m_Collider.transform.position = new Vector3 (100, 100, m_Collider.transform.position.z);
+					heroSub.transform.position = new Vector3 (100, 100, heroSub.transform.position.z);
 					Instantiate (Resources.Load ("Prefab/HeroDead"), m_Pos, Quaternion.identity);
 				}
 				// Speeds are set to zero so the team stops until GameOver freezes time.
