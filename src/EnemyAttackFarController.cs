@@ -20,7 +20,7 @@ public class EnemyAttackFarController : MonoBehaviour {
 	private GameObject m_TriggerAttack;
 	private EnemyAttackEffectController m_TriggerEnemyAttackEffectController;
 	private GameObject[] m_TriggerHeroSub;
-	private float m_FloatValue;
+	private float m_HitDamage;
 	private Vector3 m_Pos;
 
 	// Use this for initialization
@@ -75,11 +75,11 @@ public class EnemyAttackFarController : MonoBehaviour {
 			m_HeroController.m_BloodBarEnable = true;
 			// Damage has a floor of 10, so armor never cancels a hit. With attack 0.3 and armor 5,
 			// Max(10, -4.7) gives 10. With attack 25 and armor 5, it gives 20.
-			m_FloatValue = Mathf.Max (10f, m_AttackPower - m_HeroController.m_Armor);
+			m_HitDamage = Mathf.Max (10f, m_AttackPower - m_HeroController.m_Armor);
 			// Shield counts above 2 absorb the whole hit and lose one charge. The sprite is then
 			// redrawn for the new count, so 4 becomes 3 and shows "zhao_<level>_3".
 			if (m_HeroController.m_GtdpNum > 2){
-				m_FloatValue = 0;
+				m_HitDamage = 0;
 				m_HeroController.m_GtdpNum--;
 				m_TriggerGtdp = other.gameObject.transform.Find("Gtdp(Clone)");
 				if (m_TriggerGtdp != null){
@@ -88,11 +88,11 @@ public class EnemyAttackFarController : MonoBehaviour {
 				}
 			}else if (m_HeroController.m_GtdpNum == 2){
 				m_HeroController.m_GtdpNum = 0;
-				m_FloatValue = 0;
+				m_HitDamage = 0;
 				m_TriggerGtdp = other.gameObject.transform.Find("Gtdp(Clone)");
 				Destroy(m_TriggerGtdp.gameObject);
 			}
-			m_HeroController.m_CurrentHp -= m_FloatValue;
+			m_HeroController.m_CurrentHp -= m_HitDamage;
 			m_HeroController.m_BloodBar.Value = m_HeroController.m_CurrentHp / m_HeroController.m_Hp;
 			// The bar holds the CurrentHp/Hp ratio, so any value at or below 0 means death.
 			if (m_HeroController.m_BloodBar.Value <= 0f) {
@@ -141,8 +141,8 @@ public class EnemyAttackFarController : MonoBehaviour {
 				m_Sprite.Play ("Enemy_"+m_EnemyID+ "_AttackEnd");
 			}
 			m_TriggerHeroSubController.m_BloodBarEnable = true;
-			m_FloatValue = Mathf.Max (10f, m_AttackPower - m_TriggerHeroSubController.m_Armor);
-			m_TriggerHeroSubController.m_CurrentHp -= m_FloatValue;
+			m_HitDamage = Mathf.Max (10f, m_AttackPower - m_TriggerHeroSubController.m_Armor);
+			m_TriggerHeroSubController.m_CurrentHp -= m_HitDamage;
 			m_TriggerHeroSubController.m_BloodBar.Value = m_TriggerHeroSubController.m_CurrentHp / m_TriggerHeroSubController.m_Hp;
 			if (m_TriggerHeroSubController.m_BloodBar.Value <= 0f) {
 				// The team entry is keyed by the parent's name, and the whole parent object is

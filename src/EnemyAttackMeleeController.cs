@@ -14,7 +14,7 @@ public class EnemyAttackMeleeController : MonoBehaviour {
 	private HeroSubController m_TriggerHeroSubController;
 	public float m_AttackPower = 0.1f;
 	private GameObject[] m_TriggerHeroSub;
-	private float m_FloatValue;
+	private float m_HitDamage;
 	private Vector3 m_Pos;
 	private Transform m_Transform;
 
@@ -51,11 +51,11 @@ public class EnemyAttackMeleeController : MonoBehaviour {
 			m_TriggerHeroController.m_BloodBarEnable = true;
 			// Damage has the same floor of 10: Max(10, 0.1 - armor) is 10 for any non-negative
 			// armor, so the default attack power always deals 10.
-			m_FloatValue = Mathf.Max (10f, m_AttackPower - m_TriggerHeroController.m_Armor);
+			m_HitDamage = Mathf.Max (10f, m_AttackPower - m_TriggerHeroController.m_Armor);
 			// Above 2 shield charges, one charge is spent and the hit is fully absorbed. At
 			// exactly 2, the shield is removed and the count resets to 0.
 			if (m_TriggerHeroController.m_GtdpNum > 2){
-				m_FloatValue = 0;
+				m_HitDamage = 0;
 				m_TriggerHeroController.m_GtdpNum--;
 				m_TriggerGtdp = other.gameObject.transform.Find("Gtdp(Clone)");
 				if (m_TriggerGtdp != null){
@@ -64,11 +64,11 @@ public class EnemyAttackMeleeController : MonoBehaviour {
 				}
 			}else if (m_TriggerHeroController.m_GtdpNum == 2){
 				m_TriggerHeroController.m_GtdpNum = 0;
-				m_FloatValue = 0;
+				m_HitDamage = 0;
 				m_TriggerGtdp = other.gameObject.transform.Find("Gtdp(Clone)");
 				Destroy(m_TriggerGtdp.gameObject);
 			}
-			m_TriggerHeroController.m_CurrentHp -= m_FloatValue;
+			m_TriggerHeroController.m_CurrentHp -= m_HitDamage;
 			m_TriggerHeroController.m_BloodBar.Value = m_TriggerHeroController.m_CurrentHp / m_TriggerHeroController.m_Hp;
 			// At this point the hero is dead. Best records are updated first, and the whole squad
 			// is parked off-screen with death effects at its former positions.
@@ -103,8 +103,8 @@ public class EnemyAttackMeleeController : MonoBehaviour {
 		}else if(other.tag.CompareTo("HeroSub")==0){
 			m_TriggerHeroSubController = other.gameObject.GetComponent<HeroSubController>();
 			m_TriggerHeroSubController.m_BloodBarEnable = true;
-			m_FloatValue = Mathf.Max (10f, m_AttackPower - m_TriggerHeroSubController.m_Armor);
-			m_TriggerHeroSubController.m_CurrentHp -= m_FloatValue;
+			m_HitDamage = Mathf.Max (10f, m_AttackPower - m_TriggerHeroSubController.m_Armor);
+			m_TriggerHeroSubController.m_CurrentHp -= m_HitDamage;
 			m_TriggerHeroSubController.m_BloodBar.Value = m_TriggerHeroSubController.m_CurrentHp / m_TriggerHeroSubController.m_Hp;
 			if (m_TriggerHeroSubController.m_BloodBar.Value <= 0f) {
 				// The dead member's team entry is removed by the parent object's name, and the

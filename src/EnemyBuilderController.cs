@@ -23,7 +23,7 @@ public class EnemyBuilderController : MonoBehaviour {
 	private float x;
 	private float y;
 	private int m_TeamCount=1;
-	private float r;
+	private float m_SpawnRoll;
 
 
 	public float m_HpRate;
@@ -85,7 +85,7 @@ public class EnemyBuilderController : MonoBehaviour {
 		if(m_Timer<=0)
 		{
 			m_Enemys=GameObject.FindGameObjectsWithTag("Enemy");
-			int im_EnemyNumber=m_Enemys.Length;
+			int enemyCount=m_Enemys.Length;
 			// The tier is re-read only when the spawn timer fires. A kill threshold crossed
 			// mid-interval therefore takes effect at the next spawn. Example: at 250 kills in
 			// normal mode the cap is 15, one spawn every 2 s, and rates of 2x.
@@ -210,7 +210,7 @@ public class EnemyBuilderController : MonoBehaviour {
 			
 			// The cap is checked only before spawning. A squad adds three enemies at once, and
 			// nothing removes any that go over the cap.
-			if(im_EnemyNumber<m_MaxTeam)
+			if(enemyCount<m_MaxTeam)
 			{
 				CreateEnemy();
 			}
@@ -224,12 +224,12 @@ public class EnemyBuilderController : MonoBehaviour {
 	/// three-member squad with even odds, but it places the spawn at the given point instead of a
 	/// random one.
 	/// </summary>
-	private void CreateEnemyStart(float x1,float y1)
+	private void CreateEnemyStart(float startX,float startY)
 	{
-		x=x1;
-		y=y1;
-		r=Random.value;
-		if(r<0.5f)
+		x=startX;
+		y=startY;
+		m_SpawnRoll=Random.value;
+		if(m_SpawnRoll<0.5f)
 		{
 			// If m_MapID is not "1" to "5", no branch runs and m_EnemyID keeps its previous value,
 			// which is null before the first assignment.
@@ -382,8 +382,8 @@ public class EnemyBuilderController : MonoBehaviour {
 		// -16 to 17, and squad members sit up to 3 units higher still.
 		x=Random.Range(-16f,16f);
 		y=Random.Range(-16f,17f);
-		r=Random.value;
-		if(r<0.5f)
+		m_SpawnRoll=Random.value;
+		if(m_SpawnRoll<0.5f)
 		{
 			if(GameController.m_MapID=="1")
 			{

@@ -41,8 +41,8 @@ public class EnemyController : MonoBehaviour
 	
 	public int m_Score;
 	
-	tk2dSprite sp;
-	tk2dClippedSprite sp1;
+	tk2dSprite m_BloodBarBackground;
+	tk2dClippedSprite m_BloodBarHighlight;
 	tk2dSprite m_tk2dSprite;
 	protected float m_Timer = 5f;
 	
@@ -78,8 +78,8 @@ public class EnemyController : MonoBehaviour
 	float xLeft;
 	float xRight;
 	
-	int m_Time1 = 1;
-	int m_Time2 = 6;
+	int m_TurnTimeMin = 1;
+	int m_TurnTimeMax = 6;
 	
 	float m_NextDirRandomIndex;
     
@@ -90,7 +90,7 @@ public class EnemyController : MonoBehaviour
 	
 	float m_Distance;
 	
-	Vector3 m_Pos;
+	Vector3 m_ToHero;
 	GameObject m_Attack;
 	float m_Angle;
 	
@@ -238,8 +238,8 @@ public class EnemyController : MonoBehaviour
 		m_Sprite = GetComponent<tk2dSpriteAnimator>();		
 	    m_tk2dSprite = m_Sprite.transform.GetComponent<tk2dSprite>();
 		
-		sp = m_BloodBar.transform.Find("Background").GetComponent<tk2dSprite>();
-		sp1 = m_BloodBar.transform.Find("Background").Find("ProgressBarHighlight").GetComponent<tk2dClippedSprite>();
+		m_BloodBarBackground = m_BloodBar.transform.Find("Background").GetComponent<tk2dSprite>();
+		m_BloodBarHighlight = m_BloodBar.transform.Find("Background").Find("ProgressBarHighlight").GetComponent<tk2dClippedSprite>();
 
 		m_Hero = GameObject.Find("Hero");
 		m_HeroController = m_Hero.GetComponent<HeroController>();
@@ -273,13 +273,13 @@ public class EnemyController : MonoBehaviour
 
 		// Both health bar sprites start fully transparent. ControlBloodBar fades them in only
 		// while m_BloodBarEnable is set.
-		m_Color = sp.color;
+		m_Color = m_BloodBarBackground.color;
 		m_Color.a = 0;
-		sp.color = m_Color;
+		m_BloodBarBackground.color = m_Color;
 		
-		m_Color = sp1.color;
+		m_Color = m_BloodBarHighlight.color;
 		m_Color.a = 0;
-		sp1.color = m_Color;
+		m_BloodBarHighlight.color = m_Color;
 	}
 
 	/// <summary>
@@ -350,7 +350,7 @@ public class EnemyController : MonoBehaviour
 				{
 				    // Random.Range with int bounds excludes the maximum, so the timer gets a whole
 				    // number of seconds from 1 to 5.
-				    m_Timer = UnityEngine.Random.Range(m_Time1, m_Time2);
+				    m_Timer = UnityEngine.Random.Range(m_TurnTimeMin, m_TurnTimeMax);
     				m_NextDirRandomIndex = UnityEngine.Random.value;
 					
     				if (m_NextDirRandomIndex >= 0.0f && m_NextDirRandomIndex <= 0.5f) 
@@ -367,7 +367,7 @@ public class EnemyController : MonoBehaviour
 			{
 				if(m_Timer <= 0)
 				{
-				    m_Timer = UnityEngine.Random.Range(m_Time1, m_Time2);
+				    m_Timer = UnityEngine.Random.Range(m_TurnTimeMin, m_TurnTimeMax);
     				m_NextDirRandomIndex = UnityEngine.Random.value;
 					
     				if (m_NextDirRandomIndex >= 0.0f && m_NextDirRandomIndex <= 0.5f) 
@@ -384,7 +384,7 @@ public class EnemyController : MonoBehaviour
 			{
 				if(m_Timer <= 0)
 				{
-				    m_Timer = UnityEngine.Random.Range(m_Time1, m_Time2);
+				    m_Timer = UnityEngine.Random.Range(m_TurnTimeMin, m_TurnTimeMax);
     				m_NextDirRandomIndex = UnityEngine.Random.value;
 					
     				if (m_NextDirRandomIndex >= 0.0f && m_NextDirRandomIndex <= 0.5f) 
@@ -423,7 +423,7 @@ public class EnemyController : MonoBehaviour
 			{
 				if(m_Timer <= 0)
 				{
-				    m_Timer = UnityEngine.Random.Range(m_Time1, m_Time2);
+				    m_Timer = UnityEngine.Random.Range(m_TurnTimeMin, m_TurnTimeMax);
     				m_NextDirRandomIndex = UnityEngine.Random.value;
 					
     				if (m_NextDirRandomIndex >= 0.0f && m_NextDirRandomIndex <= 0.5f) 
@@ -452,7 +452,7 @@ public class EnemyController : MonoBehaviour
 			{
 				if(m_Timer <= 0)
 				{
-				    m_Timer = UnityEngine.Random.Range(m_Time1, m_Time2);
+				    m_Timer = UnityEngine.Random.Range(m_TurnTimeMin, m_TurnTimeMax);
     				m_NextDirRandomIndex = UnityEngine.Random.value;
 					
     				if (m_NextDirRandomIndex >= 0.0f && m_NextDirRandomIndex <= 0.5f) 
@@ -474,7 +474,7 @@ public class EnemyController : MonoBehaviour
 		{
 			if(m_Timer <= 0)
 			{
-			    m_Timer = UnityEngine.Random.Range(m_Time1, m_Time2);
+			    m_Timer = UnityEngine.Random.Range(m_TurnTimeMin, m_TurnTimeMax);
 				
 				m_NextDirRandomIndex = UnityEngine.Random.value;
 				
@@ -502,7 +502,7 @@ public class EnemyController : MonoBehaviour
 			{
 				if(m_Timer <= 0)
 				{
-				    m_Timer = UnityEngine.Random.Range(m_Time1, m_Time2);
+				    m_Timer = UnityEngine.Random.Range(m_TurnTimeMin, m_TurnTimeMax);
     				m_NextDirRandomIndex = UnityEngine.Random.value;
 					
     				if (m_NextDirRandomIndex >= 0.0f && m_NextDirRandomIndex <= 0.5f) 
@@ -531,7 +531,7 @@ public class EnemyController : MonoBehaviour
 			{
 				if(m_Timer <= 0)
 				{
-				    m_Timer = UnityEngine.Random.Range(m_Time1, m_Time2);
+				    m_Timer = UnityEngine.Random.Range(m_TurnTimeMin, m_TurnTimeMax);
     				m_NextDirRandomIndex = UnityEngine.Random.value;
 					
     				if (m_NextDirRandomIndex >= 0.0f && m_NextDirRandomIndex <= 0.5f) 
@@ -574,7 +574,7 @@ public class EnemyController : MonoBehaviour
 			{
 				if(m_Timer <= 0)
 				{
-				    m_Timer = UnityEngine.Random.Range(m_Time1, m_Time2);
+				    m_Timer = UnityEngine.Random.Range(m_TurnTimeMin, m_TurnTimeMax);
     				m_NextDirRandomIndex = UnityEngine.Random.value;
 					
     				if (m_NextDirRandomIndex >= 0.0f && m_NextDirRandomIndex <= 0.5f) 
@@ -591,7 +591,7 @@ public class EnemyController : MonoBehaviour
 			{
 				if(m_Timer <= 0)
 				{
-				    m_Timer = UnityEngine.Random.Range(m_Time1, m_Time2);
+				    m_Timer = UnityEngine.Random.Range(m_TurnTimeMin, m_TurnTimeMax);
     				m_NextDirRandomIndex = UnityEngine.Random.value;
 					
     				if (m_NextDirRandomIndex >= 0.0f && m_NextDirRandomIndex <= 0.5f) 
@@ -620,7 +620,7 @@ public class EnemyController : MonoBehaviour
 			{
 				if(m_Timer <= 0)
 				{
-				    m_Timer = UnityEngine.Random.Range(m_Time1, m_Time2);
+				    m_Timer = UnityEngine.Random.Range(m_TurnTimeMin, m_TurnTimeMax);
     				m_NextDirRandomIndex = UnityEngine.Random.value;
 					
     				if (m_NextDirRandomIndex >= 0.0f && m_NextDirRandomIndex <= 0.5f) 
@@ -658,7 +658,7 @@ public class EnemyController : MonoBehaviour
 		// second later.
 		if(m_CurrentDirection != m_Direction)
 		{
-			m_Timer = UnityEngine.Random.Range(m_Time1, m_Time2);
+			m_Timer = UnityEngine.Random.Range(m_TurnTimeMin, m_TurnTimeMax);
 		}
 	}
 	
@@ -844,23 +844,23 @@ public class EnemyController : MonoBehaviour
 	    
 	    if(m_BloodBarEnable) 
 	    {
-	        m_Color = sp.color;
+	        m_Color = m_BloodBarBackground.color;
 	        m_Color.a += 0.05f;
 
 	        if (m_Color.a > 1)
 	        {
 	            m_Color.a = 1;
 	        }
-	        sp.color = m_Color;
+	        m_BloodBarBackground.color = m_Color;
 	        
-	        m_Color = sp1.color;
+	        m_Color = m_BloodBarHighlight.color;
 	        m_Color.a += 0.2f;
 
 	        if (m_Color.a > 1)
 	        {
 	            m_Color.a = 1;
 	        }
-	        sp1.color = m_Color;
+	        m_BloodBarHighlight.color = m_Color;
 			
 			m_BloodTime += Time.deltaTime;
 			
@@ -872,23 +872,23 @@ public class EnemyController : MonoBehaviour
 	    }
 	    else
 	    {
-	        m_Color = sp.color;
+	        m_Color = m_BloodBarBackground.color;
 	        m_Color.a -= 0.05f;
 
 	        if (m_Color.a <= 0)
 	        {
 	            m_Color.a = 0;
 	        }
-	        sp.color = m_Color;
+	        m_BloodBarBackground.color = m_Color;
 	        
-	        m_Color = sp1.color;
+	        m_Color = m_BloodBarHighlight.color;
 	        m_Color.a -= 0.2f;
 
 	        if (m_Color.a <= 0)
 	        {
 	            m_Color.a = 0;
 	        }
-	        sp1.color = m_Color;
+	        m_BloodBarHighlight.color = m_Color;
 		}
 	}
 	
@@ -980,11 +980,11 @@ public class EnemyController : MonoBehaviour
 			return;
 		}
 		
-		m_Pos = m_Hero.transform.position - m_Sprite.transform.position;
+		m_ToHero = m_Hero.transform.position - m_Sprite.transform.position;
 		// Vector3.Angle returns 0 to 180 whatever the side. Flipping the angle when the hero is
 		// below gives a 0 to 360 angle counted anticlockwise from +x; for example, a hero straight
 		// below gives 90, which becomes 270.
-		m_Angle = Vector3.Angle(m_Pos, Vector3.right);
+		m_Angle = Vector3.Angle(m_ToHero, Vector3.right);
 		
 		if(m_Hero.transform.position.y < m_Sprite.transform.position.y) {
 			m_Angle = 360 - m_Angle;

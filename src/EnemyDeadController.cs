@@ -59,23 +59,20 @@ public class EnemyDeadController : MonoBehaviour
 				// the normal table.
 				if (this.m_EnemyID.Length != 3)
 				{
-					int count = this.m_HeroController.m_Team.Count;
-					// Range's int upper bound is exclusive, so num is 0..count: a hero drop is
-					// tried with chance 1/(count+1), e.g. 1 in 4 with 3 team members.
-					int num = UnityEngine.Random.Range(0, count + 1);
-					if (num == 0)
+					// Range's int upper bound is exclusive, so the roll is 0..team size: a hero drop is
+					// tried with chance 1/(team size+1), e.g. 1 in 4 with 3 team members.
+					if (UnityEngine.Random.Range(0, this.m_HeroController.m_Team.Count + 1) == 0)
 					{
-						bool flag = true;
+						bool canDropHero = true;
 						// Candidate hero IDs are 0..14; the drop only happens if that ID is
 						// unlocked, is not the player's hero, is not in the team, and is not
 						// already lying on the ground.
-						int num2 = UnityEngine.Random.Range(0, 15);
-						string str = num2.ToString();
-						if (GameController.m_HeroUnLock["HeroUnLock" + str].ToString() == "1")
+						string heroID = UnityEngine.Random.Range(0, 15).ToString();
+						if (GameController.m_HeroUnLock["HeroUnLock" + heroID].ToString() == "1")
 						{
-							if (str == this.m_HeroController.m_HeroID)
+							if (heroID == this.m_HeroController.m_HeroID)
 							{
-								flag = false;
+								canDropHero = false;
 							}
 							for (int i = 0; i < this.m_HeroController.m_Team.Count; i++)
 							{
@@ -84,31 +81,30 @@ public class EnemyDeadController : MonoBehaviour
 								// spawns.
 								this.m_HeroTransform = GameObject.Find(this.m_HeroController.m_Team[i].ToString()).transform.Find("Hero");
 								this.m_HeroSubController = this.m_HeroTransform.GetComponent<HeroSubController>();
-								if (this.m_HeroSubController.m_HeroID == str)
+								if (this.m_HeroSubController.m_HeroID == heroID)
 								{
-									flag = false;
+									canDropHero = false;
 									break;
 								}
 							}
 							this.m_ToolHero = GameObject.FindGameObjectsWithTag("Tool_Hero");
 							for (int j = 0; j < this.m_ToolHero.Length; j++)
 							{
-								GameObject gameObject = this.m_ToolHero[j];
-								this.m_ToolController = gameObject.transform.Find("Hero").gameObject.GetComponent<ToolController>();
+								this.m_ToolController = this.m_ToolHero[j].transform.Find("Hero").gameObject.GetComponent<ToolController>();
 								// Dropped heroes are recognised by the "Hero_<id>_" sprite prefix,
 								// so this check must match the name built when spawning.
-								if (this.m_ToolController.m_SpriteName.StartsWith("Hero_" + str + "_"))
+								if (this.m_ToolController.m_SpriteName.StartsWith("Hero_" + heroID + "_"))
 								{
-									flag = false;
+									canDropHero = false;
 									break;
 								}
 							}
 						}
 						else
 						{
-							flag = false;
+							canDropHero = false;
 						}
-						if (flag)
+						if (canDropHero)
 						{
 							// z of -0.99 keeps the drop in front of the scene at the enemy's
 							// position.
@@ -119,7 +115,7 @@ public class EnemyDeadController : MonoBehaviour
 							// level suffix.
 							this.m_ToolController.m_SpriteName = "HeroZhao";
 							this.m_ToolController = this.m_Tool.transform.Find("Hero").gameObject.GetComponent<ToolController>();
-							this.m_ToolController.m_SpriteName = "Hero_" + str + "_" + GameController.m_HeroLevel["HeroLevel" + str].ToString();
+							this.m_ToolController.m_SpriteName = "Hero_" + heroID + "_" + GameController.m_HeroLevel["HeroLevel" + heroID].ToString();
 						}
 						else
 						{
@@ -134,55 +130,55 @@ public class EnemyDeadController : MonoBehaviour
 					else
 					{
 						// 10% (0..9 of 0..99) try an item; the other 90% drop coins.
-						int num3 = UnityEngine.Random.Range(0, 100);
-						if (num3 >= 0 && num3 <= 9)
+						int itemRoll = UnityEngine.Random.Range(0, 100);
+						if (itemRoll >= 0 && itemRoll <= 9)
 						{
 							// Items are numbered 1..10; a locked item falls back to coins instead
 							// of rerolling.
-							int num4 = UnityEngine.Random.Range(1, 11);
-							if (GameController.m_ToolUnLock["ToolUnLock" + num4].ToString() == "1")
+							int toolIndex = UnityEngine.Random.Range(1, 11);
+							if (GameController.m_ToolUnLock["ToolUnLock" + toolIndex].ToString() == "1")
 							{
 								this.m_Tool = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Tool1"), new Vector3(this.m_Pos.x, this.m_Pos.y, -0.99f), Quaternion.identity);
 								this.m_ToolController = this.m_Tool.GetComponent<ToolController>();
-								if (num4 == 1)
+								if (toolIndex == 1)
 								{
 									// The object name and sprite name are set to the same string,
 									// so other code can tell the item by either.
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Box");
 								}
-								else if (num4 == 2)
+								else if (toolIndex == 2)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Xlb");
 								}
-								else if (num4 == 3)
+								else if (toolIndex == 3)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Dlw");
 								}
-								else if (num4 == 4)
+								else if (toolIndex == 4)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Sj");
 								}
-								else if (num4 == 5)
+								else if (toolIndex == 5)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Xcq");
 								}
-								else if (num4 == 6)
+								else if (toolIndex == 6)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Zd");
 								}
-								else if (num4 == 7)
+								else if (toolIndex == 7)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Gtdp");
 								}
-								else if (num4 == 8)
+								else if (toolIndex == 8)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Dxq");
 								}
-								else if (num4 == 9)
+								else if (toolIndex == 9)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Coins2");
 								}
-								else if (num4 == 10)
+								else if (toolIndex == 10)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Lbx");
 								}
@@ -208,8 +204,8 @@ public class EnemyDeadController : MonoBehaviour
 				{
 					// Boss loot: Random.value lies in [0,1], so below 0.25 gives a diamond, 0.25
 					// up to 0.5 a box, and the remaining half goes to the item roll.
-					float value = UnityEngine.Random.value;
-					if (value >= 0f && (double)value < 0.25)
+					float bossLootRoll = UnityEngine.Random.value;
+					if (bossLootRoll >= 0f && bossLootRoll < 0.25)
 					{
 						this.m_Tool = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Tool1"), new Vector3(this.m_Pos.x, this.m_Pos.y, -0.99f), Quaternion.identity);
 						// Boss drops are scaled 1.5x to stand out from normal loot.
@@ -217,7 +213,7 @@ public class EnemyDeadController : MonoBehaviour
 						this.m_ToolController = this.m_Tool.GetComponent<ToolController>();
 						this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Diamond");
 					}
-					else if ((double)value >= 0.25 && (double)value < 0.5)
+					else if (bossLootRoll >= 0.25 && bossLootRoll < 0.5)
 					{
 						this.m_Tool = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Tool1"), new Vector3(this.m_Pos.x, this.m_Pos.y, -0.99f), Quaternion.identity);
 						this.m_Tool.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
@@ -226,51 +222,51 @@ public class EnemyDeadController : MonoBehaviour
 					}
 					else
 					{
-						int num5 = UnityEngine.Random.Range(0, 100);
-						if (num5 >= 0 && num5 <= 9)
+						int bossItemRoll = UnityEngine.Random.Range(0, 100);
+						if (bossItemRoll >= 0 && bossItemRoll <= 9)
 						{
-							int num6 = UnityEngine.Random.Range(1, 11);
-							if (GameController.m_ToolUnLock["ToolUnLock" + num6].ToString() == "1")
+							int bossToolIndex = UnityEngine.Random.Range(1, 11);
+							if (GameController.m_ToolUnLock["ToolUnLock" + bossToolIndex].ToString() == "1")
 							{
 								this.m_Tool = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Tool1"), new Vector3(this.m_Pos.x, this.m_Pos.y, -0.99f), Quaternion.identity);
 								this.m_ToolController = this.m_Tool.GetComponent<ToolController>();
-								if (num6 == 1)
+								if (bossToolIndex == 1)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Box");
 								}
-								else if (num6 == 2)
+								else if (bossToolIndex == 2)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Xlb");
 								}
-								else if (num6 == 3)
+								else if (bossToolIndex == 3)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Dlw");
 								}
-								else if (num6 == 4)
+								else if (bossToolIndex == 4)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Sj");
 								}
-								else if (num6 == 5)
+								else if (bossToolIndex == 5)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Xcq");
 								}
-								else if (num6 == 6)
+								else if (bossToolIndex == 6)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Zd");
 								}
-								else if (num6 == 7)
+								else if (bossToolIndex == 7)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Gtdp");
 								}
-								else if (num6 == 8)
+								else if (bossToolIndex == 8)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Dxq");
 								}
-								else if (num6 == 9)
+								else if (bossToolIndex == 9)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Coins2");
 								}
-								else if (num6 == 10)
+								else if (bossToolIndex == 10)
 								{
 									this.m_ToolController.m_SpriteName = (this.m_Tool.name = "Lbx");
 								}

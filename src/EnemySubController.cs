@@ -47,8 +47,8 @@ public class EnemySubController : MonoBehaviour {
 	public int m_Score = 0;
 	private Transform m_Enemy;
 	private EnemyController m_EnemyController;
-	private tk2dSprite sp ;
-	private tk2dClippedSprite sp1 ;
+	private tk2dSprite m_BloodBarBackground ;
+	private tk2dClippedSprite m_BloodBarHighlight ;
 	private tk2dSprite m_tk2dSprite;
 	private Transform m_Transform;
 	private Transform m_PreviousEnemy;//队伍中前一个怪物脚本
@@ -60,8 +60,8 @@ public class EnemySubController : MonoBehaviour {
 	private DataRow[] m_Drs;
 	private float m_Distance;//和队列首领距离
 	private CommandInfo m_Cmd;//移动指令
-	private float m_FloatValue;
-	private Vector3 m_Pos;//角度
+	private float m_DepthOffset;
+	private Vector3 m_ToHero;//角度
 	private GameObject m_Attack;
 	private float m_Angle;//怪物与主角攻击角度
 	private float m_AttackAngle1;
@@ -85,14 +85,14 @@ public class EnemySubController : MonoBehaviour {
 		
 		// Both blood bar sprites start fully transparent and fade in only when m_BloodBarEnable is
 		// set.
-		sp = (tk2dSprite)m_BloodBar.transform.Find("Background").GetComponent(typeof(tk2dSprite));
-		sp1 = (tk2dClippedSprite)m_BloodBar.transform.Find("Background").Find("ProgressBarHighlight").GetComponent(typeof(tk2dClippedSprite));
-		m_Color = sp.color;
+		m_BloodBarBackground = (tk2dSprite)m_BloodBar.transform.Find("Background").GetComponent(typeof(tk2dSprite));
+		m_BloodBarHighlight = (tk2dClippedSprite)m_BloodBar.transform.Find("Background").Find("ProgressBarHighlight").GetComponent(typeof(tk2dClippedSprite));
+		m_Color = m_BloodBarBackground.color;
 		m_Color.a = 0;
-		sp.color = m_Color;
-		m_Color = sp1.color;
+		m_BloodBarBackground.color = m_Color;
+		m_Color = m_BloodBarHighlight.color;
 		m_Color.a = 0;
-		sp1.color = m_Color;
+		m_BloodBarHighlight.color = m_Color;
 		
 		// The lookup keys are built as "Field_" plus m_EnemyID, so every field must exist in the
 		// table for this ID.
@@ -109,7 +109,7 @@ public class EnemySubController : MonoBehaviour {
 		m_AttactDistance = float.Parse(GameController.m_HtEnemyInfo["AttactDistance_"+m_EnemyID].ToString());
 	
 		m_Score = int.Parse(GameController.m_HtEnemyInfo["Score_"+m_EnemyID].ToString());
-		m_Transform = (Transform)gameObject.transform;
+		m_Transform = gameObject.transform;
 		m_Enemy = GameObject.Find(m_TeamLeader).transform.Find("Enemy");//首领
 		m_EnemyController = (EnemyController)m_Enemy.GetComponent(typeof(EnemyController));//首领脚本
 		m_Hero = GameObject.Find("Hero");//英雄
@@ -209,7 +209,7 @@ public class EnemySubController : MonoBehaviour {
 		// Slot 0 follows the leader object itself; every other slot follows the member just ahead
 		// of it in m_Team.
 		if(lIndex==0){
-			m_Distance = Vector2.Distance((Vector2)m_Enemy.position,(Vector2)m_Sprite.transform.position);
+			m_Distance = Vector2.Distance(m_Enemy.position,m_Sprite.transform.position);
 			if(m_EnemyController.m_CurrentDirection == m_CurrentDirection && m_BingTime<=0)//同一直线上,并且前面怪物不是冰冻状态
 			{
 				// Spacing band of 1.57 to 1.58 units to whoever is ahead. Closer than that slows
@@ -232,7 +232,7 @@ public class EnemySubController : MonoBehaviour {
 				LoadPreviousEnemy();
 			}
 			if(m_PreviousEnemy!=null){
-				m_Distance = Vector2.Distance((Vector2)m_PreviousEnemy.position,(Vector2)m_Sprite.transform.position);//无队首地方领队是前一个敌人
+				m_Distance = Vector2.Distance(m_PreviousEnemy.position,m_Sprite.transform.position);//无队首地方领队是前一个敌人
 				if(m_PreviousEnemySubController.m_CurrentDirection == m_CurrentDirection && m_BingTime<=0)//同一直线上
 				{
 					if(m_Distance <1.57f)
@@ -251,7 +251,7 @@ public class EnemySubController : MonoBehaviour {
 		if(m_CommandList.Count>0)//读取新方向后清除前面的指令
 		{
 			m_Cmd = (CommandInfo)m_CommandList[0];//第一条消息
-			m_Distance = Vector2.Distance((Vector2)m_Cmd.Position,(Vector2)this.transform.position);//与第一个指令距离
+			m_Distance = Vector2.Distance(m_Cmd.Position,this.transform.position);//与第一个指令距离
 			// Within 0.05 units the waypoint counts as reached. The turn is applied and the
 			// position snapped, so small drift does not build up along the column.
 			if(m_Distance < 0.05f){
@@ -280,12 +280,11 @@ public class EnemySubController : MonoBehaviour {
 				m_Sprite.transform.Translate(new Vector3(0,(m_Speed*Time.deltaTime), 0),Space.World);
 			}else{
 				int lEnemyIndex =m_EnemyController.m_Team.IndexOf(m_Transform.parent.name) + 1;
-				string lTmp = lEnemyIndex<10 ? "0.00"+lEnemyIndex : "0.0"+lEnemyIndex;
-				m_FloatValue = float.Parse(lTmp, System.Globalization.CultureInfo.InvariantCulture);
+				m_DepthOffset = float.Parse(lEnemyIndex<10 ? "0.00"+lEnemyIndex : "0.0"+lEnemyIndex, System.Globalization.CultureInfo.InvariantCulture);
 				// Depth offset comes from the team slot: index 0 gives "0.001" and index 11 gives
 				// "0.012", read with a dot in every locale. The member facing Down sits slightly
 				// further from the camera than -1.
-				m_Sprite.transform.position = new Vector3(m_Sprite.transform.position.x, m_Sprite.transform.position.y ,-1+ m_FloatValue);
+				m_Sprite.transform.position = new Vector3(m_Sprite.transform.position.x, m_Sprite.transform.position.y ,-1+ m_DepthOffset);
 				if(m_NextEnemySub==null)
 				{
 					LoadNextEnemySub();
@@ -307,11 +306,10 @@ public class EnemySubController : MonoBehaviour {
 				m_Sprite.transform.Translate(new Vector3(0,-m_Speed*Time.deltaTime, 0),Space.World);
 			}else{
 				int lEnemyIndex =m_EnemyController.m_Team.IndexOf(m_Transform.parent.name) + 1;
-				string lTmp = lEnemyIndex<10 ? "0.00"+lEnemyIndex : "0.0"+lEnemyIndex;
-				m_FloatValue = float.Parse(lTmp, System.Globalization.CultureInfo.InvariantCulture);
+				m_DepthOffset = float.Parse(lEnemyIndex<10 ? "0.00"+lEnemyIndex : "0.0"+lEnemyIndex, System.Globalization.CultureInfo.InvariantCulture);
 				// Mirror of the Down case: members walking Up sit closer than -1, and each
 				// follower is placed 0.001 nearer still.
-				m_Sprite.transform.position = new Vector3(m_Sprite.transform.position.x, m_Sprite.transform.position.y ,-1- m_FloatValue);
+				m_Sprite.transform.position = new Vector3(m_Sprite.transform.position.x, m_Sprite.transform.position.y ,-1- m_DepthOffset);
 				if(m_NextEnemySub==null)
 				{
 					LoadNextEnemySub();
@@ -360,7 +358,7 @@ public class EnemySubController : MonoBehaviour {
 	{
 		if(m_BloodBarEnable)
 		{
-			m_Color = sp.color;
+			m_Color = m_BloodBarBackground.color;
 			// Per-frame fade steps: the background takes 20 frames to reach full opacity and the
 			// highlight takes 5. The fade is tied to frames, not time.
 			m_Color.a += 0.05f;
@@ -368,15 +366,15 @@ public class EnemySubController : MonoBehaviour {
 			{
 				m_Color.a = 1;
 			}
-			sp.color = m_Color;
+			m_BloodBarBackground.color = m_Color;
 			
-			m_Color = sp1.color;
+			m_Color = m_BloodBarHighlight.color;
 			m_Color.a += 0.2f;
 			if(m_Color.a>1)
 			{
 				m_Color.a = 1;
 			}
-			sp1.color = m_Color;
+			m_BloodBarHighlight.color = m_Color;
 			
 			m_BloodTime += Time.deltaTime;
 			// The bar stays enabled for 2 seconds of game time, then fades out by the same
@@ -389,21 +387,21 @@ public class EnemySubController : MonoBehaviour {
 			
 		}else{
 			
-			m_Color = sp.color;
+			m_Color = m_BloodBarBackground.color;
 			m_Color.a -= 0.05f;
 			if(m_Color.a <= 0)
 			{
 				m_Color.a = 0;
 			}
-			sp.color = m_Color;
+			m_BloodBarBackground.color = m_Color;
 			
-			m_Color = sp1.color;
+			m_Color = m_BloodBarHighlight.color;
 			m_Color.a -= 0.2f;
 			if(m_Color.a <= 0)
 			{
 				m_Color.a = 0;
 			}
-			sp1.color = m_Color;
+			m_BloodBarHighlight.color = m_Color;
 			
 		}
 	}
@@ -465,8 +463,8 @@ public class EnemySubController : MonoBehaviour {
 		if(m_Distance > m_AttactDistance || m_CurrentAttackTime > 0 || m_LiveTime < m_FlashTime){//在角色攻击距离以外不攻击;m_CurrentAttackTime攻击频率发射间隔
 			return;
 		}
-		m_Pos = m_Hero.transform.position - m_Sprite.transform.position;//主角与地方角度
-		m_Angle = Vector3.Angle(m_Pos, Vector3.right);
+		m_ToHero = m_Hero.transform.position - m_Sprite.transform.position;//主角与地方角度
+		m_Angle = Vector3.Angle(m_ToHero, Vector3.right);
 		// Vector3.Angle only returns 0 to 180. Mirroring when the hero is below turns it into a
 		// full 0 to 360 angle, counter-clockwise from +x. For example, a hero down-left at 135
 		// becomes 225.

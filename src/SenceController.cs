@@ -46,10 +46,10 @@ public class SenceController : MonoBehaviour
 
     void Awake ()
     {
-        string str = GameController.m_MapID;
+        string mapID = GameController.m_MapID;
         // The map prefab is only a source of sprite collection and material; it is destroyed right
         // after they are copied.
-        GameObject mapObj = (GameObject)Instantiate(Resources.Load("Prefab/Map"+str));
+        GameObject mapObj = (GameObject)Instantiate(Resources.Load("Prefab/Map"+mapID));
         m_MapSprite.GetComponentInChildren<tk2dSprite>().Collection = mapObj.GetComponent<tk2dSprite>().Collection;
         m_MapSprite.GetComponentInChildren<Renderer>().material = mapObj.GetComponent<Renderer>().material;
         Destroy(mapObj);
@@ -75,10 +75,10 @@ public class SenceController : MonoBehaviour
 		m_Lock_0 = GameObject.Find("Main Camera").transform.Find ("Anchor (UpperLeft)").transform.Find ("TeamInfo").transform.Find ("lockNum0").GetComponent<tk2dSprite> ();
 		m_Lock_1 = GameObject.Find("Main Camera").transform.Find ("Anchor (UpperLeft)").transform.Find ("TeamInfo").transform.Find ("lockNum1").GetComponent<tk2dSprite> ();
 		// Only maps 2 and 5 have an obstacle prefab.
-		if(str=="2"){
+		if(mapID=="2"){
 			Instantiate(Resources.Load("Prefab/Map2Hinder"),new Vector3(0,0,0),Quaternion.identity);
 		}
-		if(str=="5"){
+		if(mapID=="5"){
 			Instantiate(Resources.Load("Prefab/Map5Hinder"),new Vector3(0,0,0),Quaternion.identity);
 		}
 		if (GameController.IsShowKeyButton == "1") {
@@ -172,7 +172,7 @@ public class SenceController : MonoBehaviour
 		GameController.m_GameTime+=Time.deltaTime;
 		// Each counter is padded to its digit count and only the digits the number really uses are
 		// fully opaque, e.g. 42 kills shows "00042" with the first three dimmed.
-		int m_KillLength = m_Kill.ToString().Length;
+		int numLength = m_Kill.ToString().Length;
 		m_KillNum = m_Kill.ToString().PadLeft(5, '0');
 		m_Kill_0.SetSprite ("redNum"+m_KillNum.Substring (0, 1));
 		m_Kill_1.SetSprite ("redNum"+m_KillNum.Substring (1, 1));
@@ -181,43 +181,43 @@ public class SenceController : MonoBehaviour
 		m_Kill_4.SetSprite ("redNum"+m_KillNum.Substring (4, 1));
 		// Lengths beyond 5 (kills, coins) or 7 (score) match no branch and leave the previous
 		// alphas, and the padded string then has more digits than sprites.
-		if (m_KillLength == 1) {
+		if (numLength == 1) {
 			SetKill0 (0.2f);
 			SetKill1 (0.2f);
 			SetKill2 (0.2f);
 			SetKill3 (0.2f);
 			SetKill4 (1f);
 		}
-		if (m_KillLength == 2) {
+		if (numLength == 2) {
 			SetKill0 (0.2f);
 			SetKill1 (0.2f);
 			SetKill2 (0.2f);
 			SetKill3 (1f);
 			SetKill4 (1f);
 		}
-		if (m_KillLength == 3) {
+		if (numLength == 3) {
 			SetKill0 (0.2f);
 			SetKill1 (0.2f);
 			SetKill2 (1f);
 			SetKill3 (1f);
 			SetKill4 (1f);
 		}
-		if (m_KillLength == 4) {
+		if (numLength == 4) {
 			SetKill0 (0.2f);
 			SetKill1 (1f);
 			SetKill2 (1f);
 			SetKill3 (1f);
 			SetKill4 (1f);
 		}
-		if (m_KillLength == 5) {
+		if (numLength == 5) {
 			SetKill0 (1f);
 			SetKill1 (1f);
 			SetKill2 (1f);
 			SetKill3 (1f);
 			SetKill4 (1f);
 		}
-		// m_KillLength is reused here as the score length, and below for coins.
-		m_KillLength = m_Score.ToString().Length;
+		// numLength is reused here as the score length, and below for coins.
+		numLength = m_Score.ToString().Length;
 		m_ScoreNum = m_Score.ToString().PadLeft(7, '0');
 		m_Score_0.SetSprite ("whiteNum"+m_ScoreNum.Substring (0, 1));
 		m_Score_1.SetSprite ("whiteNum"+m_ScoreNum.Substring (1, 1));
@@ -226,7 +226,7 @@ public class SenceController : MonoBehaviour
 		m_Score_4.SetSprite ("whiteNum"+m_ScoreNum.Substring (4, 1));
 		m_Score_5.SetSprite ("whiteNum"+m_ScoreNum.Substring (5, 1));
 		m_Score_6.SetSprite ("whiteNum"+m_ScoreNum.Substring (6, 1));
-		if (m_KillLength == 1) {
+		if (numLength == 1) {
 			SetScore0 (0.2f);
 			SetScore1 (0.2f);
 			SetScore2 (0.2f);
@@ -235,7 +235,7 @@ public class SenceController : MonoBehaviour
 			SetScore5 (0.2f);
 			SetScore6 (1f);
 		}
-		if (m_KillLength == 2) {
+		if (numLength == 2) {
 			SetScore0 (0.2f);
 			SetScore1 (0.2f);
 			SetScore2 (0.2f);
@@ -244,7 +244,7 @@ public class SenceController : MonoBehaviour
 			SetScore5 (1f);
 			SetScore6 (1f);
 		}
-		if (m_KillLength == 3) {
+		if (numLength == 3) {
 			SetScore0 (0.2f);
 			SetScore1 (0.2f);
 			SetScore2 (0.2f);
@@ -253,7 +253,7 @@ public class SenceController : MonoBehaviour
 			SetScore5 (1f);
 			SetScore6 (1f);
 		}
-		if (m_KillLength == 4) {
+		if (numLength == 4) {
 			SetScore0 (0.2f);
 			SetScore1 (0.2f);
 			SetScore2 (0.2f);
@@ -262,7 +262,7 @@ public class SenceController : MonoBehaviour
 			SetScore5 (1f);
 			SetScore6 (1f);
 		}
-		if (m_KillLength == 5) {
+		if (numLength == 5) {
 			SetScore0 (0.2f);
 			SetScore1 (0.2f);
 			SetScore2 (1f);
@@ -271,7 +271,7 @@ public class SenceController : MonoBehaviour
 			SetScore5 (1f);
 			SetScore6 (1f);
 		}
-		if (m_KillLength == 6) {
+		if (numLength == 6) {
 			SetScore0 (0.2f);
 			SetScore1 (1f);
 			SetScore2 (1f);
@@ -280,7 +280,7 @@ public class SenceController : MonoBehaviour
 			SetScore5 (1f);
 			SetScore6 (1f);
 		}
-		if (m_KillLength == 7) {
+		if (numLength == 7) {
 			SetScore0 (1f);
 			SetScore1 (1f);
 			SetScore2 (1f);
@@ -289,42 +289,42 @@ public class SenceController : MonoBehaviour
 			SetScore5 (1f);
 			SetScore6 (1f);
 		}
-		m_KillLength = m_Coin.ToString().Length;
+		numLength = m_Coin.ToString().Length;
 		m_CoinNum = m_Coin.ToString().PadLeft(5, '0');
 		m_Coin_0.SetSprite ("yellowNum"+m_CoinNum.Substring (0, 1));
 		m_Coin_1.SetSprite ("yellowNum"+m_CoinNum.Substring (1, 1));
 		m_Coin_2.SetSprite ("yellowNum"+m_CoinNum.Substring (2, 1));
 		m_Coin_3.SetSprite ("yellowNum"+m_CoinNum.Substring (3, 1));
 		m_Coin_4.SetSprite ("yellowNum"+m_CoinNum.Substring (4, 1));
-		if (m_KillLength == 1) {
+		if (numLength == 1) {
 			SetCoin0 (0.2f);
 			SetCoin1 (0.2f);
 			SetCoin2 (0.2f);
 			SetCoin3 (0.2f);
 			SetCoin4 (1f);
 		}
-		if (m_KillLength == 2) {
+		if (numLength == 2) {
 			SetCoin0 (0.2f);
 			SetCoin1 (0.2f);
 			SetCoin2 (0.2f);
 			SetCoin3 (1f);
 			SetCoin4 (1f);
 		}
-		if (m_KillLength == 3) {
+		if (numLength == 3) {
 			SetCoin0 (0.2f);
 			SetCoin1 (0.2f);
 			SetCoin2 (1f);
 			SetCoin3 (1f);
 			SetCoin4 (1f);
 		}
-		if (m_KillLength == 4) {
+		if (numLength == 4) {
 			SetCoin0 (0.2f);
 			SetCoin1 (1f);
 			SetCoin2 (1f);
 			SetCoin3 (1f);
 			SetCoin4 (1f);
 		}
-		if (m_KillLength == 5) {
+		if (numLength == 5) {
 			SetCoin0 (1f);
 			SetCoin1 (1f);
 			SetCoin2 (1f);
