@@ -61,10 +61,10 @@ public class FightingResualt : MonoBehaviour
 
     private void Start()
     {
-        AudioSource component = GameController.m_Audio.GetComponent<AudioSource>();
-        if (!component.isPlaying)
+        AudioSource musicSource = GameController.m_Audio.GetComponent<AudioSource>();
+        if (!musicSource.isPlaying)
         {
-            component.Play();
+            musicSource.Play();
         }
         // Reset to 1 so Invoke delays and the screen's timing run at normal speed.
         Time.timeScale = 1f;
@@ -89,21 +89,14 @@ public class FightingResualt : MonoBehaviour
         {
             this.killStep = 1;
         }
-        GameObject gameObject = GameObject.Find("tk2dCamera/tk2dUIManager/Anchor (MiddleCenter)/ScoreNumRed");
-        tk2dTextMesh component2 = gameObject.GetComponent<tk2dTextMesh>();
-        component2.text = "0";
-        GameObject gameObject2 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("MoneyNumValue").gameObject;
-        gameObject2.GetComponent<tk2dTextMesh>().text = "0";
-        GameObject gameObject3 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("killedNumValue").gameObject;
-        gameObject3.GetComponent<tk2dTextMesh>().text = "0";
-        GameObject gameObject4 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("numBg").transform.Find("numValue").gameObject;
-        gameObject4.GetComponent<tk2dTextMesh>().text = GameController.m_TopScore + string.Empty;
-        GameObject gameObject5 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("role").gameObject;
-        gameObject5.GetComponent<tk2dSprite>().SetSprite(this.showRoleImg, int.Parse(GameController.m_HeroID));
-        GameObject gameObject6 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("jiacheng").gameObject;
+        GameObject.Find("tk2dCamera/tk2dUIManager/Anchor (MiddleCenter)/ScoreNumRed").GetComponent<tk2dTextMesh>().text = "0";
+        GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("MoneyNumValue").gameObject.GetComponent<tk2dTextMesh>().text = "0";
+        GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("killedNumValue").gameObject.GetComponent<tk2dTextMesh>().text = "0";
+        GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("numBg").transform.Find("numValue").gameObject.GetComponent<tk2dTextMesh>().text = GameController.m_TopScore + string.Empty;
+        GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("role").gameObject.GetComponent<tk2dSprite>().SetSprite(this.showRoleImg, int.Parse(GameController.m_HeroID));
         // Shows the multiplier 1 + mission × 0.1, e.g. mission 3 gives x1.3. This matches the
         // bonus computed in showNumAnim.
-        gameObject6.GetComponent<tk2dTextMesh>().text = "分数加成：x" + (1f + (float)int.Parse(GameController.m_CurrentMission) * 0.1f);
+        GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("jiacheng").gameObject.GetComponent<tk2dTextMesh>().text = "分数加成：x" + (1f + int.Parse(GameController.m_CurrentMission) * 0.1f);
     }
 
     private void Update()
@@ -120,14 +113,13 @@ public class FightingResualt : MonoBehaviour
         int k = 1;
         for (; k < 4; k++)
         {
-            int num = (int.Parse(GameController.m_CurrentMission) - 1) * 3 + k;
-            // Assumes each ID has exactly one row. An empty result makes array[0] throw.
-            DataRow[] array = GameController.m_MissionSub.Select("ID=" + num);
-            GameObject gameObject = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("TaskTitle" + k).gameObject;
-            gameObject.GetComponent<tk2dTextMesh>().text = array[0]["Info"].ToString();
+            int taskId = (int.Parse(GameController.m_CurrentMission) - 1) * 3 + k;
+            // Assumes each ID has exactly one row. An empty result makes taskRows[0] throw.
+            DataRow[] taskRows = GameController.m_MissionSub.Select("ID=" + taskId);
+            GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("TaskTitle" + k).gameObject.GetComponent<tk2dTextMesh>().text = taskRows[0]["Info"].ToString();
             // State "1" marks the task as already completed. This only decides whether the
             // completion mark appears after the bar fills.
-            if (array[0]["State"].ToString().Equals("1"))
+            if (taskRows[0]["State"].ToString().Equals("1"))
             {
                 if (k == 1)
                 {
@@ -144,21 +136,21 @@ public class FightingResualt : MonoBehaviour
             }
             // The whole ID chain below picks the progress counter that belongs to this sub-task
             // ID. IDs outside 1..30 leave the progress at 0.
-            int num2 = int.Parse(array[0]["Target"].ToString());
-            int num3 = 0;
-            if (num == 1)
+            int target = int.Parse(taskRows[0]["Target"].ToString());
+            int progress = 0;
+            if (taskId == 1)
             {
-                num3 = GameController.m_KillSum;
+                progress = GameController.m_KillSum;
             }
-            else if (num == 2)
+            else if (taskId == 2)
             {
-                num3 = GameController.m_CoinSum;
+                progress = GameController.m_CoinSum;
             }
-            else if (num == 3)
+            else if (taskId == 3)
             {
-                num3 = GameController.m_ToolSum;
+                progress = GameController.m_ToolSum;
             }
-            else if (num == 4)
+            else if (taskId == 4)
             {
                 // Progress here is the number of unlocked heroes. The counter reads keys
                 // HeroUnLock0..Count−1 in order.
@@ -167,139 +159,137 @@ public class FightingResualt : MonoBehaviour
                 {
                     if (GameController.m_HeroUnLock["HeroUnLock" + i].ToString() == "1")
                     {
-                        num3++;
+                        progress++;
                     }
                 }
             }
-            else if (num == 5)
+            else if (taskId == 5)
             {
-                num3 = GameController.m_SkipNum;
+                progress = GameController.m_SkipNum;
             }
-            else if (num == 6)
+            else if (taskId == 6)
             {
-                num3 = GameController.m_KillSum;
+                progress = GameController.m_KillSum;
             }
-            else if (num == 7)
+            else if (taskId == 7)
             {
                 // A completed task shows a fixed 500. Otherwise it shows the single-round score.
-                if (array[0]["State"].ToString().Equals("1"))
+                if (taskRows[0]["State"].ToString().Equals("1"))
                 {
-                    num3 = 500;
+                    progress = 500;
                 }
                 else
                 {
-                    num3 = GameController.m_SingleScore;
+                    progress = GameController.m_SingleScore;
                 }
             }
-            else if (num == 8)
+            else if (taskId == 8)
             {
-                num3 = GameController.m_AchieveReLive;
+                progress = GameController.m_AchieveReLive;
             }
-            else if (num == 9)
+            else if (taskId == 9)
             {
-                num3 = GameController.m_XlbSum;
+                progress = GameController.m_XlbSum;
             }
-            else if (num == 10)
+            else if (taskId == 10)
             {
-                num3 = GameController.m_XcqCoinSum;
+                progress = GameController.m_XcqCoinSum;
             }
-            else if (num == 11)
+            else if (taskId == 11)
             {
-                num3 = GameController.m_KillZZGSum;
+                progress = GameController.m_KillZZGSum;
             }
-            else if (num == 12)
+            else if (taskId == 12)
             {
-                num3 = GameController.m_BoomKillSum;
+                progress = GameController.m_BoomKillSum;
             }
-            else if (num == 13)
+            else if (taskId == 13)
             {
-                num3 = GameController.m_GtdpSum;
+                progress = GameController.m_GtdpSum;
             }
-            else if (num == 14)
+            else if (taskId == 14)
             {
-                num3 = (int)GameController.m_RoundTime;
+                progress = (int)GameController.m_RoundTime;
             }
-            else if (num == 15)
+            else if (taskId == 15)
             {
-                num3 = GameController.m_KillMap1Sum;
+                progress = GameController.m_KillMap1Sum;
             }
-            else if (num == 16)
+            else if (taskId == 16)
             {
-                num3 = GameController.m_Coins2Sum;
+                progress = GameController.m_Coins2Sum;
             }
-            else if (num == 17)
+            else if (taskId == 17)
             {
-                num3 = GameController.m_KillMap2Sum;
+                progress = GameController.m_KillMap2Sum;
             }
-            else if (num == 18)
+            else if (taskId == 18)
             {
-                num3 = GameController.m_BingKillSum;
+                progress = GameController.m_BingKillSum;
             }
-            else if (num == 19)
+            else if (taskId == 19)
             {
-                num3 = GameController.m_DlwKillSum;
+                progress = GameController.m_DlwKillSum;
             }
-            else if (num == 20)
+            else if (taskId == 20)
             {
-                num3 = GameController.m_SjKillSum;
+                progress = GameController.m_SjKillSum;
             }
-            else if (num == 21)
+            else if (taskId == 21)
             {
-                num3 = GameController.m_KillMap4Sum;
+                progress = GameController.m_KillMap4Sum;
             }
-            else if (num == 22)
+            else if (taskId == 22)
             {
-                num3 = GameController.m_LbxKillSum;
+                progress = GameController.m_LbxKillSum;
             }
-            else if (num == 23)
+            else if (taskId == 23)
             {
-                num3 = GameController.m_QtzKillUfoSum;
+                progress = GameController.m_QtzKillUfoSum;
             }
-            else if (num == 24)
+            else if (taskId == 24)
             {
-                num3 = GameController.m_KillMap3Sum;
+                progress = GameController.m_KillMap3Sum;
             }
-            else if (num == 25)
+            else if (taskId == 25)
             {
-                num3 = GameController.m_LblXcqSum;
+                progress = GameController.m_LblXcqSum;
             }
-            else if (num == 26)
+            else if (taskId == 26)
             {
-                num3 = GameController.m_KillMap1Sum2;
+                progress = GameController.m_KillMap1Sum2;
             }
-            else if (num == 27)
+            else if (taskId == 27)
             {
-                num3 = GameController.m_HlwKillSum;
+                progress = GameController.m_HlwKillSum;
             }
-            else if (num == 28)
+            else if (taskId == 28)
             {
-                num3 = GameController.m_SingleScore;
+                progress = GameController.m_SingleScore;
             }
-            else if (num == 29)
+            else if (taskId == 29)
             {
-                num3 = GameController.m_BoomKillSum2;
+                progress = GameController.m_BoomKillSum2;
             }
-            else if (num == 30)
+            else if (taskId == 30)
             {
-                num3 = GameController.m_SbKillJzsSum;
+                progress = GameController.m_SbKillJzsSum;
             }
             // The label is capped at target/target, so overshooting progress still reads e.g.
             // 10/10.
-            if (num3 > num2)
+            if (progress > target)
             {
-                GameObject gameObject2 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("progressValue" + k).gameObject;
-                gameObject2.GetComponent<tk2dTextMesh>().text = num2 + "/" + num2;
+                GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("progressValue" + k).gameObject.GetComponent<tk2dTextMesh>().text = target + "/" + target;
             }
             else
             {
-                GameObject gameObject3 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("progressValue" + k).gameObject;
-                gameObject3.GetComponent<tk2dTextMesh>().text = num3 + "/" + num2;
+                GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("progressValue" + k).gameObject.GetComponent<tk2dTextMesh>().text = progress + "/" + target;
             }
             if (k == 1)
             {
                 // Fraction of the target reached, capped at 1. A Target of 0 gives infinity or NaN
                 // from the float division; the cap then makes infinity 1, but NaN passes through.
-                this.taskValue1 = (float)num3 / (float)num2;
+                this.taskValue1 = (float)progress / target;
                 if (this.taskValue1 > 1f)
                 {
                     this.taskValue1 = 1f;
@@ -307,7 +297,7 @@ public class FightingResualt : MonoBehaviour
             }
             else if (k == 2)
             {
-                this.taskValue2 = (float)num3 / (float)num2;
+                this.taskValue2 = (float)progress / target;
                 if (this.taskValue2 > 1f)
                 {
                     this.taskValue2 = 1f;
@@ -315,18 +305,16 @@ public class FightingResualt : MonoBehaviour
             }
             else if (k == 3)
             {
-                this.taskValue3 = (float)num3 / (float)num2;
+                this.taskValue3 = (float)progress / target;
                 if (this.taskValue3 > 1f)
                 {
                     this.taskValue3 = 1f;
                 }
             }
-            GameObject gameObject4 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("ProgressBar" + k).gameObject;
             // Every bar starts empty, so the animation fills it from 0.
-            gameObject4.GetComponent<tk2dUIProgressBar>().Value = 0f;
+            GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("ProgressBar" + k).gameObject.GetComponent<tk2dUIProgressBar>().Value = 0f;
         }
-        GameObject gameObject5 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("LvBg/NumLv").gameObject;
-        gameObject5.GetComponent<tk2dSprite>().SetSprite(this.taskLvImg, int.Parse(GameController.m_CurrentMission));
+        GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("LvBg/NumLv").gameObject.GetComponent<tk2dSprite>().SetSprite(this.taskLvImg, int.Parse(GameController.m_CurrentMission));
         this.showTask1Anim();
     }
 
@@ -343,20 +331,17 @@ public class FightingResualt : MonoBehaviour
         // rescheduling itself.
         if (this.progressValue >= this.taskValue1)
         {
-            GameObject gameObject = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("ProgressBar1").gameObject;
-            gameObject.GetComponent<tk2dUIProgressBar>().Value = this.taskValue1;
+            GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("ProgressBar1").gameObject.GetComponent<tk2dUIProgressBar>().Value = this.taskValue1;
             if (this.showTaskOver1)
             {
-                GameObject gameObject2 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("wanchengImg1").gameObject;
-                gameObject2.GetComponent<tk2dSprite>().gameObject.SetActive(true);
+                GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("wanchengImg1").gameObject.GetComponent<tk2dSprite>().gameObject.SetActive(true);
             }
             this.progressValue = 0f;
             this.showTask2Anim();
         }
         else
         {
-            GameObject gameObject3 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("ProgressBar1").gameObject;
-            gameObject3.GetComponent<tk2dUIProgressBar>().Value = this.progressValue;
+            GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("ProgressBar1").gameObject.GetComponent<tk2dUIProgressBar>().Value = this.progressValue;
             base.Invoke("showTask1Anim", 0.02f);
         }
     }
@@ -366,20 +351,17 @@ public class FightingResualt : MonoBehaviour
         this.progressValue += this.taskStep;
         if (this.progressValue >= this.taskValue2)
         {
-            GameObject gameObject = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("ProgressBar2").gameObject;
-            gameObject.GetComponent<tk2dUIProgressBar>().Value = this.taskValue2;
+            GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("ProgressBar2").gameObject.GetComponent<tk2dUIProgressBar>().Value = this.taskValue2;
             if (this.showTaskOver2)
             {
-                GameObject gameObject2 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("wanchengImg2").gameObject;
-                gameObject2.GetComponent<tk2dSprite>().gameObject.SetActive(true);
+                GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("wanchengImg2").gameObject.GetComponent<tk2dSprite>().gameObject.SetActive(true);
             }
             this.progressValue = 0f;
             this.showTask3Anim();
         }
         else
         {
-            GameObject gameObject3 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("ProgressBar2").gameObject;
-            gameObject3.GetComponent<tk2dUIProgressBar>().Value = this.progressValue;
+            GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("ProgressBar2").gameObject.GetComponent<tk2dUIProgressBar>().Value = this.progressValue;
             base.Invoke("showTask2Anim", 0.02f);
         }
     }
@@ -389,20 +371,17 @@ public class FightingResualt : MonoBehaviour
         this.progressValue += this.taskStep;
         if (this.progressValue >= this.taskValue3)
         {
-            GameObject gameObject = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("ProgressBar3").gameObject;
-            gameObject.GetComponent<tk2dUIProgressBar>().Value = this.taskValue3;
+            GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("ProgressBar3").gameObject.GetComponent<tk2dUIProgressBar>().Value = this.taskValue3;
             if (this.showTaskOver3)
             {
-                GameObject gameObject2 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("wanchengImg3").gameObject;
-                gameObject2.GetComponent<tk2dSprite>().gameObject.SetActive(true);
+                GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("wanchengImg3").gameObject.GetComponent<tk2dSprite>().gameObject.SetActive(true);
             }
             // Last bar. progressValue is not reset here, since the count-up does not use it.
             this.showNumAnim();
         }
         else
         {
-            GameObject gameObject3 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("ProgressBar3").gameObject;
-            gameObject3.GetComponent<tk2dUIProgressBar>().Value = this.progressValue;
+            GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("ProgressBar3").gameObject.GetComponent<tk2dUIProgressBar>().Value = this.progressValue;
             base.Invoke("showTask3Anim", 0.02f);
         }
     }
@@ -419,38 +398,31 @@ public class FightingResualt : MonoBehaviour
         this.kill += this.killStep;
         if (this.score >= PlayerPrefs.GetInt("Score"))
         {
-            GameObject gameObject = GameObject.Find("tk2dCamera/tk2dUIManager/Anchor (MiddleCenter)/ScoreNumRed");
-            gameObject.GetComponent<tk2dTextMesh>().text = PlayerPrefs.GetInt("Score") + string.Empty;
+            GameObject.Find("tk2dCamera/tk2dUIManager/Anchor (MiddleCenter)/ScoreNumRed").GetComponent<tk2dTextMesh>().text = PlayerPrefs.GetInt("Score") + string.Empty;
         }
         else
         {
-            GameObject gameObject2 = GameObject.Find("tk2dCamera/tk2dUIManager/Anchor (MiddleCenter)/ScoreNumRed");
-            gameObject2.GetComponent<tk2dTextMesh>().text = this.score + string.Empty;
+            GameObject.Find("tk2dCamera/tk2dUIManager/Anchor (MiddleCenter)/ScoreNumRed").GetComponent<tk2dTextMesh>().text = this.score + string.Empty;
         }
         if (this.coin >= PlayerPrefs.GetInt("Coin"))
         {
-            GameObject gameObject3 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("MoneyNumValue").gameObject;
-            gameObject3.GetComponent<tk2dTextMesh>().text = PlayerPrefs.GetInt("Coin") + string.Empty;
+            GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("MoneyNumValue").gameObject.GetComponent<tk2dTextMesh>().text = PlayerPrefs.GetInt("Coin") + string.Empty;
         }
         else
         {
-            GameObject gameObject4 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("MoneyNumValue").gameObject;
-            gameObject4.GetComponent<tk2dTextMesh>().text = this.coin + string.Empty;
+            GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("MoneyNumValue").gameObject.GetComponent<tk2dTextMesh>().text = this.coin + string.Empty;
         }
         if (this.kill >= PlayerPrefs.GetInt("Kill"))
         {
-            GameObject gameObject5 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("killedNumValue").gameObject;
-            gameObject5.GetComponent<tk2dTextMesh>().text = PlayerPrefs.GetInt("Kill") + string.Empty;
+            GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("killedNumValue").gameObject.GetComponent<tk2dTextMesh>().text = PlayerPrefs.GetInt("Kill") + string.Empty;
         }
         else
         {
-            GameObject gameObject6 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("killedNumValue").gameObject;
-            gameObject6.GetComponent<tk2dTextMesh>().text = this.kill + string.Empty;
+            GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("killedNumValue").gameObject.GetComponent<tk2dTextMesh>().text = this.kill + string.Empty;
         }
         if (this.score >= PlayerPrefs.GetInt("Score") && this.coin >= PlayerPrefs.GetInt("Coin") && this.kill >= PlayerPrefs.GetInt("Kill"))
         {
-            GameObject gameObject7 = GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("jiacheng").gameObject;
-            gameObject7.GetComponent<tk2dTextMesh>().gameObject.SetActive(true);
+            GameObject.Find("tk2dCamera/tk2dUIManager").transform.Find("Anchor (MiddleCenter)").transform.Find("jiacheng").gameObject.GetComponent<tk2dTextMesh>().gameObject.SetActive(true);
             // Snap to the exact base score so the bonus count-up starts from it, not from an
             // overshoot.
             this.score = PlayerPrefs.GetInt("Score");
@@ -461,7 +433,7 @@ public class FightingResualt : MonoBehaviour
             this.scoreStep = this.jiachengScore / this.numFrameCount;
             // The leaderboard record is "heroId,challengeMode,finalScore,local time". It is sent
             // once, when the count-up finishes.
-            string text = string.Concat(new object[]
+            GameController.SendPaiHangInfo(string.Concat(new object[]
             {
                 GameController.m_HeroID,
                 ",",
@@ -470,8 +442,7 @@ public class FightingResualt : MonoBehaviour
                 this.jiachengScore + PlayerPrefs.GetInt("Score"),
                 ",",
                 DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss")
-            });
-            GameController.SendPaiHangInfo(text);
+            }));
             if (this.jiachengScore + PlayerPrefs.GetInt("Score") > GameController.m_TopScore)
             {
                 GameController.m_TopScore = this.jiachengScore + PlayerPrefs.GetInt("Score");
@@ -501,13 +472,11 @@ public class FightingResualt : MonoBehaviour
         this.score += this.scoreStep;
         if (this.score >= PlayerPrefs.GetInt("Score") + this.jiachengScore)
         {
-            GameObject gameObject = GameObject.Find("tk2dCamera/tk2dUIManager/Anchor (MiddleCenter)/ScoreNumRed");
-            gameObject.GetComponent<tk2dTextMesh>().text = PlayerPrefs.GetInt("Score") + this.jiachengScore + string.Empty;
+            GameObject.Find("tk2dCamera/tk2dUIManager/Anchor (MiddleCenter)/ScoreNumRed").GetComponent<tk2dTextMesh>().text = PlayerPrefs.GetInt("Score") + this.jiachengScore + string.Empty;
         }
         else
         {
-            GameObject gameObject2 = GameObject.Find("tk2dCamera/tk2dUIManager/Anchor (MiddleCenter)/ScoreNumRed");
-            gameObject2.GetComponent<tk2dTextMesh>().text = this.score + string.Empty;
+            GameObject.Find("tk2dCamera/tk2dUIManager/Anchor (MiddleCenter)/ScoreNumRed").GetComponent<tk2dTextMesh>().text = this.score + string.Empty;
             base.Invoke("showJiachengNumAnim", 0.02f);
         }
     }

@@ -93,10 +93,9 @@ public class FightingResultControll : MonoBehaviour {
         t_ButtonAudioSource.clip = Resources.Load("Audio/button") as AudioClip;
         t_ButtonAudioSource.volume = GameController.effectVolume;
         t_ButtonAudioSource.Play();
-        AudioClip ac = t_ButtonAudioSource.clip;
         // The temporary audio object is destroyed once its clip has finished, so button presses do
         // not leave objects behind.
-        Destroy(t_ButtonObj, ac.length);
+        Destroy(t_ButtonObj, t_ButtonAudioSource.clip.length);
     }
 
     private void playTipAudio() {
@@ -105,14 +104,13 @@ public class FightingResultControll : MonoBehaviour {
         t_AudioSource.clip = Resources.Load("Audio/tips") as AudioClip;
         t_AudioSource.volume = GameController.effectVolume;
         t_AudioSource.Play();
-        AudioClip t_AudioClip = t_AudioSource.clip;
-        Destroy(t_Obj, t_AudioClip.length);
+        Destroy(t_Obj, t_AudioSource.clip.length);
     }
 
     #region 返回商店按钮事件
     private void backToShopOnclick() {
         playButtonAudio();
-        MainMenu.showUIIndex = 1;
+        MainMenu.showUIIndex = MainMenu.showRoleUI;
         Application.LoadLevel("mainMenu");
     }
     #endregion
@@ -136,7 +134,7 @@ public class FightingResultControll : MonoBehaviour {
     #region 挑战返回按钮事件
     private void backOnclick() {
         playButtonAudio();
-        MainMenu.showUIIndex = 0;
+        MainMenu.showUIIndex = MainMenu.showMainMenuUI;
         Application.LoadLevel("mainMenu");
     }
     #endregion
@@ -148,7 +146,7 @@ public class FightingResultControll : MonoBehaviour {
         shopPageIndex = 0;//商店界面索引初始为黄豆界面
         shopInitInfo();//商店界面初始化
         zuanshiOptionCardClickEvent();
-        showWindow(shopWindow, 2);//商店窗口弹出
+        showWindow(shopWindow, shopWindowIndex);//商店窗口弹出
     }
     #endregion
 
@@ -223,11 +221,11 @@ public class FightingResultControll : MonoBehaviour {
         // The scroll list is built only once for each component instance. Channel 0 gets 3 rows
         // and channel 1 gets 5. Any other channel gets none.
         if (!isHaveAddListItemShop) {
-            int m_Num = 0;
+            int rowCount = 0;
             if (ControllOnclickEvent.channelId == 0) {
-                m_Num = 3;
+                rowCount = 3;
             } else if (ControllOnclickEvent.channelId == 1) {
-                m_Num = 5;
+                rowCount = 5;
             }
             shopListItem.transform.gameObject.SetActive(false);
             //限定滚动列表的起点
@@ -236,12 +234,12 @@ public class FightingResultControll : MonoBehaviour {
             float unitLength = 1.15f;
             //设置可见区域和正文区域
             shopWindow.transform.Find("ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().VisibleAreaLength = 3.45f;
-            // The content is m_Num * 1.15 long. For example, 5 rows give 5.75 against a visible
+            // The content is rowCount * 1.15 long. For example, 5 rows give 5.75 against a visible
             // length of 3.45, so the list scrolls. 3 rows give exactly 3.45, so it does not.
-            shopWindow.transform.Find("ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().ContentLength = m_Num * unitLength;
+            shopWindow.transform.Find("ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().ContentLength = rowCount * unitLength;
             //定义/初始化滚动列表数组
-            layoutArrShop = new tk2dUILayout[m_Num];
-            for (int i = 0; i < m_Num; i++) {
+            layoutArrShop = new tk2dUILayout[rowCount];
+            for (int i = 0; i < rowCount; i++) {
                 //实例化滚动列表的单元item
                 layoutArrShop[i] = Instantiate(shopListItem) as tk2dUILayout;
                 //将单元设置为滚动列表的子物体，以使滚动列表的滑动操作可以辐射到单元物体
@@ -362,7 +360,7 @@ public class FightingResultControll : MonoBehaviour {
         if (!shelterSprite.gameObject.activeSelf) {
             shelterSprite.gameObject.SetActive(true);
         }
-        showScaleWindow(ToastWindow, 0);
+        showScaleWindow(ToastWindow, ToastWindowIndex);
         ToastWindow.transform.Find("TextMesh").GetComponent<tk2dTextMesh>().text = "正在获取挑战模式的相关资料,\n请保持网络的通畅...";
         netIsConnect = true;
         netUIIsClosed = false;
@@ -399,7 +397,7 @@ public class FightingResultControll : MonoBehaviour {
             shelterSprite.gameObject.SetActive(false);
             initChallengeInfo();
             shelterSprite.gameObject.SetActive(true);
-            showWindow(challengeWindow, 1);
+            showWindow(challengeWindow, challengeWindowIndex);
         }
     }
     #endregion
@@ -461,7 +459,7 @@ public class FightingResultControll : MonoBehaviour {
         if (!shelterSprite.gameObject.activeSelf) {
             shelterSprite.gameObject.SetActive(true);
         }
-        showScaleWindow(SecondaryConfirmationWindow, 3);
+        showScaleWindow(SecondaryConfirmationWindow, SecondaryConfirWindowIndex);
         switch (curSecondConfirm) {
             case failedToConnection:
                 SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = "获取资料失败,请确认网络通畅后再试.";
@@ -491,17 +489,17 @@ public class FightingResultControll : MonoBehaviour {
         WWWForm form = new WWWForm();
         form.AddField("Imei", GameController.m_Imei);
 
-        WWW w3 = new WWW(url, form);
+        WWW www = new WWW(url, form);
 
         // The coroutine resumes once the request finishes. Any error is treated as a timeout.
-        yield return w3;
-        if (w3.error != null) {
+        yield return www;
+        if (www.error != null) {
             Debug.Log("error:::");
             exitNetWaiting();
         } else {
-            Debug.Log("getData:::" + w3.text);
+            Debug.Log("getData:::" + www.text);
             //challengeHeaderId,challengerName,challengeScore,curRankId,historyMaxRankId,time,isFree
-            parseChallengeInfo(w3.text);
+            parseChallengeInfo(www.text);
         }
     }
     #endregion
@@ -513,25 +511,25 @@ public class FightingResultControll : MonoBehaviour {
         // The reply is split on '#' and must have at least six fields: leader id, "name,score",
         // "day,hour,minute,second", current rank, best rank and the free flag. Anything shorter is
         // handled like a failed request.
-        string[] idstr = Regex.Split(str, "#", RegexOptions.IgnoreCase);
-        if (idstr.Length < 6) {
+        string[] infoFields = Regex.Split(str, "#", RegexOptions.IgnoreCase);
+        if (infoFields.Length < 6) {
             exitNetWaiting();
             return;
         }
 
-        challengeHeaderId = idstr[0];
-        curRankId = idstr[3];
-        historyMaxRankId = idstr[4];
-        isFree = idstr[5];
+        challengeHeaderId = infoFields[0];
+        curRankId = infoFields[3];
+        historyMaxRankId = infoFields[4];
+        isFree = infoFields[5];
         // Field 1 holds two comma-separated parts. For example, "Tom,1200" gives the leader's name
         // "Tom" and the score "1200".
-        string[] chenllengeResult = Regex.Split(idstr[1], ",", RegexOptions.IgnoreCase);
+        string[] chenllengeResult = Regex.Split(infoFields[1], ",", RegexOptions.IgnoreCase);
         challengeMaxScoreName = chenllengeResult[0];
         challengeMaxScore = chenllengeResult[1];
 
         // Field 2 holds four comma-separated parts: days, hours, minutes and seconds left. They
         // are kept as strings and shown as they arrive.
-        string[] timeResult = Regex.Split(idstr[2], ",", RegexOptions.IgnoreCase);
+        string[] timeResult = Regex.Split(infoFields[2], ",", RegexOptions.IgnoreCase);
         surplusDay = timeResult[0];
         surplusHour = timeResult[1];
         surplusMinutes = timeResult[2];
@@ -566,19 +564,19 @@ public class FightingResultControll : MonoBehaviour {
         scaleSmall = false;
         switch (index) {
             //商店界面开始窗口位置
-            case 2:
+            case shopWindowIndex:
                 curWindow.transform.position = new Vector3(curWindow.transform.position.x, -70f, curWindow.transform.position.z);
                 break;
             //选定二次确认窗口位置
-            case 3:
+            case SecondaryConfirWindowIndex:
                 curWindow.transform.position = new Vector3(curWindow.transform.position.x, -58f, curWindow.transform.position.z);
                 break;
             //闯关界面开始窗口位置
-            case 1:
+            case challengeWindowIndex:
                 curWindow.transform.position = new Vector3(curWindow.transform.position.x, -73f, curWindow.transform.position.z);
                 break;
             //错误提示窗口位置
-            case 0:
+            case ToastWindowIndex:
                 curWindow.transform.position = new Vector3(curWindow.transform.position.x, -58f, curWindow.transform.position.z);
                 break;
         }
@@ -650,7 +648,7 @@ public class FightingResultControll : MonoBehaviour {
             //判断开始窗口索引
             switch (curWindowIndex) {
                 //判断闯关开始窗口
-                case 1:
+                case challengeWindowIndex:
                     // Below the threshold, the 1 subtracted above is added back, so the window
                     // moves at a steady speed.
                     if (curWindow.transform.position.y < -43f) {
@@ -663,7 +661,7 @@ public class FightingResultControll : MonoBehaviour {
                     }
                     break;
                 //判断商店开始窗口
-                case 2:
+                case shopWindowIndex:
                     // Worked example for the shop: it starts at -70 with speed 10 and moves 9, 10,
                     // 10, 10, reaching -34. It then slows by 1 each frame (9, 7, 6, 5, 4, 3, 2)
                     // and is clamped at 0.
@@ -676,7 +674,7 @@ public class FightingResultControll : MonoBehaviour {
                     }
                     break;
                 //判断二次确认窗口
-                case 3:
+                case SecondaryConfirWindowIndex:
                     if (curWindow.transform.position.y < -40f) {
                         windowSpeed += 1.0f;
                     }
@@ -686,7 +684,7 @@ public class FightingResultControll : MonoBehaviour {
                     }
                     break;
                 //判断错误提示窗口
-                case 0:
+                case ToastWindowIndex:
                     if (curWindow.transform.position.y < -40f) {
                         windowSpeed += 1.0f;
                     }
@@ -705,7 +703,7 @@ public class FightingResultControll : MonoBehaviour {
 
             switch (curWindowIndex) {
                 //判断闯关开始窗口
-                case 1:
+                case challengeWindowIndex:
                     if (curWindow.transform.position.y <= -73f) {
                         curWindow.transform.position = new Vector3(curWindow.transform.position.x, -73f, curWindow.transform.position.z);
                         downWindow = false;
@@ -713,7 +711,7 @@ public class FightingResultControll : MonoBehaviour {
                     }
                     break;
                 //判断商店开始窗口
-                case 2:
+                case shopWindowIndex:
                     if (curWindow.transform.position.y <= -70f) {
                         curWindow.transform.position = new Vector3(curWindow.transform.position.x, -70f, curWindow.transform.position.z);
                         downWindow = false;
@@ -721,14 +719,14 @@ public class FightingResultControll : MonoBehaviour {
                     }
                     break;
                 //判断二次确认窗口
-                case 3:
+                case SecondaryConfirWindowIndex:
                     if (curWindow.transform.position.y <= -58f) {
                         curWindow.transform.position = new Vector3(curWindow.transform.position.x, -58f, curWindow.transform.position.z);
                         downWindow = false;
                     }
                     break;
                     //判断错误提示窗口
-                case 0:
+                case ToastWindowIndex:
                     if (curWindow.transform.position.y <= -58f) {
                         curWindow.transform.position = new Vector3(curWindow.transform.position.x, -58f, curWindow.transform.position.z);
                         downWindow = false;
@@ -867,7 +865,7 @@ public class FightingResultControll : MonoBehaviour {
     #endregion
 
     private void showToastWindow() {
-        showScaleWindow(ToastWindow, 0);
+        showScaleWindow(ToastWindow, ToastWindowIndex);
     }
 
     //提示窗口索引

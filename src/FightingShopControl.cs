@@ -16,7 +16,7 @@ public class FightingShopControl : MonoBehaviour
 	{
 		GameObject audioPlayer=new GameObject("AudioPlayer");
 		AudioSource audio=(AudioSource)audioPlayer.AddComponent("AudioSource");			
-		audio.clip=(AudioClip)Resources.Load("Audio/button") as AudioClip;								
+		audio.clip=(AudioClip)Resources.Load("Audio/button");								
 		audio.volume=GameController.effectVolume;
 		audio.Play();
 		Destroy(audioPlayer,audio.clip.length);
@@ -24,20 +24,20 @@ public class FightingShopControl : MonoBehaviour
 	
 	void openShopWindow()
 	{
-		tk2dUILayout sli=FightingUIControll.shopWindow.transform.Find("shopWindow/ShopListItem").GetComponent<tk2dUILayout>();
-		sli.transform.gameObject.SetActive(false);
-		sli.transform.localScale=new Vector3(0.48f,0.48f,1);
-		int sliCount=0;
-		if(ControllOnclickEvent.channelId==0)sliCount=3;
-		else if(ControllOnclickEvent.channelId==1)sliCount=5;	
+		tk2dUILayout shopListItem=FightingUIControll.shopWindow.transform.Find("shopWindow/ShopListItem").GetComponent<tk2dUILayout>();
+		shopListItem.transform.gameObject.SetActive(false);
+		shopListItem.transform.localScale=new Vector3(0.48f,0.48f,1);
+		int shopListItemCount=0;
+		if(ControllOnclickEvent.channelId==0)shopListItemCount=3;
+		else if(ControllOnclickEvent.channelId==1)shopListItemCount=5;	
 		float offy=0;		
 		float offHeight=1.15f;		
 		FightingUIControll.shopWindow.transform.Find("shopWindow/ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().VisibleAreaLength=3.45f;
-		FightingUIControll.shopWindow.transform.Find("shopWindow/ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().ContentLength=sliCount*offHeight;
-		layoutArrShop=new tk2dUILayout[sliCount];
-		for(int i=0;i<sliCount;i++)
+		FightingUIControll.shopWindow.transform.Find("shopWindow/ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().ContentLength=shopListItemCount*offHeight;
+		layoutArrShop=new tk2dUILayout[shopListItemCount];
+		for(int i=0;i<shopListItemCount;i++)
 		{
-		layoutArrShop[i]=(tk2dUILayout)Instantiate(sli);
+		layoutArrShop[i]=(tk2dUILayout)Instantiate(shopListItem);
 		layoutArrShop[i].transform.parent=FightingUIControll.shopWindow.transform.Find("shopWindow/ShopWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().contentContainer.transform;
 		layoutArrShop[i].transform.localPosition=new Vector3(0,offy,0);
 		layoutArrShop[i].transform.gameObject.SetActive(true);

@@ -127,10 +127,10 @@ public class FightingUIControll : MonoBehaviour
             // "2" gives IDs 4, 5, 6. The row index [0] assumes every such ID exists in
             // m_MissionSub; a missing row throws here.
             int _MissionNum = (int.Parse(GameController.m_CurrentMission) - 1) * 3 + i + 1;
-            DataRow[] _TempDataRow = GameController.m_MissionSub.Select("ID=" + _MissionNum);
+            DataRow[] _MissionRows = GameController.m_MissionSub.Select("ID=" + _MissionNum);
             //任务说明
-            pauseWindow.transform.Find("TaskName" + i).GetComponent<tk2dTextMesh>().text = _TempDataRow[0]["Info"].ToString();
-            if (_TempDataRow[0]["State"].ToString().Equals("0"))
+            pauseWindow.transform.Find("TaskName" + i).GetComponent<tk2dTextMesh>().text = _MissionRows[0]["Info"].ToString();
+            if (_MissionRows[0]["State"].ToString().Equals("0"))
             {
                 //达成数值
                 pauseWindow.transform.Find("TaskValue" + i).GetComponent<tk2dTextMesh>().gameObject.SetActive(true);
@@ -145,7 +145,7 @@ public class FightingUIControll : MonoBehaviour
                 pauseWindow.transform.Find("TaskWanchengImg" + i).GetComponent<tk2dSprite>().gameObject.SetActive(true);
             }
 
-            int _Target = int.Parse(_TempDataRow[0]["Target"].ToString());
+            int _Target = int.Parse(_MissionRows[0]["Target"].ToString());
             int count = 0;
             if (_MissionNum == 1)
             {
@@ -183,7 +183,7 @@ public class FightingUIControll : MonoBehaviour
             {
                 // A finished mission 7 shows a fixed count of 500 instead of the live single-game
                 // score, so its progress stays full after the state flips to "1".
-                if (_TempDataRow[0]["State"].ToString().Equals("1"))
+                if (_MissionRows[0]["State"].ToString().Equals("1"))
                 {
                     count = 500;
                 }
@@ -296,7 +296,7 @@ public class FightingUIControll : MonoBehaviour
             {
                 pauseWindow.transform.Find("TaskValue" + i).GetComponent<tk2dTextMesh>().text = count + "/" + _Target;
             }
-            pauseWindow.transform.Find("ProgressBar" + i).GetComponent<tk2dUIProgressBar>().Value = (float)count / (float)_Target;
+            pauseWindow.transform.Find("ProgressBar" + i).GetComponent<tk2dUIProgressBar>().Value = (float)count / _Target;
         }
 
 
@@ -329,7 +329,7 @@ public class FightingUIControll : MonoBehaviour
         playButtonAudio();
         GameController.SaveUserInfo();
         Time.timeScale = 1;
-        MainMenu.showUIIndex = 0;
+        MainMenu.showUIIndex = MainMenu.showMainMenuUI;
         Application.LoadLevel("mainMenu");
     }
     /// <summary>
@@ -389,14 +389,14 @@ public class FightingUIControll : MonoBehaviour
             GameObject[] _Enemys = GameObject.FindGameObjectsWithTag("Enemy");
             // Enemies are destroyed through their parent, so every object tagged "Enemy" or
             // "EnemySub" must have a parent or this throws.
-            foreach (GameObject _TempEnemy in _Enemys)
+            foreach (GameObject _Enemy in _Enemys)
             {
-                Destroy(_TempEnemy.transform.parent.gameObject);
+                Destroy(_Enemy.transform.parent.gameObject);
             }
             _Enemys = GameObject.FindGameObjectsWithTag("EnemySub");
-            foreach (GameObject _TempEnemy in _Enemys)
+            foreach (GameObject _Enemy in _Enemys)
             {
-                Destroy(_TempEnemy.transform.parent.gameObject);
+                Destroy(_Enemy.transform.parent.gameObject);
             }
             //设置背景图和英雄位置
             m_Camera.transform.position = new Vector3(0, 0, -10);
@@ -414,24 +414,24 @@ public class FightingUIControll : MonoBehaviour
             {
                 // Each team member is placed 1.5 units above the one before it, with the first 1.5
                 // above the hero, so the team is rebuilt as a vertical column.
-                Transform _Temp = GameObject.Find(m_HeroController.m_Team[i].ToString()).transform.Find("Hero");
+                Transform _TeamHero = GameObject.Find(m_HeroController.m_Team[i].ToString()).transform.Find("Hero");
                 if (i == 0)
                 {
-                    _Temp.position = new Vector3(m_Hero.transform.position.x, m_Hero.transform.position.y + 1.5f, m_Hero.transform.position.z);
+                    _TeamHero.position = new Vector3(m_Hero.transform.position.x, m_Hero.transform.position.y + 1.5f, m_Hero.transform.position.z);
                 }
                 else
                 {
-                    Transform _TempPre = GameObject.Find(m_HeroController.m_Team[i - 1].ToString()).transform.Find("Hero").GetComponent<tk2dSpriteAnimator>().transform;
-                    _Temp.position = new Vector3(_TempPre.position.x, _TempPre.position.y + 1.5f, _TempPre.position.z);
+                    Transform _PrevTeamHero = GameObject.Find(m_HeroController.m_Team[i - 1].ToString()).transform.Find("Hero").GetComponent<tk2dSpriteAnimator>().transform;
+                    _TeamHero.position = new Vector3(_PrevTeamHero.position.x, _PrevTeamHero.position.y + 1.5f, _PrevTeamHero.position.z);
                 }
-                HeroSubController _TempScript = _Temp.GetComponent<HeroSubController>();
-                _TempScript.m_CurrentHp = _TempScript.m_Hp;
-                _TempScript.m_BloodBar.Value = 1;
-                _TempScript.m_Direction = _TempScript.m_CurrentDirection = "Down";
-                _TempScript.m_CommandList.Clear();
+                HeroSubController _TeamHeroScript = _TeamHero.GetComponent<HeroSubController>();
+                _TeamHeroScript.m_CurrentHp = _TeamHeroScript.m_Hp;
+                _TeamHeroScript.m_BloodBar.Value = 1;
+                _TeamHeroScript.m_Direction = _TeamHeroScript.m_CurrentDirection = "Down";
+                _TeamHeroScript.m_CommandList.Clear();
                 // A large value is set so the member's distance tracking begins again from a fresh
                 // state after the respawn.
-                _TempScript.m_LastDistance = 999.999f;
+                _TeamHeroScript.m_LastDistance = 999.999f;
             }
             GameController.m_PlayTimes++;
             // Play resumes only on the paid path; the shop path leaves the time scale unchanged.
@@ -446,7 +446,7 @@ public class FightingUIControll : MonoBehaviour
         //播放音乐
         playButtonAudio();
         Time.timeScale = 1;
-        MainMenu.showUIIndex = 1;
+        MainMenu.showUIIndex = MainMenu.showRoleUI;
         Application.LoadLevel("mainMenu");
     }
     /// <summary>
