@@ -4,20 +4,20 @@ using UnityEngine;
 public partial class ControllOnclickEvent : MonoBehaviour {
 	
 	private void chengjiuInitListItemInfo(Transform contentRoot,int index){
-		int indexSum=index*5+4;   //database integer
+		int rowIndex=index*5+4;
 		for(int i=0;i<5;i++){
 			// Rows index*5 to index*5+4 hold the five levels of achievement index. A level with
 			// State "1" (reward ready to claim) takes priority. Only when none of the five is "1"
 			// does the inner loop pick the first level with State "0", the one still in progress.
 			if(GameController.m_Achieve.Rows[i+index*5]["State"].ToString()=="1"){
-				indexSum=i+index*5;
+				rowIndex=i+index*5;
 				contentRoot.Find("chengjiuLvValue").GetComponent<tk2dTextMesh>().text=string.Empty;
 				contentRoot.Find("chengjiuLvImg").GetComponent<tk2dSprite>().SetSprite(chengjiuIconLvImgData,"chengjiuLv"+(i+1));
 				break;
 			}else if(i==4){
 					for(int a=0;a<5;a++){
 						if(GameController.m_Achieve.Rows[a+index*5]["State"].ToString()=="0"){
-							indexSum=a+index*5;
+							rowIndex=a+index*5;
 							contentRoot.Find("chengjiuLvValue").GetComponent<tk2dTextMesh>().text=string.Empty;
 							contentRoot.Find("chengjiuLvImg").GetComponent<tk2dSprite>().SetSprite(chengjiuIconLvImgData,"chengjiuLv"+(a+1));
 							break;
@@ -27,7 +27,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 		}
 		// State "0" shows the progress bar and hides the claim button. State "1" shows the claim
 		// button and hides the bar. Any other state shows only the completed image.
-		if(GameController.m_Achieve.Rows[indexSum]["State"].ToString()=="0"){
+		if(GameController.m_Achieve.Rows[rowIndex]["State"].ToString()=="0"){
 			// The claim button child is named by the achievement index itself, such as "3".
 			contentRoot.Find(string.Empty+index).GetComponent<tk2dButton>().gameObject.SetActive(false);
 			contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().gameObject.SetActive(true);
@@ -35,70 +35,70 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 			if(5>index && index>=0){
 				// Levels of achievements 0 to 4 each read their own counter, keyed by row number
 				// plus one. For example, row 7 reads "AchieveKill8".
-				float aa=float.Parse(GameController.m_AchieveKill["AchieveKill"+(indexSum+1)].ToString())/float.Parse(GameController.m_Achieve.Rows[indexSum]["Target"].ToString());
+				float progress=float.Parse(GameController.m_AchieveKill["AchieveKill"+(rowIndex+1)].ToString())/float.Parse(GameController.m_Achieve.Rows[rowIndex]["Target"].ToString());
 				// A ratio above 0 but below 0.15 is raised to 0.15 so that small progress still
 				// shows on the bar. For example, 3/100 = 0.03 is shown as 0.15. A ratio of exactly
 				// 0 stays empty.
-				if(0.15f>aa && aa>0){
-					aa=0.15f;
+				if(0.15f>progress && progress>0){
+					progress=0.15f;
 				}
-				contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value=aa;
+				contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value=progress;
 			} else if(6>index && index>=5){
 						// Achievement 5 measures the running kill total rather than a per-row
 						// counter.
-						float aa=GameController.m_AchieveKillSum/float.Parse(GameController.m_Achieve.Rows[indexSum]["Target"].ToString());
-						if(0.15f>aa && aa>0){
-							aa=0.15f;
+						float progress=GameController.m_AchieveKillSum/float.Parse(GameController.m_Achieve.Rows[rowIndex]["Target"].ToString());
+						if(0.15f>progress && progress>0){
+							progress=0.15f;
 						}
-						contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value=aa;
+						contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value=progress;
 					}else if(7>index && index>=6){
-							int aa=0;
+							int unlockedHeroCount=0;
 							// Counts the heroes whose entry "HeroUnLock0" to "HeroUnLock<Count-1>"
 							// equals "1". These keys must be numbered without gaps from 0.
 							for(int i=0;i<GameController.m_HeroUnLock.Count;i++){
 								if(GameController.m_HeroUnLock["HeroUnLock"+i.ToString()].ToString()=="1"){
-									aa++;
+									unlockedHeroCount++;
 								}
 							}
-							float bb=aa/float.Parse(GameController.m_Achieve.Rows[indexSum]["Target"].ToString());
-							if(0.15f>bb && bb>0){
-								bb=0.15f;
+							float progress=unlockedHeroCount/float.Parse(GameController.m_Achieve.Rows[rowIndex]["Target"].ToString());
+							if(0.15f>progress && progress>0){
+								progress=0.15f;
 							}
-							contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value=bb;
+							contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value=progress;
 						}else if(8>index && index>=7){
-								float aa=GameController.m_CoinSum/float.Parse(GameController.m_Achieve.Rows[indexSum]["Target"].ToString());
-								if(0.15f>aa && aa>0){
-									aa=0.15f;
+								float progress=GameController.m_CoinSum/float.Parse(GameController.m_Achieve.Rows[rowIndex]["Target"].ToString());
+								if(0.15f>progress && progress>0){
+									progress=0.15f;
 								}
-								contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value=aa;
+								contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value=progress;
 							}else if(9>index && index>=8){
-									float aa=GameController.m_AchieveReLive/float.Parse(GameController.m_Achieve.Rows[indexSum]["Target"].ToString());
-									if(0.15f>aa && aa>0){
-										aa=0.15f;
+									float progress=GameController.m_AchieveReLive/float.Parse(GameController.m_Achieve.Rows[rowIndex]["Target"].ToString());
+									if(0.15f>progress && progress>0){
+										progress=0.15f;
 									}
-									contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value=aa;
+									contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value=progress;
 								}else if(10>index && index>=9){
-										float aa=GameController.m_ToolSum/float.Parse(GameController.m_Achieve.Rows[indexSum]["Target"].ToString());
-										if(0.15f>aa && aa>0){
-											aa=0.15f;
+										float progress=GameController.m_ToolSum/float.Parse(GameController.m_Achieve.Rows[rowIndex]["Target"].ToString());
+										if(0.15f>progress && progress>0){
+											progress=0.15f;
 										}
-										contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value=aa;
+										contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value=progress;
 									}else if(11>index && index>=10){
-											float aa= GameController.m_ScoreSum/float.Parse(GameController.m_Achieve.Rows[indexSum]["Target"].ToString());
-										if(0.15f>aa && aa>0){
-											aa=0.15f;
+											float progress= GameController.m_ScoreSum/float.Parse(GameController.m_Achieve.Rows[rowIndex]["Target"].ToString());
+										if(0.15f>progress && progress>0){
+											progress=0.15f;
 										}
-										contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value=aa;
+										contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value=progress;
 										
-									}else if(windowWinIndex>index && index>=11){
-											float aa= GameController.m_GameTime/float.Parse(GameController.m_Achieve.Rows[indexSum]["Target"].ToString());
-											if(0.15f>aa && aa>0){
-												aa=0.15f;
+									}else if(12>index && index>=11){
+											float progress= GameController.m_GameTime/float.Parse(GameController.m_Achieve.Rows[rowIndex]["Target"].ToString());
+											if(0.15f>progress && progress>0){
+												progress=0.15f;
 											}
-											contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value=aa;
+											contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value=progress;
 										}
 			contentRoot.Find("wanchengImg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
-		}else if(GameController.m_Achieve.Rows[indexSum]["State"].ToString()=="1"){
+		}else if(GameController.m_Achieve.Rows[rowIndex]["State"].ToString()=="1"){
 			contentRoot.Find(string.Empty+index).GetComponent<tk2dButton>().gameObject.SetActive(true);
 			contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().gameObject.SetActive(false);
 			contentRoot.Find("ProgressBar1").GetComponent<tk2dUIProgressBar>().Value=0f;
@@ -110,19 +110,19 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 			contentRoot.Find("wanchengImg").GetComponent<tk2dSprite>().gameObject.SetActive(true);
 		}
 		
-		contentRoot.Find("chengjiuDes").GetComponent<tk2dTextMesh>().text=GameController.m_Achieve.Rows[indexSum]["Info"].ToString();
+		contentRoot.Find("chengjiuDes").GetComponent<tk2dTextMesh>().text=GameController.m_Achieve.Rows[rowIndex]["Info"].ToString();
 		contentRoot.Find("chengjiuImg").GetComponent<tk2dSprite>().SetSprite(chengjiuIconLvImgData,index);
-		contentRoot.Find("chengjiuName").GetComponent<tk2dTextMesh>().text=GameController.m_Achieve.Rows[indexSum]["Name"].ToString();
+		contentRoot.Find("chengjiuName").GetComponent<tk2dTextMesh>().text=GameController.m_Achieve.Rows[rowIndex]["Name"].ToString();
 		// A Coin value of "0" means the reward is gems, shown with sprite 1 and the gem animation.
 		// Otherwise the reward is coins, shown with sprite 0.
-		if(GameController.m_Achieve.Rows[indexSum]["Coin"].ToString()=="0"){
+		if(GameController.m_Achieve.Rows[rowIndex]["Coin"].ToString()=="0"){
 			contentRoot.Find("moneyImg").GetComponent<tk2dSprite>().SetSprite(moneySpriteDate,1);
 			contentRoot.Find("moneyImg/money_anim").GetComponent<tk2dSpriteAnimator>().Play("zuanshiAnim");
-			contentRoot.Find("jiangliValue").GetComponent<tk2dTextMesh>().text="x"+GameController.m_Achieve.Rows[indexSum]["Gem"].ToString();
+			contentRoot.Find("jiangliValue").GetComponent<tk2dTextMesh>().text="x"+GameController.m_Achieve.Rows[rowIndex]["Gem"].ToString();
 		}else{
 			contentRoot.Find("moneyImg").GetComponent<tk2dSprite>().SetSprite(moneySpriteDate,0);
 			contentRoot.Find("moneyImg/money_anim").GetComponent<tk2dSpriteAnimator>().Play("moneyAnim10");
-			contentRoot.Find("jiangliValue").GetComponent<tk2dTextMesh>().text="x"+GameController.m_Achieve.Rows[indexSum]["Coin"].ToString();
+			contentRoot.Find("jiangliValue").GetComponent<tk2dTextMesh>().text="x"+GameController.m_Achieve.Rows[rowIndex]["Coin"].ToString();
 		}
 	}
 	
@@ -177,29 +177,29 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 	/// </summary>
 	private void rankAddListItem(){
 		rankListItem.transform.gameObject.SetActive(false);
-		float PositionX=0f;
-		float PositionY=0.7f;
+		float currentItemYOffsetPoint=0f;
+		float currentItemOffset=0.7f;
 		// 10.5 is the height of 15 rows at 0.7 each.
 		rankWindow.transform.Find("ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().VisibleAreaLength=3.3f;
 		rankWindow.transform.Find("ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().ContentLength=10.5f;
 		
-		if(isHaveAddListItemRank){
+		if(needAddListItemRank){
 			layoutArrRank=new tk2dUILayout[15];
 		}
 		
 		for(int i=0;i<15;i++){
 			
-			if(isHaveAddListItemRank){
+			if(needAddListItemRank){
 				layoutArrRank[i]=Instantiate(rankListItem) as tk2dUILayout;
 				layoutArrRank[i].transform.parent=rankWindow.transform.Find("ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().contentContainer.transform;
-				// PositionX is used as the y offset, so rows stack downward at 0, -0.7, -1.4, and
+				// currentItemYOffsetPoint is used as the y offset, so rows stack downward at 0, -0.7, -1.4, and
 				// so on, down to -9.8.
-				layoutArrRank[i].transform.localPosition=new Vector3(0,PositionX,0);
+				layoutArrRank[i].transform.localPosition=new Vector3(0,currentItemYOffsetPoint,0);
 				layoutArrRank[i].transform.gameObject.SetActive(true);
-				PositionX=PositionX-PositionY;
+				currentItemYOffsetPoint=currentItemYOffsetPoint-currentItemOffset;
 			}
 		}
-		isHaveAddListItemRank=false;
+		needAddListItemRank=false;
 		getRankInfo();
 	}
 	
@@ -312,7 +312,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 	private void showMsgWindow(){
 		playButtonAudio();
 		shelterSprite.gameObject.SetActive(true);
-		showScaleWindow(msgWindow,3);
+		showScaleWindow(msgWindow,msgWindowIndex);
 	}
 	
 	private void exitMsgWindow(){
@@ -329,11 +329,11 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 		
 		string URL ="http://203.0.113.4:3001/advice";
 		
-		WWWForm lrv_wwwform = new WWWForm ();
+		WWWForm form = new WWWForm ();
 		// The server receives the device id together with the text typed in the input box.
-		lrv_wwwform.AddField( "Imei", GameController.m_Imei );
-		lrv_wwwform.AddField( "Msg", msg );
-		WWW www = new WWW (URL, lrv_wwwform);
+		form.AddField( "Imei", GameController.m_Imei );
+		form.AddField( "Msg", msg );
+		WWW www = new WWW (URL, form);
 		yield return www;
 		
 		if( www.error != null ) {

@@ -7,7 +7,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	private void secondConfirmBtnOnclick(){
 		playButtonAudio();
 		switch (curSecondConfirm) {
-			case 0:
+			case roleShengjinWindow:
 			if(layoutArr==null){
 					initRoleToolsLayoutArr();
 				}
@@ -32,12 +32,12 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				
 				}else{
 				noMoneyTipStr="绿豆不足,是否去商场购买?";
-				curSecondConfirm=6;
+				curSecondConfirm=upNoMoneyWindow;
 				exitScaleWindow();
 				Invoke("showSecondConfirmWindow",0.4f);
 				}
 				break;
-			case 1:
+			case toolsShengjiWindow:
 				if(GameController.m_CoinNum>=int.Parse(GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex+1]["Coin_Up"].ToString())){
 					GameController.m_CoinNum-=int.Parse(GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex+1]["Coin_Up"].ToString());
 					GameController.m_ToolLevel["ToolLevel"+(ToolsOnclickEvent.lastOnclickIndex+1)]=int.Parse(GameController.m_ToolLevel["ToolLevel"+(ToolsOnclickEvent.lastOnclickIndex+1)].ToString())+1+""; 
@@ -50,11 +50,11 @@ public partial class ControllOnclickEvent : MonoBehaviour
 					tools_up_money.text=GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex+1]["Coin_Up"].ToString()+"升级";
 					}
 					moneyNum.text=GameController.m_CoinNum+"";
-					string temp=GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex]["Info"].ToString();
-					if(temp.Length>12){
-					temp=temp.Substring(0,11)+"\n"+temp.Substring(11,temp.Length-11);
+					string toolsInfoStr=GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex]["Info"].ToString();
+					if(toolsInfoStr.Length>12){
+					toolsInfoStr=toolsInfoStr.Substring(0,11)+"\n"+toolsInfoStr.Substring(11,toolsInfoStr.Length-11);
 					}
-					toolsInfoTextMesh.text=temp;
+					toolsInfoTextMesh.text=toolsInfoStr;
 					exitScaleWindow();
 					shelterSprite.gameObject.SetActive(false);
 					Invoke("showSucAnim",0.5f);
@@ -64,7 +64,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				showToast("绿豆不足",0.4f);
 				}
 				break;
-			case 2:
+			case roleUnlockWindow:
 				if(layoutArr==null){
 					initRoleToolsLayoutArr();
 				}
@@ -84,7 +84,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				showToast("绿豆不足",0.4f);
 				}
 				break;
-			case 3:
+			case toolsUnlockWindow:
 				if(GameController.m_CoinNum>=int.Parse(GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curSouIndex]["Coin_Unlock"].ToString())){
 					GameController.m_CoinNum-=int.Parse(GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curSouIndex]["Coin_Unlock"].ToString());
 					GameController.m_ToolUnLock["ToolUnLock"+(ToolsOnclickEvent.curSouOnclickIndex+1)]="1";
@@ -98,11 +98,11 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				showToast("绿豆不足",0.4f);
 				}
 				break;
-			case 4:
+			case shopBuyWindow:
 				exitScaleWindow();
 				jo.Call("buy",new object[]{shopPageIndex*3+shopBuyOnclick.onclickIndex+"#"+"0"});
 				break;
-			case 5:
+			case roleGemShengjiWindow:
 				if(layoutArr==null){
 					initRoleToolsLayoutArr();
 				}
@@ -126,20 +126,20 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				showSucAnim();
 				}else{
 				noMoneyTipStr="黄豆不足,是否去商场购买?";
-				curSecondConfirm=6;
+				curSecondConfirm=upNoMoneyWindow;
 				exitScaleWindow();
 				Invoke("showSecondConfirmWindow",0.4f);
 				}
 				break;
-			case 6:
+			case upNoMoneyWindow:
 				exitScaleWindow();
 				Invoke("showShopWindow",0.4f);
 				break;
-			case 7:
+			case failedToConnection:
 				showNetWaiting();
 				StartCoroutine(getChallengeInfo());
 				break;
-			case 8:
+			case heroIsLock:
 			exitScaleWindow();
 				if (MainUI.gameObject.activeSelf){
 					MainUI.gameObject.SetActive(false);
@@ -147,12 +147,12 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				shelterSprite.gameObject.SetActive(false);
 				break;
-			case 9:
+			case challengeGameNoMoney:
 				Invoke("showShopWindow",0.4f);
 				break;
-			case 10:
+			case isPayMoneyChanllengeGame:
 			if(GameController.m_GemNum<=0){
-			curSecondConfirm=9;
+			curSecondConfirm=challengeGameNoMoney;
 			secondConfirmExit();
 			Invoke("showSecondConfirmWindow",0.5f);
 			}else{
@@ -164,7 +164,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 			secondConfirmExit();
 			}
 			break;
-			case 11:
+			case updateApk:
 			Application.OpenURL(updateUrl);
 			secondConfirmExit();
 			break;
@@ -174,18 +174,18 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	private void secondConfirmExit(){
 		playButtonAudio();
 		switch (curSecondConfirm) {
-			case 0:
-			case 1:
-			case 2:
-			case 3:
-			case 4:
-			case 5:
-			case 6:
-			case 7:
-			case 8:
-			case 9:
-			case 10:
-			case 11:
+			case roleShengjinWindow:
+			case toolsShengjiWindow:
+			case roleUnlockWindow:
+			case toolsUnlockWindow:
+			case shopBuyWindow:
+			case roleGemShengjiWindow:
+			case upNoMoneyWindow:
+			case failedToConnection:
+			case heroIsLock:
+			case challengeGameNoMoney:
+			case isPayMoneyChanllengeGame:
+			case updateApk:
 				exitScaleWindow();
 				shelterSprite.gameObject.SetActive(false);
 				break;
@@ -258,7 +258,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
             shelterSprite.gameObject.SetActive(true);
         }
 		netUIIsClosed=false;
-        showScaleWindow(this.ToastWindow, 10);
+        showScaleWindow(this.ToastWindow, ToastWindowIndex);
         this.ToastWindow.transform.Find("TextMesh").GetComponent<tk2dTextMesh>().text="正在获取挑战模式的相关资料,\n请保持网络的通畅...";
 		netIsConnect=true;
 		CancelInvoke("exitNetWaiting");
@@ -269,7 +269,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 		if(netIsConnect||challengeHeaderId==null||challengeHeaderId.Equals(string.Empty)||challengeHeaderId.Length<=0){
 			netIsConnect=false;
 			netUIIsClosed=true;
-			curSecondConfirm=7;
+			curSecondConfirm=failedToConnection;
 			showSecondConfirmWindow();
 			return;
 		}else{
@@ -287,7 +287,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	private void intoChallengeGame(){
 	
 	if(GameController.m_HeroUnLock["HeroUnLock"+challengeHeaderId].ToString().Equals("0")){
-	curSecondConfirm=8;
+	curSecondConfirm=heroIsLock;
 	eixtWindow();
 	Invoke("showSecondConfirmWindow",0.5f);
 	}else if(isFree.Equals("1")){
@@ -296,7 +296,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	startGameLogic();
 	secondConfirmExit();
 	}else{
-	curSecondConfirm=10;
+	curSecondConfirm=isPayMoneyChanllengeGame;
 	eixtWindow();
 	Invoke("showSecondConfirmWindow",0.5f);
 	}
@@ -310,10 +310,10 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	
 	private void showUnlockWindow(){
 		playTipAudio();
-		int  temp=curSecondConfirm;
+		int  confirmType=curSecondConfirm;
 		unlockWindow.transform.Find("anim").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(false);
-		showScaleWindow(this.unlockWindow,11);
-		if(temp==2){
+		showScaleWindow(this.unlockWindow,unlockWindowIndex);
+		if(confirmType==roleUnlockWindow){
 			unlockWindow.transform.Find("Title").GetComponent<tk2dTextMesh>().text="英雄解锁";
 			unlockWindow.transform.Find("info3").GetComponent<tk2dTextMesh>().text="英雄!";
 			unlockWindow.transform.Find("info2").GetComponent<tk2dTextMesh>().text=GameController.m_HeroInfo.Rows[ToolsOnclickEvent.curSouIndex]["Name"].ToString();
@@ -321,7 +321,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 			unlockWindow.transform.Find("roleAnim").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(true);
 			unlockWindow.transform.Find("roleAnim").GetComponent<tk2dSpriteAnimator>().Play("Hero_"+MainMenu.roleOrder[ToolsOnclickEvent.curSouOnclickIndex]+"_0_Down");
 			Invoke("exitUnlockWindow",2f);
-		}else if(temp==3){
+		}else if(confirmType==toolsUnlockWindow){
 			unlockWindow.transform.Find("Title").GetComponent<tk2dTextMesh>().text="道具解锁";
 			unlockWindow.transform.Find("info3").GetComponent<tk2dTextMesh>().text="道具!";
 			unlockWindow.transform.Find("info2").GetComponent<tk2dTextMesh>().text=
@@ -352,7 +352,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	private void showAboutWindow(){
 		playButtonAudio();
 		shelterSprite.gameObject.SetActive(true);
-		showScaleWindow(this.aboutWindow,1);
+		showScaleWindow(this.aboutWindow,aboutWindowIndex);
 	}
 	
 	private void messgaeFail(string str){
@@ -371,7 +371,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 		}
 		zuanshiNum.text=GameController.m_GemNum+"";
 		moneyNum.text=GameController.m_CoinNum+"";
-		beforeWindowIndex=4;
+		beforeWindowIndex=shopWindowIndex;
 		showToast(str,this.shopWindow,0.4f);
 	}
 	
@@ -383,11 +383,11 @@ public partial class ControllOnclickEvent : MonoBehaviour
 	}
 	
 	private void creadRoleOnclick(){
-		string temp=creadRoleWindow.transform.Find("TextInput").GetComponent<tk2dUITextInput>().Text;
-		if(temp.Length<1){
+		string nickName=creadRoleWindow.transform.Find("TextInput").GetComponent<tk2dUITextInput>().Text;
+		if(nickName.Length<1){
 			return;
 		}
-		GameController.m_NickName=temp;
+		GameController.m_NickName=nickName;
 		GameController.m_Imei=System.Guid.NewGuid().ToString("N");
 		GameController.m_RegTime=System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 		

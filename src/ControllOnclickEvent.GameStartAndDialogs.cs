@@ -191,9 +191,8 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 	private void startGame() {
 		// curWindow is cleared before the level load.
 		curWindow = null;
-		// Random.Range with int arguments excludes the maximum, so mapID is 1 through 5.
-		int mapID = UnityEngine.Random.Range(1,6);
-		GameController.m_MapID = mapID+"";
+		// Random.Range with int arguments excludes the maximum, so the map ID is 1 through 5.
+		GameController.m_MapID = UnityEngine.Random.Range(1,6)+"";
 		GameController.SaveUserInfo();
 		
 		Application.LoadLevel("Demo");
@@ -237,7 +236,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 	}
 	
 	private void showTaskTiaoguoAnim(){
-		showScaleWindow(taskTiaoguoWindow,9);
+		showScaleWindow(taskTiaoguoWindow,taskTiaoguoWindowIndex);
 	}
 	
 	private void exitTaskTiaoguoWindow(){
@@ -247,7 +246,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 	}
 	
 	private void showTaskWindowAnim(){
-		showWindow(rankTaskChengjiuWindow,8);
+		showWindow(rankTaskChengjiuWindow,rankTaskChengjiuWindowIndex);
 	}
 	
 	private void taskTiaoguoBtnOnclick(){
@@ -370,7 +369,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 			moneyNum.text = GameController.m_CoinNum+"";
 		}else{
 			exitScaleWindow();
-			beforeWindowIndex = 8;
+			beforeWindowIndex = rankTaskChengjiuWindowIndex;
 			// beforeWindowIndex is set so that closeToastWindow restores the task window under
 			// index 8 once the toast is gone.
 			showToast("绿豆不足" , rankTaskChengjiuWindow,0.4f);
@@ -382,7 +381,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 	}
 	
 	private void showToastWindow(){
-		showScaleWindow(ToastWindow,10);
+		showScaleWindow(ToastWindow,ToastWindowIndex);
 	}
 	
 	private void showToast(string str) {
@@ -391,7 +390,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 		{
 			shelterSprite.gameObject.SetActive(true);
 		}
-		showScaleWindow(ToastWindow,10);
+		showScaleWindow(ToastWindow,ToastWindowIndex);
 		ToastWindow.transform.Find("TextMesh").GetComponent<tk2dTextMesh>().text = str;
 		Invoke("closeToast" ,3f);
 	}
@@ -444,7 +443,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 		{
 			shelterSprite.gameObject.SetActive(true);
 		}
-		showScaleWindow(ToastWindow,10);
+		showScaleWindow(ToastWindow,ToastWindowIndex);
 		ToastWindow.transform.Find("TextMesh").GetComponent<tk2dTextMesh>().text = str;
 		curShowBeforeWindow = window;
 		Invoke ("closeToastWindow",3f);
@@ -518,70 +517,71 @@ public partial class ControllOnclickEvent : MonoBehaviour {
 		{
 			shelterSprite.gameObject.SetActive(true);
 		}
-		showScaleWindow(SecondaryConfirmationWindow,6);
-		// curSecondConfirm selects the dialog text. Cases 0, 1 and 5 read the cost from the row
-		// after the current hero or tool index, which is the next level. That row must exist.
-		// Cases 2 and 3 read it from the current row. Value 4 has no case, so the dialog opens
-		// with its previous text.
+		showScaleWindow(SecondaryConfirmationWindow,SecondaryConfirWindowIndex);
+		// curSecondConfirm selects the dialog text. Cases roleShengjinWindow, toolsShengjiWindow
+		// and roleGemShengjiWindow read the cost from the row after the current hero or tool
+		// index, which is the next level. That row must exist. Cases roleUnlockWindow and
+		// toolsUnlockWindow read it from the current row. shopBuyWindow has no case, so the
+		// dialog opens with its previous text.
 		switch (curSecondConfirm) {
-			case 0:
+			case roleShengjinWindow:
 				// Upgrade prices come from "Coin_Up" in the next level's row.
 				SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = GameController.m_HeroInfo.Rows[ToolsOnclickEvent.curHeroIndex]["Name"].ToString()+"升级需要"+GameController.m_HeroInfo.Rows[ToolsOnclickEvent.curHeroIndex+1]["Coin_Up"].ToString()+"个绿豆是否升级?";
 				SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "人物升级";
 				SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "升  级";
 				
 				break;
-			case 1:
+			case toolsShengjiWindow:
 				string tips = GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex]["Name"].ToString()+"升级需要"+GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex+1]["Coin_Up"].ToString()+"个绿豆,是否升级?\n下一等级:\n" +GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex+1]["Info"].ToString();
 				SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = tips;
 				SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "道具升级";
 				SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "升  级";
 				break;
-			case 2:
+			case roleUnlockWindow:
 				SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = GameController.m_HeroInfo.Rows[ToolsOnclickEvent.curHeroIndex]["Name"].ToString()+"解锁需要"+GameController.m_HeroInfo.Rows[ToolsOnclickEvent.curHeroIndex]["Coin_Up"].ToString()+"个绿豆是否解锁?";
 				SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "人物解锁";
 				SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "解  锁";
 				break;
-			case 3:
+			case toolsUnlockWindow:
 				// Tool unlock uses the "Coin_Unlock" column. Hero unlock in case 2 uses "Coin_Up"
 				// from the current row instead.
 				SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex]["Name"].ToString()+"解锁需要"+GameController.m_ToolInfo.Rows[ToolsOnclickEvent.curToolsIndex]["Coin_Unlock"].ToString()+"个绿豆,是否解锁?";
 				SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "道具解锁";
 				SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "解  锁";
 				break;
-			case 5:
+			case roleGemShengjiWindow:
 				// This is the gem-priced variant of the hero upgrade, reading "Gem_up" from the
 				// next level's row.
 				SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = GameController.m_HeroInfo.Rows[ToolsOnclickEvent.curHeroIndex]["Name"].ToString()+"升级需要"+GameController.m_HeroInfo.Rows[ToolsOnclickEvent.curHeroIndex+1]["Gem_up"].ToString()+"个黄豆是否升级?";
 				SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = "人物升级";
 				SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "升  级";
 				break;
-			case 6:
+			case upNoMoneyWindow:
 				SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = noMoneyTipStr;
 				SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = string.Empty;
 				SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "确  定";	
 				break;
-			case 7:
+			case failedToConnection:
 				SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = "获取资料失败,请确认网络通畅后再试.";
 				SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = string.Empty;
 				SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "重  试";	
 				break;
-			case 8:
+			case heroIsLock:
 				SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = "您还没有解锁今日的挑战英雄,请解锁后再来挑战.";
 				SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = string.Empty;
 				SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "去解锁";	
 				break;
-			case 9:
+			case challengeGameNoMoney:
 				SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = "黄豆不够啦,购买后再来挑战吧!";
 				SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = string.Empty;
 				SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "购  买";	
 				break;
-			case 10:
+			case isPayMoneyChanllengeGame:
 				SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = "今日您已经免费挑战过了,再次挑战需要花费一个黄豆的入场费,继续挑战吗?";
 				SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = string.Empty;
 				SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "挑  战";	
 				break;
-			case 11:
+			case updateApk:
 				SecondaryConfirmationWindow.transform.Find("Info").GetComponent<tk2dTextMesh>().text = "检测到新版本,是否升级?";
 				SecondaryConfirmationWindow.transform.Find("title").GetComponent<tk2dTextMesh>().text = string.Empty;
 				SecondaryConfirmationWindow.transform.Find("btn/ButtonGraphic/Text").GetComponent<tk2dTextMesh>().text = "升  级";	

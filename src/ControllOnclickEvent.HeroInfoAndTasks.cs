@@ -124,7 +124,7 @@ public partial class ControllOnclickEvent : MonoBehaviour{
 		shelterSprite.gameObject.SetActive(true);
 		// The window is shown first, then the task tab is selected, and then the task rows are
 		// filled. This way the tab state and the contents match when the window opens.
-		showWindow(rankTaskChengjiuWindow,8);
+		showWindow(rankTaskChengjiuWindow,rankTaskChengjiuWindowIndex);
 		taskOptionCardOnClicked();
 		initTaskInfo();
 	}
@@ -205,9 +205,9 @@ public partial class ControllOnclickEvent : MonoBehaviour{
 			else if(currentTaskIndex==9)nowValue=GameController.m_XlbSum;
 			else if(currentTaskIndex==10)nowValue=GameController.m_XcqCoinSum;
 			else if(currentTaskIndex==11)nowValue=GameController.m_KillZZGSum;
-			else if(currentTaskIndex==windowWinIndex)nowValue=GameController.m_BoomKillSum;
-			else if(currentTaskIndex==rankWindowIndex)nowValue=GameController.m_GtdpSum;
-			else if(currentTaskIndex==challengeWindowIndex)nowValue=(int)GameController.m_RoundTime;
+			else if(currentTaskIndex==12)nowValue=GameController.m_BoomKillSum;
+			else if(currentTaskIndex==13)nowValue=GameController.m_GtdpSum;
+			else if(currentTaskIndex==14)nowValue=(int)GameController.m_RoundTime;
 			else if(currentTaskIndex==15)nowValue=GameController.m_KillMap1Sum;
 			else if(currentTaskIndex==16)nowValue=GameController.m_Coins2Sum;
 			else if(currentTaskIndex==17)nowValue=GameController.m_KillMap2Sum;
@@ -227,9 +227,9 @@ public partial class ControllOnclickEvent : MonoBehaviour{
 			
 			
 			
-			// The bar takes a fraction; the float casts stop integer division from rounding it to
+			// The bar takes a fraction; the float cast stops integer division from rounding it to
 			// 0. For example, 30 of 50 gives 0.6.
-			rankTaskChengjiuWindow.transform.Find("TaskWindowInfo/ProgressBar"+i).GetComponent<tk2dUIProgressBar>().Value=(float)nowValue/(float)nowTargetNum;
+			rankTaskChengjiuWindow.transform.Find("TaskWindowInfo/ProgressBar"+i).GetComponent<tk2dUIProgressBar>().Value=(float)nowValue/nowTargetNum;
 			// The text is capped at the target, so 70 of 50 reads "50/50".
 			if(nowValue>nowTargetNum){
 				rankTaskChengjiuWindow.transform.Find("TaskWindowInfo/taskProgressVaule"+i).GetComponent<tk2dTextMesh>().text=nowTargetNum+"/"+nowTargetNum;
@@ -268,7 +268,7 @@ public partial class ControllOnclickEvent : MonoBehaviour{
 		// The items are created only on the first call. Later calls reuse the existing items and
 		// just refresh their contents. The template item is hidden so that only the copies are
 		// shown.
-		if(isHaveAddListItemChengjiu){
+		if(needAddListItemChengjiu){
 			chengjiuListItem.transform.gameObject.SetActive(false);
 			layoutArrChengJiu= new tk2dUILayout[GameController.m_Achieve.Rows.Count];
 		}
@@ -276,7 +276,7 @@ public partial class ControllOnclickEvent : MonoBehaviour{
 		// last full group of five get no item.
 		for(int i=0;i<GameController.m_Achieve.Rows.Count/5;i++){
 			
-			if(isHaveAddListItemChengjiu){
+			if(needAddListItemChengjiu){
 				layoutArrChengJiu[i]=UnityEngine.Object.Instantiate(chengjiuListItem) as tk2dUILayout;
 				layoutArrChengJiu[i].transform.parent=rankTaskChengjiuWindow.transform.Find("chengjiuWindowInfo/ScrollableArea_Vertical").GetComponent<tk2dUIScrollableArea>().contentContainer.transform;
 				// Items are stacked downward from the top of the scroll content, one item height
@@ -295,6 +295,6 @@ public partial class ControllOnclickEvent : MonoBehaviour{
 		}
 
 		// Clearing the flag keeps later calls from creating duplicate items.
-		isHaveAddListItemChengjiu=false;
+		needAddListItemChengjiu=false;
 	}
 }

@@ -136,10 +136,10 @@ public partial class ControllOnclickEvent : MonoBehaviour
                         ToolsOnclickEvent.curToolsIndex = curToolsIndex;
                         toolsNameTextMesh.text = GameController.m_ToolInfo.Rows[curToolsIndex]["Name"].ToString();
                         string toolsInfoStr = GameController.m_ToolInfo.Rows[curToolsIndex]["Info"].ToString();
-                        // When the description is longer than windowWinIndex, a line break is
+                        // When the description is longer than 12 characters, a line break is
                         // inserted after the 11th character. A 15-character text becomes 11
                         // characters, a newline, then 4 characters.
-                        if (toolsInfoStr.Length > ControllOnclickEvent.windowWinIndex)
+                        if (toolsInfoStr.Length > 12)
                         {
                             toolsInfoStr = toolsInfoStr.Substring(0, 11) + "\n" + toolsInfoStr.Substring(11, toolsInfoStr.Length - 11);
                         }
@@ -178,9 +178,9 @@ public partial class ControllOnclickEvent : MonoBehaviour
     /// A lit star also gets its animation switched on. Any other value changes nothing. Every valid
     /// level hides enableOnclickShengjiBtn.
     /// </summary>
-    public void upStartInfo(int index)
+    public void upStartInfo(int level)
     {
-        if (index == 0)
+        if (level == 0)
         {
             starImg1.SetSprite(starSpriteDate, 1);
             starImg1.transform.Find("starAnim1").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(false);
@@ -190,7 +190,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
             starImg3.transform.Find("starAnim3").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(false);
             enableOnclickShengjiBtn.gameObject.SetActive(false);
         }
-        else if (index == 1)
+        else if (level == 1)
         {
             starImg1.SetSprite(starSpriteDate, 0);
             starImg1.transform.Find("starAnim1").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(true);
@@ -200,7 +200,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
             starImg3.transform.Find("starAnim3").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(false);
             enableOnclickShengjiBtn.gameObject.SetActive(false);
         }
-        else if (index == 2)
+        else if (level == 2)
         {
             starImg1.SetSprite(starSpriteDate, 0);
             starImg1.transform.Find("starAnim1").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(true);
@@ -210,7 +210,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
             starImg3.transform.Find("starAnim3").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(false);
             enableOnclickShengjiBtn.gameObject.SetActive(false);
         }
-        else if (index == 3)
+        else if (level == 3)
         {
             starImg1.SetSprite(starSpriteDate, 0);
             starImg1.transform.Find("starAnim1").GetComponent<tk2dSpriteAnimator>().gameObject.SetActive(true);
@@ -227,7 +227,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
     /// and lit at 1. Level 2 shows two lit stars and level 3 shows three. isSuo shows the lock
     /// mark, and isLingxiu shows the arrow and icon; callers pass true for slot 0 only.
     /// </summary>
-    public void initLowerStarInfo(int index,bool isSuo,bool isLingxiu,int i)
+    public void initLowerStarInfo(int level,bool isSuo,bool isLingxiu,int slotIndex)
     {
         // This may be called before showToolsUI has built the slot array, so the array is built
         // here too.
@@ -235,58 +235,58 @@ public partial class ControllOnclickEvent : MonoBehaviour
         {
             initRoleToolsLayoutArr();
         }
-        if (index == 0)
+        if (level == 0)
         {
-            layoutArr[i].transform.Find("star1").GetComponent<tk2dSprite>().gameObject.SetActive(false);
-            layoutArr[i].transform.Find("star2").GetComponent<tk2dSprite>().gameObject.SetActive(true);
-            layoutArr[i].transform.Find("star3").GetComponent<tk2dSprite>().gameObject.SetActive(false);
-            layoutArr[i].transform.Find("star2").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 1);
+            layoutArr[slotIndex].transform.Find("star1").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            layoutArr[slotIndex].transform.Find("star2").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+            layoutArr[slotIndex].transform.Find("star3").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            layoutArr[slotIndex].transform.Find("star2").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 1);
         }
-        else if (index == 1)
+        else if (level == 1)
         {
-            layoutArr[i].transform.Find("star1").GetComponent<tk2dSprite>().gameObject.SetActive(false);
-            layoutArr[i].transform.Find("star2").GetComponent<tk2dSprite>().gameObject.SetActive(true);
-            layoutArr[i].transform.Find("star3").GetComponent<tk2dSprite>().gameObject.SetActive(false);
-            layoutArr[i].transform.Find("star2").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 0);
+            layoutArr[slotIndex].transform.Find("star1").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            layoutArr[slotIndex].transform.Find("star2").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+            layoutArr[slotIndex].transform.Find("star3").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            layoutArr[slotIndex].transform.Find("star2").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 0);
         }
-        else if (index == 2)
+        else if (level == 2)
         {
-            layoutArr[i].transform.Find("star1").GetComponent<tk2dSprite>().gameObject.SetActive(true);
-            layoutArr[i].transform.Find("star2").GetComponent<tk2dSprite>().gameObject.SetActive(true);
-            layoutArr[i].transform.Find("star3").GetComponent<tk2dSprite>().gameObject.SetActive(false);
-            layoutArr[i].transform.Find("star1").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 0);
-            layoutArr[i].transform.Find("star2").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 0);
+            layoutArr[slotIndex].transform.Find("star1").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+            layoutArr[slotIndex].transform.Find("star2").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+            layoutArr[slotIndex].transform.Find("star3").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            layoutArr[slotIndex].transform.Find("star1").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 0);
+            layoutArr[slotIndex].transform.Find("star2").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 0);
 
         }
-        else if (index == 3)
+        else if (level == 3)
         {
-            layoutArr[i].transform.Find("star1").GetComponent<tk2dSprite>().gameObject.SetActive(true);
-            layoutArr[i].transform.Find("star2").GetComponent<tk2dSprite>().gameObject.SetActive(true);
-            layoutArr[i].transform.Find("star3").GetComponent<tk2dSprite>().gameObject.SetActive(true);
-            layoutArr[i].transform.Find("star1").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 0);
-            layoutArr[i].transform.Find("star2").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 0);
-            layoutArr[i].transform.Find("star3").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 0);
+            layoutArr[slotIndex].transform.Find("star1").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+            layoutArr[slotIndex].transform.Find("star2").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+            layoutArr[slotIndex].transform.Find("star3").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+            layoutArr[slotIndex].transform.Find("star1").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 0);
+            layoutArr[slotIndex].transform.Find("star2").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 0);
+            layoutArr[slotIndex].transform.Find("star3").GetComponent<tk2dSprite>().SetSprite(starSpriteDate, 0);
         }
 
         // Callers pass true when the unlock flag string is "0", meaning locked.
         if (isSuo)
         {
-            layoutArr[i].transform.Find("suoImg").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+            layoutArr[slotIndex].transform.Find("suoImg").GetComponent<tk2dSprite>().gameObject.SetActive(true);
         }
         else
         {
-            layoutArr[i].transform.Find("suoImg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            layoutArr[slotIndex].transform.Find("suoImg").GetComponent<tk2dSprite>().gameObject.SetActive(false);
         }
 
         if (isLingxiu)
         {
-            layoutArr[i].transform.Find("jiantou").GetComponent<tk2dSprite>().gameObject.SetActive(true);
-            layoutArr[i].transform.Find("lingxiuIcon").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+            layoutArr[slotIndex].transform.Find("jiantou").GetComponent<tk2dSprite>().gameObject.SetActive(true);
+            layoutArr[slotIndex].transform.Find("lingxiuIcon").GetComponent<tk2dSprite>().gameObject.SetActive(true);
         }
         else
         {
-            layoutArr[i].transform.Find("jiantou").GetComponent<tk2dSprite>().gameObject.SetActive(false);
-            layoutArr[i].transform.Find("lingxiuIcon").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            layoutArr[slotIndex].transform.Find("jiantou").GetComponent<tk2dSprite>().gameObject.SetActive(false);
+            layoutArr[slotIndex].transform.Find("lingxiuIcon").GetComponent<tk2dSprite>().gameObject.SetActive(false);
         }
     }
 
@@ -315,7 +315,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
         // fills in straight away.
         shopInitInfo();
         zuanshiOptionCardClickEvent();
-        showWindow(shopWindow, 4);
+        showWindow(shopWindow, shopWindowIndex);
     }
 
     /// <summary>

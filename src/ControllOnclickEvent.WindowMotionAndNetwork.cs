@@ -25,7 +25,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 			                                            curWindow.transform.position.y + windowSpeed, curWindow.transform.position.z);
 			
 			switch (curWindowIndex) {
-			case 0:
+			case setWindowIndex:
 				if (curWindow.transform.position.y < -30) {
 					windowSpeed++;
 				}
@@ -35,7 +35,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 1:
+			case aboutWindowIndex:
 				if (curWindow.transform.position.y < -40) {
 					windowSpeed++;
 				}
@@ -46,7 +46,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 14:
+			case challengeWindowIndex:
 				if (curWindow.transform.position.y < -43) {
 					windowSpeed++;
 				}
@@ -57,7 +57,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 2:
+			case helpWindowIndex:
 				if (curWindow.transform.position.y < -30) {
 					windowSpeed++;
 				}
@@ -67,7 +67,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 3:
+			case msgWindowIndex:
 				if (curWindow.transform.position.y < -30) {
 					windowSpeed++;
 				}
@@ -77,7 +77,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 4:
+			case shopWindowIndex:
 				if (curWindow.transform.position.y < -40) {
 					windowSpeed++;
 				}
@@ -88,7 +88,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 5:
+			case creadRoleWindowIndex:
 				if (curWindow.transform.position.y < -30) {
 					windowSpeed++;
 				}
@@ -98,7 +98,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 6:
+			case SecondaryConfirWindowIndex:
 				if (curWindow.transform.position.y < -40) {
 					windowSpeed++;
 				}
@@ -109,7 +109,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 7:
+			case heroInfoWindowIndex:
 				if (curWindow.transform.position.y < -40) {
 					windowSpeed++;
 				}
@@ -120,7 +120,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 8:
+			case rankTaskChengjiuWindowIndex:
 				if (curWindow.transform.position.y < -40) {
 					windowSpeed++;
 				}
@@ -131,7 +131,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 13:
+			case rankWindowIndex:
 				if (curWindow.transform.position.y < -40) {
 					windowSpeed++;
 				}
@@ -142,7 +142,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 9:
+			case taskTiaoguoWindowIndex:
 				if (curWindow.transform.position.y < -40) {
 					windowSpeed++;
 				}
@@ -153,7 +153,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 10:
+			case ToastWindowIndex:
 				if (curWindow.transform.position.y < -40) {
 					windowSpeed++;
 				}
@@ -170,7 +170,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 			                                            curWindow.transform.position.y - windowSpeed, curWindow.transform.position.z);
 			
 			switch (curWindowIndex) {
-			case 0:
+			case setWindowIndex:
 				if (curWindow.transform.position.y <= -58) {
 					curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -58, curWindow.transform.position.z);
 					downWindow = false;
@@ -178,7 +178,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 1:
+			case aboutWindowIndex:
 				if (curWindow.transform.position.y <= -62) {
 					curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -62, curWindow.transform.position.z);
 					downWindow = false;
@@ -186,7 +186,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 2:
+			case helpWindowIndex:
 				if (curWindow.transform.position.y <= -62) {
 					curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -62, curWindow.transform.position.z);
 					downWindow = false;
@@ -194,7 +194,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 14:
+			case challengeWindowIndex:
 				if (curWindow.transform.position.y <= -73) {
 					curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -73, curWindow.transform.position.z);
 					downWindow = false;
@@ -202,7 +202,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 3:
+			case msgWindowIndex:
 				if (curWindow.transform.position.y <= -58) {
 					curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -58, curWindow.transform.position.z);
 					downWindow = false;
@@ -210,7 +210,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 4:
+			case shopWindowIndex:
 				if (curWindow.transform.position.y <= -70) {
 					curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -70, curWindow.transform.position.z);
 					downWindow = false;
@@ -218,7 +218,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 5:
+			case creadRoleWindowIndex:
 				if (curWindow.transform.position.y <= -58) {
 					curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -58, curWindow.transform.position.z);
 					downWindow = false;
@@ -226,17 +226,17 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 6:
+			case SecondaryConfirWindowIndex:
 				if (curWindow.transform.position.y <= -58) {
 					curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -58, curWindow.transform.position.z);
 					downWindow = false;
-					if (curSecondConfirm != 6) {
+					if (curSecondConfirm != upNoMoneyWindow) {
 						curWindow.gameObject.SetActive (false);
 					}
 				}
 				break;
 				
-			case 7:
+			case heroInfoWindowIndex:
 				if (curWindow.transform.position.y <= -70) {
 					curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -70, curWindow.transform.position.z);
 					downWindow = false;
@@ -244,7 +244,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 8:
+			case rankTaskChengjiuWindowIndex:
 				if (curWindow.transform.position.y <= -70) {
 					curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -70, curWindow.transform.position.z);
 					downWindow = false;
@@ -252,7 +252,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 13:
+			case rankWindowIndex:
 				if (curWindow.transform.position.y <= -70) {
 					curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -70, curWindow.transform.position.z);
 					downWindow = false;
@@ -260,7 +260,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 9:
+			case taskTiaoguoWindowIndex:
 				if (curWindow.transform.position.y <= -58) {
 					curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -58, curWindow.transform.position.z);
 					downWindow = false;
@@ -268,7 +268,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 				}
 				break;
 				
-			case 10:
+			case ToastWindowIndex:
 				if (curWindow.transform.position.y <= -58) {
 					curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -58, curWindow.transform.position.z);
 					downWindow = false;
@@ -373,42 +373,42 @@ public partial class ControllOnclickEvent : MonoBehaviour
 		curWindow = window;
 		curWindowIndex = index;
 		switch (index) {
-		case 0:
+		case setWindowIndex:
 			curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -58, curWindow.transform.position.z);
 			break;
-		case 1:
+		case aboutWindowIndex:
 			curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -62, curWindow.transform.position.z);
 			break;
-		case 2:
+		case helpWindowIndex:
 			curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -62, curWindow.transform.position.z);
 			break;
-		case 3:
+		case msgWindowIndex:
 			curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -58, curWindow.transform.position.z);
 			break;
-		case 4:
+		case shopWindowIndex:
 			curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -70, curWindow.transform.position.z);
 			break;
-		case 5:
+		case creadRoleWindowIndex:
 			break;
-		case 6:
+		case SecondaryConfirWindowIndex:
 			curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -58, curWindow.transform.position.z);
 			break;
-		case 7:
+		case heroInfoWindowIndex:
 			curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -70, curWindow.transform.position.z);
 			break;
-		case 8:
+		case rankTaskChengjiuWindowIndex:
 			curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -70, curWindow.transform.position.z);
 			break;
-		case 14:
+		case challengeWindowIndex:
 			curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -73, curWindow.transform.position.z);
 			break;
-		case 13:
+		case rankWindowIndex:
 			curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -70, curWindow.transform.position.z);
 			break;
-		case 9:
+		case taskTiaoguoWindowIndex:
 			curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -58, curWindow.transform.position.z);
 			break;
-		case 10:
+		case ToastWindowIndex:
 			curWindow.transform.position = new Vector3 (curWindow.transform.position.x, -58, curWindow.transform.position.z);
 			break;
 		}
@@ -496,7 +496,7 @@ public partial class ControllOnclickEvent : MonoBehaviour
 			}
 			
 			updateUrl = w.text;
-			ControllOnclickEvent.curSecondConfirm = 11;
+			ControllOnclickEvent.curSecondConfirm = updateApk;
 			showSecondConfirmWindow ();
 		}
 	}
@@ -529,26 +529,26 @@ public partial class ControllOnclickEvent : MonoBehaviour
 		rankInfo = null;
 		string[] part = Regex.Split (str, "#", RegexOptions.IgnoreCase);
 		if (part.Length > 0 && part [0].Length > 2) {
-			string[] ranks = Regex.Split (part [0], ",", RegexOptions.IgnoreCase);
+			string[] rankFields = Regex.Split (part [0], ",", RegexOptions.IgnoreCase);
 			
 			myRankInfo = new rankBean ();
-			myRankInfo.rankId = ranks [0];
-			myRankInfo.iconId = ranks [1];
-			myRankInfo.name = ranks [2];
-			myRankInfo.score = ranks [3];
+			myRankInfo.rankId = rankFields [0];
+			myRankInfo.iconId = rankFields [1];
+			myRankInfo.name = rankFields [2];
+			myRankInfo.score = rankFields [3];
 		}
 		
 		if (part.Length > 1 && part [1].Length > 2) {
-			string[] rank = Regex.Split (part [1], "@", RegexOptions.IgnoreCase);		
-			rankInfo = new rankBean[rank.Length];
+			string[] rankEntries = Regex.Split (part [1], "@", RegexOptions.IgnoreCase);		
+			rankInfo = new rankBean[rankEntries.Length];
 			
-			for (int i = 0; i < rank.Length; i++) {
-				string[] ranks = Regex.Split (rank [i], ",", RegexOptions.IgnoreCase);
+			for (int i = 0; i < rankEntries.Length; i++) {
+				string[] rankFields = Regex.Split (rankEntries [i], ",", RegexOptions.IgnoreCase);
 				rankInfo [i] = new rankBean ();
-				rankInfo [i].rankId = ranks [0];
-				rankInfo [i].iconId = ranks [1];
-				rankInfo [i].name = ranks [2];
-				rankInfo [i].score = ranks [3];
+				rankInfo [i].rankId = rankFields [0];
+				rankInfo [i].iconId = rankFields [1];
+				rankInfo [i].name = rankFields [2];
+				rankInfo [i].score = rankFields [3];
 			}
 		}
 		
@@ -592,11 +592,11 @@ public partial class ControllOnclickEvent : MonoBehaviour
 		challengeMaxScoreName = maxScores [0];
 		challengeMaxScore = maxScores [1];
 		
-		string[] surplusDayStr = Regex.Split (part [2], ",", RegexOptions.IgnoreCase);
-		surplusDay = surplusDayStr [0];
-		surplusHour = surplusDayStr [1];
-		surplusMinutes = surplusDayStr [2];
-		surplusSecond = surplusDayStr [3];
+		string[] surplusTimeParts = Regex.Split (part [2], ",", RegexOptions.IgnoreCase);
+		surplusDay = surplusTimeParts [0];
+		surplusHour = surplusTimeParts [1];
+		surplusMinutes = surplusTimeParts [2];
+		surplusSecond = surplusTimeParts [3];
 		
 		netIsConnect = false;
 		exitNetWaiting ();

@@ -23,7 +23,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
     /***************************end任务*****************************/
 
     /***************************成就*****************************/
-    bool isHaveAddListItemChengjiu=true;
+    bool needAddListItemChengjiu=true;
 
     public tk2dSprite helpWindow;
     public tk2dSprite MainUI;
@@ -55,7 +55,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
     /****************排行榜******************/
     public tk2dUILayout[] layoutArrRank;
     public tk2dUILayout rankListItem;
-    bool isHaveAddListItemRank = true;
+    bool needAddListItemRank = true;
     int rankTime=0;
     int rankType = 0;
     /****************END排行榜******************/
@@ -225,7 +225,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
     {
         playButtonAudio();
         shelterSprite.gameObject.SetActive(true);
-        showScaleWindow(helpWindow, 2);
+        showScaleWindow(helpWindow, helpWindowIndex);
     }
     public void eixtHelpWindow()
     {
@@ -280,7 +280,7 @@ public partial class ControllOnclickEvent : MonoBehaviour {
     private void showSetWindowBtn() {
         playButtonAudio();
         shelterSprite.gameObject.SetActive(true);
-        showScaleWindow(setWindow, 0);
+        showScaleWindow(setWindow, setWindowIndex);
         // A volume of exactly 0 is treated as muted. The mute box is checked and the greyed "1"
         // sprite variants are used. Any other value shows the slider at that volume with the
         // normal sprites.

@@ -32,7 +32,7 @@ public class ToolsOnclickEvent : MonoBehaviour {
 			control.toolsImgSprite.SetSprite(control.ToolsSpriteDate,index);
 			control.toolsNameTextMesh.text=GameController.m_ToolInfo.Rows[curToolsIndex]["Name"].ToString();
 			string info=GameController.m_ToolInfo.Rows[curToolsIndex]["Info"].ToString();
-			control.toolsInfoTextMesh.text=info.Length>ControllOnclickEvent.windowWinIndex?info.Substring(0,11)+"\n"+info.Substring(11):info;
+			control.toolsInfoTextMesh.text=info.Length>12?info.Substring(0,11)+"\n"+info.Substring(11):info;
 			control.upStartInfo(level);
 			if(level==3){
 				control.enableOnclickShengjiBtn.gameObject.SetActive(true);

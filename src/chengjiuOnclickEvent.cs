@@ -14,7 +14,7 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 	public tk2dSpriteCollectionData moneySpriteDate;
 	private int onclickIndex;
 	private int time;
-	private DataRow[] drs;
+	private DataRow[] achieveRows;
 	private int lv;
 
 
@@ -50,7 +50,7 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 			// at level 2 (i=1) is row 11 and ID 12.
 			if(GameController.m_Achieve.Rows[i+onclickIndex*5]["State"].Equals("1"))
 			{
-				drs =GameController.m_Achieve.Select("ID="+(i+onclickIndex*5+1));//查找表中的满足当前条件的 所有行
+				achieveRows =GameController.m_Achieve.Select("ID="+(i+onclickIndex*5+1));//查找表中的满足当前条件的 所有行
 				lv= (i+1);//达成的成就 等级
 				// Setting i to 5 and breaking both stop the loop at the first claimable level.
 				i=5;										
@@ -58,8 +58,8 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 			}
 		}						
 		
-		GameController.m_CoinNum += int.Parse(drs[0]["Coin"].ToString());
-		GameController.m_GemNum  += int.Parse(drs[0]["Gem"].ToString());
+		GameController.m_CoinNum += int.Parse(achieveRows[0]["Coin"].ToString());
+		GameController.m_GemNum  += int.Parse(achieveRows[0]["Gem"].ToString());
 		moneyNum.text = GameController.m_CoinNum+"";
 		zuanshiNum.text =GameController.m_GemNum+"";
 		
@@ -69,12 +69,12 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 		chengjiuWanchengWindow.transform.Find("winLv").GetComponent<tk2dSprite>().SetSprite(chengjiuIconLvImgData,"chengjiuLv"+lv);
 		chengjiuWanchengWindow.transform.Find("winText").GetComponent<tk2dTextMesh>().text="恭喜,成就达成";
 		// A coin reward of 0 means the reward is paid in gems, so gems are shown instead.
-		if(int.Parse(drs[0]["Coin"].ToString())==0)
+		if(int.Parse(achieveRows[0]["Coin"].ToString())==0)
 		{
-			chengjiuWanchengWindow.transform.Find("Text2").GetComponent<tk2dTextMesh>().text=drs[0]["Gem"].ToString();
+			chengjiuWanchengWindow.transform.Find("Text2").GetComponent<tk2dTextMesh>().text=achieveRows[0]["Gem"].ToString();
 			chengjiuWanchengWindow.transform.Find("Text3").GetComponent<tk2dTextMesh>().text="个黄豆";
 		}else{
-			chengjiuWanchengWindow.transform.Find("Text2").GetComponent<tk2dTextMesh>().text=drs[0]["Coin"].ToString();
+			chengjiuWanchengWindow.transform.Find("Text2").GetComponent<tk2dTextMesh>().text=achieveRows[0]["Coin"].ToString();
 			chengjiuWanchengWindow.transform.Find("Text3").GetComponent<tk2dTextMesh>().text="个绿豆";
 		}
 		
@@ -83,8 +83,8 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 		Invoke("text",2f);
 		// The state is set in memory and saved through UpdateAchieve, so a redraw sees this level
 		// as claimed.
-		drs[0]["State"]="2";
-		GameController.UpdateAchieve(drs[0]["ID"].ToString(),"2");//更改成就表中对应的状态
+		achieveRows[0]["State"]="2";
+		GameController.UpdateAchieve(achieveRows[0]["ID"].ToString(),"2");//更改成就表中对应的状态
 		chengjiuWanchengWindow.transform.Find("anim").GetComponent<tk2dSpriteAnimator>().Play("task");
 	}
 	
@@ -95,7 +95,7 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 	
 	private void showTaskInfoWindow()
 	{
-		ControllOnclickEvent.showWindow(rankTaskChengjiuWindow,8);
+		ControllOnclickEvent.showWindow(rankTaskChengjiuWindow,ControllOnclickEvent.rankTaskChengjiuWindowIndex);
 	}
 	
 	private void text()
@@ -110,13 +110,13 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 	/// </summary>
 	private void chengjiuInitListItemInfo( Transform contentRoot , int index ){
 		
-		int tempIndex =0;//定义一个标示 后面用
+		int rowIndex =0;//定义一个标示 后面用
 			
 			for(int j=0;j<5;j++){
 				//当前种类的成就 等级0，
 				if(GameController.m_Achieve.Rows[j+index*5]["State"].ToString()=="1" )
 				{
-					tempIndex= j+index*5;//定义一个标示 后面用
+					rowIndex= j+index*5;//定义一个标示 后面用
 				contentRoot.Find("chengjiuLvValue").GetComponent<tk2dTextMesh>().text=string.Empty;
 				contentRoot.Find("chengjiuLvImg").GetComponent<tk2dSprite>().SetSprite(chengjiuIconLvImgData,"chengjiuLv"+(j+1));
 					j=5;
@@ -125,7 +125,7 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 				{
 					for(int k=0;k<5;k++){
 					if (GameController.m_Achieve.Rows[k+index*5]["State"].ToString() == "0") {
-							tempIndex= k+index*5;//定义一个标示 后面用
+							rowIndex= k+index*5;//定义一个标示 后面用
 									contentRoot.Find ("chengjiuLvValue").GetComponent<tk2dTextMesh> ().text = string.Empty;
 									contentRoot.Find ("chengjiuLvImg").GetComponent<tk2dSprite> ().SetSprite (chengjiuIconLvImgData, "chengjiuLv" + (k + 1));
 							k = 5;
@@ -135,7 +135,7 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 					// Reached only when no level is in progress, so the row falls back to the
 					// highest level.
 					if(k==4){
-						tempIndex= k+index*5;//定义一个标示 后面用
+						rowIndex= k+index*5;//定义一个标示 后面用
 						contentRoot.Find ("chengjiuLvValue").GetComponent<tk2dTextMesh> ().text = string.Empty;
 						contentRoot.Find ("chengjiuLvImg").GetComponent<tk2dSprite> ().SetSprite (chengjiuIconLvImgData, "chengjiuLv" + (k + 1));
 					}
@@ -147,98 +147,98 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 			
 			// Only a level in progress shows a progress bar. Progress is a counter divided by the
 			// level's Target.
-			if( GameController.m_Achieve.Rows[ tempIndex ]["State"].ToString() == "0" ){
+			if( GameController.m_Achieve.Rows[ rowIndex ]["State"].ToString() == "0" ){
 				contentRoot.Find( "" + index ).GetComponent<tk2dButton>().gameObject.SetActive( false );
 				contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().gameObject.SetActive( true );
 				// Kinds 0 to 4 read their own kill counter, keyed by table ID (row + 1).
 				if(5> index && index >= 0){
-					float tempNumer = float.Parse( GameController.m_AchieveKill[ "AchieveKill" + ( tempIndex + 1 ) ].ToString() ) / 
-						float.Parse( GameController.m_Achieve.Rows[ tempIndex ]["Target"].ToString() ) ;
+					float progress = float.Parse( GameController.m_AchieveKill[ "AchieveKill" + ( rowIndex + 1 ) ].ToString() ) / 
+						float.Parse( GameController.m_Achieve.Rows[ rowIndex ]["Target"].ToString() ) ;
 					// Any nonzero progress is shown as at least 15% so the bar stays visible. For
 					// example, 3/100 is drawn as 0.15.
-					if(0.15f > tempNumer && tempNumer > 0 ){
-						tempNumer = 0.15f;
+					if(0.15f > progress && progress > 0 ){
+						progress = 0.15f;
 					}
-					contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().Value = tempNumer;
+					contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().Value = progress;
 				}
 				
 				else if(6> index && index >= 5){
 					
 					
-					float  tempNumer =(float) GameController.m_AchieveKillSum / 
-						float.Parse( GameController.m_Achieve.Rows[ tempIndex ]["Target"].ToString() ) ;
-					if(0.15f > tempNumer && tempNumer > 0 ){
-						tempNumer = 0.15f;
+					float  progress =GameController.m_AchieveKillSum / 
+						float.Parse( GameController.m_Achieve.Rows[ rowIndex ]["Target"].ToString() ) ;
+					if(0.15f > progress && progress > 0 ){
+						progress = 0.15f;
 					}
-					contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().Value = tempNumer;
+					contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().Value = progress;
 				}
 				else if(7> index && index >= 6){
 					
-					int tempNumHero=0;
+					int unlockedHeroCount=0;
 					// Counts unlocked heroes, whose keys run from HeroUnLock0 to
 					// HeroUnLock(Count-1).
 					for (int i = 0; i < (GameController.m_HeroUnLock.Count); i++) {
 						if(GameController.m_HeroUnLock["HeroUnLock"+i.ToString()].ToString()=="1"){
-							tempNumHero++;
+							unlockedHeroCount++;
 						}
 					}
 					// Dividing by a float gives float division, so the int count is not truncated.
-					float tempNumer = tempNumHero/
-						float.Parse( GameController.m_Achieve.Rows[ tempIndex ]["Target"].ToString() );
-					if(0.15f > tempNumer && tempNumer > 0 ){
-						tempNumer = 0.15f;
+					float progress = unlockedHeroCount/
+						float.Parse( GameController.m_Achieve.Rows[ rowIndex ]["Target"].ToString() );
+					if(0.15f > progress && progress > 0 ){
+						progress = 0.15f;
 					}
-					contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().Value = tempNumer;
+					contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().Value = progress;
 				}
 				else if(8>index && index >= 7){
-					float tempNumer = (float)GameController.m_CoinSum / 
-						float.Parse( GameController.m_Achieve.Rows[ tempIndex ]["Target"].ToString() );
-					if(0.15f > tempNumer && tempNumer > 0 ){
-						tempNumer = 0.15f;
+					float progress = GameController.m_CoinSum / 
+						float.Parse( GameController.m_Achieve.Rows[ rowIndex ]["Target"].ToString() );
+					if(0.15f > progress && progress > 0 ){
+						progress = 0.15f;
 					}
-					contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().Value = tempNumer;
+					contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().Value = progress;
 				}
 				else if(9>index && index >= 8){
 					
-					float tempNumer = (float)GameController.m_AchieveReLive / 
-						float.Parse( GameController.m_Achieve.Rows[ tempIndex ]["Target"].ToString() );
-					if(0.15f > tempNumer && tempNumer > 0 ){
-						tempNumer = 0.15f;
+					float progress = GameController.m_AchieveReLive / 
+						float.Parse( GameController.m_Achieve.Rows[ rowIndex ]["Target"].ToString() );
+					if(0.15f > progress && progress > 0 ){
+						progress = 0.15f;
 					}
-					contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().Value = tempNumer ;
+					contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().Value = progress ;
 				}
 				else if(10>index && index >= 9){
-					float tempNumer = (float)GameController.m_ToolSum / 
-						float.Parse( GameController.m_Achieve.Rows[ tempIndex ]["Target"].ToString() );
-					if(0.15f > tempNumer && tempNumer > 0 ){
-						tempNumer = 0.15f;
+					float progress = GameController.m_ToolSum / 
+						float.Parse( GameController.m_Achieve.Rows[ rowIndex ]["Target"].ToString() );
+					if(0.15f > progress && progress > 0 ){
+						progress = 0.15f;
 					}
-					contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().Value = tempNumer;
+					contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().Value = progress;
 				}
 				else if(11>index && index >= 10){
 					
 					
-					float tempNumer = (float)GameController.m_ScoreSum / 
-						float.Parse( GameController.m_Achieve.Rows[ tempIndex ]["Target"].ToString() );
-					if(0.15f > tempNumer && tempNumer > 0 ){
-						tempNumer = 0.15f;
+					float progress = GameController.m_ScoreSum / 
+						float.Parse( GameController.m_Achieve.Rows[ rowIndex ]["Target"].ToString() );
+					if(0.15f > progress && progress > 0 ){
+						progress = 0.15f;
 					}
-					contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().Value = tempNumer;
+					contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().Value = progress;
 					
 				}
 				else if(12>index && index >= 11){
 					
-					float tempNumer = (float)GameController.m_GameTime / 
-						float.Parse( GameController.m_Achieve.Rows[ tempIndex ]["Target"].ToString() );
-					if(0.15f > tempNumer && tempNumer > 0 ){
-						tempNumer = 0.15f;
+					float progress = GameController.m_GameTime / 
+						float.Parse( GameController.m_Achieve.Rows[ rowIndex ]["Target"].ToString() );
+					if(0.15f > progress && progress > 0 ){
+						progress = 0.15f;
 					}
-					contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().Value = tempNumer;
+					contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().Value = progress;
 				}
 				
 				contentRoot.Find( "wanchengImg" ).GetComponent<tk2dSprite>().gameObject.SetActive( false );
 			}
-			else if( GameController.m_Achieve.Rows[ tempIndex ]["State"].ToString() == "1" ){
+			else if( GameController.m_Achieve.Rows[ rowIndex ]["State"].ToString() == "1" ){
 				// Claimable: only the claim button is shown.
 				contentRoot.Find( "" + index ).GetComponent<tk2dButton>().gameObject.SetActive(true);
 				contentRoot.Find( "ProgressBar1" ).GetComponent<tk2dUIProgressBar>().gameObject.SetActive( false );
@@ -253,20 +253,20 @@ public class chengjiuOnclickEvent : MonoBehaviour {
 			}
 			
 			contentRoot.Find( "chengjiuDes" ).GetComponent<tk2dTextMesh>().text = 
-				GameController.m_Achieve.Rows[ tempIndex ]["Info"].ToString();
+				GameController.m_Achieve.Rows[ rowIndex ]["Info"].ToString();
 		
 			contentRoot.Find( "chengjiuImg" ).GetComponent<tk2dSprite>().SetSprite(chengjiuIconLvImgData,index);
 			contentRoot.Find( "chengjiuName" ).GetComponent<tk2dTextMesh>().text = 
-				GameController.m_Achieve.Rows[ tempIndex ]["Name"].ToString();
+				GameController.m_Achieve.Rows[ rowIndex ]["Name"].ToString();
 			// A coin reward of 0 means a gem reward, shown with sprite 1 and the gem animation.
-			if(GameController.m_Achieve.Rows[ tempIndex ]["Coin"].ToString()=="0"){
+			if(GameController.m_Achieve.Rows[ rowIndex ]["Coin"].ToString()=="0"){
 			contentRoot.Find("moneyImg").GetComponent<tk2dSprite>().SetSprite(moneySpriteDate,1);
 			contentRoot.Find("moneyImg/money_anim").GetComponent<tk2dSpriteAnimator>().Play("zuanshiAnim");
-			contentRoot.Find("jiangliValue").GetComponent<tk2dTextMesh>().text="x"+GameController.m_Achieve.Rows[ tempIndex ]["Gem"].ToString();
+			contentRoot.Find("jiangliValue").GetComponent<tk2dTextMesh>().text="x"+GameController.m_Achieve.Rows[ rowIndex ]["Gem"].ToString();
 			}else{
 				contentRoot.Find("moneyImg").GetComponent<tk2dSprite>().SetSprite(moneySpriteDate,0);
 				contentRoot.Find("moneyImg/money_anim").GetComponent<tk2dSpriteAnimator>().Play("moneyAnim10");
-				contentRoot.Find("jiangliValue").GetComponent<tk2dTextMesh>().text="x"+GameController.m_Achieve.Rows[tempIndex]["Coin"].ToString();
+				contentRoot.Find("jiangliValue").GetComponent<tk2dTextMesh>().text="x"+GameController.m_Achieve.Rows[rowIndex]["Coin"].ToString();
 			}
 	}
 

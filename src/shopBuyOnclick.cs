@@ -30,7 +30,7 @@ public class shopBuyOnclick : MonoBehaviour
 		// isRoleUIShop picks whose page index and lists are read. Channel 1 always uses
 		// ControllOnclickEvent's unpaged lists in both branches.
 		if (ControllOnclickEvent.isRoleUIShop) {
-			ControllOnclickEvent.curSecondConfirm = 4;
+			ControllOnclickEvent.curSecondConfirm = ControllOnclickEvent.shopBuyWindow;
 			ControllOnclickEvent.eixtWindow ();
 			if (ControllOnclickEvent.channelId == 0) {
 				// Three items per page: page 1, slot 2 reads entry 5.
@@ -39,7 +39,7 @@ public class shopBuyOnclick : MonoBehaviour
 				SecondaryConfirmationWindow.transform.Find ("Info").GetComponent<tk2dTextMesh> ().text = "购买" + ControllOnclickEvent.shopCaimanName [onclickIndex] + "需要花费" + ControllOnclickEvent.shopPriceCM [onclickIndex] + "人民币,是否购买?";
 			}
 		} else {
-			FightingResultControll.curSecondConfirm = 4;
+			FightingResultControll.curSecondConfirm = FightingResultControll.shopBuyWindow;
 			FightingResultControll.eixtWindow ();
 
 			if (ControllOnclickEvent.channelId == 0) {
@@ -60,9 +60,9 @@ public class shopBuyOnclick : MonoBehaviour
 	{
 		// isRoleUIShop is read again here, 0.3 s later, so it must not change in between.
 		if (ControllOnclickEvent.isRoleUIShop) {
-			ControllOnclickEvent.showScaleWindow (SecondaryConfirmationWindow, 6);
+			ControllOnclickEvent.showScaleWindow (SecondaryConfirmationWindow, ControllOnclickEvent.SecondaryConfirWindowIndex);
 		} else {
-			FightingResultControll.showScaleWindow (SecondaryConfirmationWindow, 3);//显示二级确认页面
+			FightingResultControll.showScaleWindow (SecondaryConfirmationWindow, FightingResultControll.SecondaryConfirWindowIndex);//显示二级确认页面
 		}
 	}
 }
