@@ -4,7 +4,7 @@ using System.Xml;
 using UnityEngine;
 using Xunit;
 
-// Job 1 (game data start) and job 33 (saving), on a copy of the shipped tables.
+// Loading the game data at start and saving it, on a copy of the shipped tables.
 public class DataTests : SceneTest
 {
 	[Fact]

@@ -4,7 +4,7 @@ using System.Xml.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 3, 5, 6, 9, 11, 12, 16, 17 and 18: the main menu, run from the handlers the engine calls.
+// The main menu, run from the handlers the engine calls.
 public class MainMenuTests : SceneTest
 {
 	readonly MainMenuScene s;

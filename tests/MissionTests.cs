@@ -3,7 +3,7 @@ using System.Xml;
 using UnityEngine;
 using Xunit;
 
-// Jobs 31 and 32: missions and achievements on the shipped tables (a copy: the game saves into it).
+// Missions and achievements on the shipped tables (a copy: the game saves into it).
 public class MissionTests : SceneTest
 {
 	string m_Assets;

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 8 and 10: choosing a roster slot (ToolsOnclickEvent), the hero check box, unlocking and upgrading.
+// Choosing a roster slot (ToolsOnclickEvent), the hero check box, unlocking and upgrading.
 public class RosterTests : SceneTest
 {
 	readonly MainMenuScene s;

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Jobs 7, 13, 14, 17, 19 and 29: what the game posts to its server, against the stand-in (stubs/GameServer)
+// What the game posts to its server, against the stand-in (stubs/GameServer)
 // started in-process on a free local port (SceneTest.Server).
 public class ServerTests : SceneTest
 {

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// Jobs 15, 27 and 30: the three shops ask the Android activity for a payment; it answers the "control" object.
+// The three shops ask the Android activity for a payment; it answers the "control" object.
 public class ShopTests : FightScene
 {
 	public ShopTests()
